@@ -1,0 +1,1213 @@
+using ATL;
+using std;
+
+internal unsafe partial class Module1
+{
+    /// <summary>
+    /// Rotates [_First, _Last) so the element at _Mid comes first. The address arithmetic assumes
+    /// 4-byte elements. An empty left or right part needs no move, so djv is skipped.
+    /// </summary>
+    internal static aa* djr(aa* _First, aa* _Mid, aa* _Last)
+    {
+        if (_First != _Mid && _Mid != _Last)
+        {
+            djv(_First, _Mid, _Last, null, null);
+        }
+
+        // This is where the old first element ends up, at _First + (_Last - _Mid). For example,
+        // with 6 elements and _Mid at index 4, the result is _First + 2.
+        return (aa*)(((nint)_Last - (nint)_Mid >> 2) * 4 + (nint)_First);
+    }
+
+    internal static aa* djt(aa* _First, aa* _Last, aa* _Dest, hg* _Al)
+    {
+        _Nonscalar_ptr_iterator_tag _Unwrapped = default;
+        return djw(_First, _Last, _Dest, _Al, null, _Unwrapped);
+    }
+
+    internal static aa* dju(aa* _First, aa* _Last, aa* _Dest, hg* _Al)
+    {
+        _Nonscalar_ptr_iterator_tag _Unwrapped = default;
+        return djx(_First, _Last, _Dest, _Al, _Unwrapped);
+    }
+
+    /// <summary>
+    /// Rotates in place by following cycles. The number of cycles is gcd(total, left), and each
+    /// cycle moves every element once through djy.
+    /// </summary>
+    internal static void djv(aa* _First, aa* _Mid, aa* _Last, int* _Unnamed_3, aa* _Unnamed_4)
+    {
+        int _Count;
+        aa* _Next;
+        aa* _Ptr;
+        aa* _Res;
+        int _Left_div_counter = (int)((nint)_Mid - (nint)_First >> 2);
+        int _Right_div_counter = (int)((nint)_Last - (nint)_First >> 2);
+        int _Temp;
+        _Count = _Right_div_counter;
+        _Temp = _Left_div_counter;
+        // This is Euclid's algorithm on (total, left) and it leaves the gcd in _Count. For
+        // example, 6 elements with 4 on the left give gcd 2.
+        if (_Left_div_counter != 0)
+        {
+            for (;;)
+            {
+                int _Rem = _Count % _Temp;
+                _Count = _Temp;
+                _Temp = _Rem;
+                if (_Rem == 0)
+                {
+                    break;
+                }
+            }
+        }
+
+        // When left is 0, _Count stays at the total and nothing moves. When left equals the total,
+        // the gcd also equals the total, so this test covers both cases.
+        if (_Count < _Right_div_counter && 0 < _Count)
+        {
+            // The cycles start at indices gcd, gcd-1, ..., 1. These hit each residue modulo gcd
+            // once, so every element lies on exactly one cycle.
+            _Res = (aa*)(_Count * 4 + (nint)_First);
+            do
+            {
+                _Ptr = _Res;
+                _Next = (aa*)(_Left_div_counter * 4 + (nint)_Res);
+                // The gcd is at most total - left, so _Res + left never passes _Last. Landing
+                // exactly on _Last wraps to _First.
+                aa* _Start = _Next != _Last ? _Next : _First;
+                _Next = _Start;
+                aa* _Hop;
+                do
+                {
+                    djy(_Ptr, _Next);
+                    _Ptr = _Next;
+                    int _Diff = (int)((nint)_Last - (nint)_Next >> 2);
+                    // Steps forward by left elements when that stays before _Last, and otherwise
+                    // wraps to the front. For example, with 6 elements, left 4 and _Next at index
+                    // 3, _Diff is 3 and the hop goes to index 1.
+                    if (_Left_div_counter < _Diff)
+                    {
+                        _Hop = (aa*)((nint)_Next + _Left_div_counter * 4);
+                    }
+                    else
+                    {
+                        _Hop = (aa*)((_Left_div_counter - _Diff) * 4 + (nint)_First);
+                    }
+                    _Next = _Hop;
+                } while (_Hop != _Res);
+
+                _Count -= 1;
+                _Res = (aa*)((nint)_Res - 4);
+            } while (_Count > 0);
+        }
+    }
+
+    /// <summary>
+    /// 332 is CB_FINDSTRING. Passing -1 for nStartAfter searches from the start of the list.
+    /// </summary>
+    internal static int djz(CComboBox* _This, int nStartAfter, char* lpszString)
+    {
+        return SendMessageW(_This->m_hWnd, 332u, (uint)nStartAfter, lpszString);
+    }
+
+    internal static CRuntimeClass* dka()
+    {
+        return eij();
+    }
+
+    internal static void dkf(CDlgScheduleWeekly* _This, CDataExchange* pDX)
+    {
+    }
+
+    internal static AFX_MSGMAP* dkg(CDlgScheduleWeekly* _This)
+    {
+        return dkh();
+    }
+
+    internal static void dki(CDlgScheduleWeekly* _This)
+    {
+    }
+
+    internal static void dkj(CDlgScheduleWeekly* _This)
+    {
+    }
+
+    internal static void dkk(CDlgScheduleWeekly* _This)
+    {
+    }
+
+    internal static int dkl(CDlgScheduleWeekly* _This)
+    {
+        egv((CBCGPDialog*)_This);
+        return 1;
+    }
+
+    internal static void dkr(ko* _This)
+    {
+        dks(_This);
+    }
+
+    /// <summary>
+    /// The three pointers are cleared after the buffer is freed. A second call then finds _Myfirst
+    /// null and does nothing.
+    /// </summary>
+    internal static void dks(ko* _This)
+    {
+        if (_This->_Myfirst != null)
+        {
+            eot((_Container_base0*)_This);
+            delete(_This->_Myfirst);
+            _This->_Myfirst = null;
+            _This->_Mylast = null;
+            _This->_Myend = null;
+        }
+    }
+
+    internal static int* dku(int* _First, int* _Mid, int* _Last)
+    {
+        if (_First != _Mid && _Mid != _Last)
+        {
+            dkx(_First, _Mid, _Last, null, null);
+        }
+
+        return (int*)(((nint)_Last - (nint)_Mid >> 2) * 4 + (nint)_First);
+    }
+
+    /// <summary>
+    /// memmove, not memcpy, so overlapping source and destination ranges are allowed. The result is
+    /// one past the last element written. For example, 3 ints copy 12 bytes and return _Dest + 3.
+    /// </summary>
+    internal static int* dkv(int* _First, int* _Last, int* _Dest, kp* _Al)
+    {
+        uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
+        return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
+    }
+
+    internal static int* dkw(int* _First, int* _Last, int* _Dest, kp* _Al)
+    {
+        uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
+        return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
+    }
+
+    /// <summary>
+    /// This is the int version of djv. It is the same cycle rotation, with the swap written out
+    /// inline.
+    /// </summary>
+    internal static void dkx(int* _First, int* _Mid, int* _Last, int* _Unnamed_3, int* _Unnamed_4)
+    {
+        int _Count;
+        int* _Next;
+        int* _Ptr;
+        int* _Res;
+        int _Left_div_counter = (int)((nint)_Mid - (nint)_First >> 2);
+        int _Right_div_counter = (int)((nint)_Last - (nint)_First >> 2);
+        int _Temp;
+        _Count = _Right_div_counter;
+        _Temp = _Left_div_counter;
+        if (_Left_div_counter != 0)
+        {
+            for (;;)
+            {
+                int _Rem = _Count % _Temp;
+                _Count = _Temp;
+                _Temp = _Rem;
+                if (_Rem == 0)
+                {
+                    break;
+                }
+            }
+        }
+
+        if (_Count < _Right_div_counter && 0 < _Count)
+        {
+            _Res = (int*)(_Count * 4 + (nint)_First);
+            do
+            {
+                _Ptr = _Res;
+                _Next = (int*)(_Left_div_counter * 4 + (nint)_Res);
+                int* _Start = _Next != _Last ? _Next : _First;
+                _Next = _Start;
+                int* _Hop;
+                do
+                {
+                    int _Tmp = *_Ptr;
+                    *_Ptr = *_Next;
+                    *_Next = _Tmp;
+                    _Ptr = _Next;
+                    int _Diff = (int)((nint)_Last - (nint)_Next >> 2);
+                    if (_Left_div_counter < _Diff)
+                    {
+                        _Hop = (int*)((nint)_Next + _Left_div_counter * 4);
+                    }
+                    else
+                    {
+                        _Hop = (int*)((_Left_div_counter - _Diff) * 4 + (nint)_First);
+                    }
+                    _Next = _Hop;
+                } while (_Hop != _Res);
+
+                _Count -= 1;
+                _Res = (int*)((nint)_Res - 4);
+            } while (_Count > 0);
+        }
+    }
+
+    internal static int* dky(int* _First, int* _Last, int* _Dest, kp* _Unnamed_3, int* _Unnamed_4, _Scalar_ptr_iterator_tag _Unnamed_5)
+    {
+        uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
+        return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
+    }
+
+    internal static int* dkz(int* _First, int* _Last, int* _Dest, kp* _Unnamed_3, _Scalar_ptr_iterator_tag _Unnamed_4)
+    {
+        uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
+        return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
+    }
+
+    internal static void dlo(CBCGPEditListBoxEx* _This)
+    {
+        eqo((CBCGPEditListBase*)_This);
+    }
+
+    internal static CRuntimeClass* dlp()
+    {
+        return enu();
+    }
+
+    internal static void dlt(CBCGPEditListBoxEx* _This)
+    {
+        eqm((CBCGPEditListBox*)_This);
+    }
+
+    /// <summary>
+    /// Control 2040 is bound both as a control and as text. DDV_MaxChars caps the max-size entry at
+    /// 9 characters.
+    /// </summary>
+    internal static void dlw(CFileMaskPage* _This, CDataExchange* pDX)
+    {
+        DDX_Control(pDX, 2054, (CWnd*)&_This->m_ckDateCreatedBefore);
+        DDX_Control(pDX, 2055, (CWnd*)&_This->m_ckDateCreatedAfter);
+        DDX_Control(pDX, 2053, (CWnd*)&_This->m_ckDateCreatedIncluded);
+        DDX_Control(pDX, 2040, (CWnd*)&_This->m_ckMaxFileSizeKB);
+        aa* v_MaxFileSizeKB = (aa*)&_This->m_strMaxFileSizeKB;
+        DDX_Text(pDX, 2040, v_MaxFileSizeKB);
+        DDV_MaxChars(pDX, v_MaxFileSizeKB, 9);
+        DDX_Control(pDX, 2066, (CWnd*)&_This->m_ckFileNameNot);
+        DDX_Control(pDX, 2068, (CWnd*)&_This->m_ckFileNameContains);
+        DDX_Control(pDX, 2069, (CWnd*)&_This->m_ckFileNameEquals);
+        DDX_Control(pDX, 2043, (CWnd*)&_This->m_ckOpenDLGUpFile);
+        DDX_Control(pDX, 2044, (CWnd*)&_This->m_ckFileNameContainsAndDelete);
+        DDX_Control(pDX, 2046, (CWnd*)&_This->m_ckFileNameAfterCreationAndDelete);
+        DDX_Control(pDX, 2045, (CWnd*)&_This->m_ckFileNameBeforeCreationAndDelete);
+    }
+
+    internal static AFX_MSGMAP* dlx(CFileMaskPage* _This)
+    {
+        return dly();
+    }
+
+    /// <summary>
+    /// Selection 0 of m_ckDateCreatedIncluded (327 is CB_GETCURSEL) shows the "after" control,
+    /// hides "before", and passes 0 to eny for the four follow-up checkboxes. Any other result,
+    /// including -1 for no selection, takes the else branch.
+    /// </summary>
+    internal static void dmb(CFileMaskPage* _This)
+    {
+        if (SendMessageW(_This->m_ckDateCreatedIncluded.m_hWnd, 327u, 0u, null) == 0)
+        {
+            eme((CWnd*)&_This->m_ckDateCreatedBefore, 0); // SW_HIDE
+            eme((CWnd*)&_This->m_ckDateCreatedAfter, 5); // SW_SHOW
+            eny((CWnd*)&_This->m_ckOpenDLGUpFile, 0);
+            eny((CWnd*)&_This->m_ckFileNameContainsAndDelete, 0);
+            eny((CWnd*)&_This->m_ckFileNameAfterCreationAndDelete, 0);
+            eny((CWnd*)&_This->m_ckFileNameBeforeCreationAndDelete, 0);
+        }
+        else
+        {
+            eme((CWnd*)&_This->m_ckDateCreatedAfter, 0); // SW_HIDE
+            eme((CWnd*)&_This->m_ckDateCreatedBefore, 5); // SW_SHOW
+            eny((CWnd*)&_This->m_ckOpenDLGUpFile, 1);
+            eny((CWnd*)&_This->m_ckFileNameContainsAndDelete, 1);
+            eny((CWnd*)&_This->m_ckFileNameAfterCreationAndDelete, 1);
+            eny((CWnd*)&_This->m_ckFileNameBeforeCreationAndDelete, 1);
+        }
+    }
+
+    internal static void dmd(CFileMaskPage* _This)
+    {
+    }
+
+    /// <summary>
+    /// When dmf returns 0, the parent sheet's epi is called with this page and 0 is returned. In
+    /// that case epj is never reached.
+    /// </summary>
+    internal static int dme(CFileMaskPage* _This)
+    {
+        if (dmf(_This) == 0)
+        {
+            epi((CPropertySheet*)ehs(GetParent(_This->m_hWnd)), (CPropertyPage*)_This);
+            return 0;
+        }
+
+        return epj((CBCGPPropertyPage*)_This);
+    }
+
+    /// <summary>
+    /// A double-click (515 is WM_LBUTTONDBLCLK) is marked as handled, so it never reaches the base
+    /// page. Every other message goes through eqk.
+    /// </summary>
+    internal static int dml(CFileMaskPage* _This, tagMSG* pMsg)
+    {
+        if (pMsg->message != 515)
+        {
+            return eqk((CBCGPPropertyPage*)_This, pMsg);
+        }
+
+        return 1;
+    }
+
+    /// <summary>
+    /// Appends *_Val. _Val may point into this same vector, so it is handled separately below.
+    /// </summary>
+    internal static void dmm(ko* _This, int* _Val)
+    {
+        uint v_Pos = (uint)_This->_Mylast;
+        byte _Fits_in_range;
+        if (_This->_Myfirst <= _Val && _Val < (int*)v_Pos)
+        {
+            _Fits_in_range = 1;
+        }
+        else
+        {
+            _Fits_in_range = 0;
+        }
+
+        // Only the index is kept across dmn, not the pointer. The source is then read again from
+        // _Myfirst, so the value still comes from the current buffer if growing moved it.
+        if (_Fits_in_range != 0)
+        {
+            nint _Idx = (nint)_Val - (nint)_This->_Myfirst >> 2;
+            // Grows by one only when the vector is full (_Mylast has reached _Myend).
+            if (v_Pos == (uint)_This->_Myend)
+            {
+                dmn(_This, 1u);
+            }
+
+            int* v_Source = (int*)(_Idx * 4 + (nint)_This->_Myfirst);
+            int* v_Dest = _This->_Mylast;
+            if (v_Dest != null)
+            {
+                *v_Dest = *v_Source;
+            }
+
+            _This->_Mylast = (int*)((nint)_This->_Mylast + 4);
+        }
+        else
+        {
+            if (v_Pos == (uint)_This->_Myend)
+            {
+                dmn(_This, 1u);
+            }
+
+            int* v_Dest = _This->_Mylast;
+            if (v_Dest != null)
+            {
+                *v_Dest = *_Val;
+            }
+
+            _This->_Mylast = (int*)((nint)_This->_Mylast + 4);
+        }
+    }
+
+    internal static CRuntimeClass* dmp()
+    {
+        return eij();
+    }
+
+    internal static void dmu(CFSHelpDialog* _This, CDataExchange* pDX)
+    {
+    }
+
+    internal static AFX_MSGMAP* dmv(CFSHelpDialog* _This)
+    {
+        return dmw();
+    }
+
+    internal static void dmx(CFSHelpDialog* _This, uint nType, int cx, int cy)
+    {
+        epe((CBCGPDialog*)_This, nType, cx, cy);
+    }
+
+    internal static int dmy(CFSHelpDialog* _This)
+    {
+        egv((CBCGPDialog*)_This);
+        return 1;
+    }
+
+    internal static CRuntimeClass* dna()
+    {
+        return eij();
+    }
+
+    internal static void dnf(CHelpDialog* _This, CDataExchange* pDX)
+    {
+    }
+
+    internal static AFX_MSGMAP* dng(CHelpDialog* _This)
+    {
+        return dnh();
+    }
+
+    internal static void dni(CHelpDialog* _This, uint nType, int cx, int cy)
+    {
+        epe((CBCGPDialog*)_This, nType, cx, cy);
+    }
+
+    internal static CRuntimeClass* dnk()
+    {
+        return eij();
+    }
+
+    internal static void dnp(CImportFromExistingDataset* _This, CDataExchange* pDX)
+    {
+        DDX_Control(pDX, 2054, (CWnd*)&_This->m_wndExcludedFiles);
+        DDX_Control(pDX, 2053, (CWnd*)&_This->m_wndIncludedFiles);
+        DDX_Control(pDX, 2056, (CWnd*)&_This->m_wndDirectories);
+        DDX_Control(pDX, 2044, (CWnd*)&_This->m_btnAll);
+        DDX_Control(pDX, 2045, (CWnd*)&_This->m_btnNone);
+    }
+
+    internal static AFX_MSGMAP* dnq(CImportFromExistingDataset* _This)
+    {
+        return dnr();
+    }
+
+    /// <summary>
+    /// wParam 0x1B (Escape) is always swallowed. wParam 0xD (Enter) is swallowed unless focus is on
+    /// dialog item 1 or 2. Every other message is passed on to egd.
+    /// </summary>
+    internal static int dob(CImportFromExistingDataset* _This, tagMSG* pMsg)
+    {
+        uint _Key = (uint)pMsg->wParam;
+        if (_Key == 0x1B || _Key == 0xD)
+        {
+            if (_Key != 0xD)
+            {
+                return 1;
+            }
+
+            CWnd* v_LWnd = ehs(GetFocus());
+            if (v_LWnd != elm((CWnd*)_This, 1) && v_LWnd != elm((CWnd*)_This, 2))
+            {
+                return 1;
+            }
+        }
+
+        return egd((CBCGPDialog*)_This, pMsg);
+    }
+
+    /// <summary>
+    /// Calls eqq with 1 for every row of the excluded-files list. The item count (4100 is
+    /// LVM_GETITEMCOUNT) is read again on each pass. An empty list does nothing.
+    /// </summary>
+    internal static void doc(CImportFromExistingDataset* _This)
+    {
+        int v_Index_0 = 0;
+        HWND__* t = _This->m_wndExcludedFiles.m_hWnd;
+        if (0 < SendMessageW(t, 4100u, 0u, null))
+        {
+            CListCtrl* v_List = (CListCtrl*)&_This->m_wndExcludedFiles;
+            do
+            {
+                eqq(v_List, v_Index_0, 1);
+                v_Index_0 += 1;
+                t = _This->m_wndExcludedFiles.m_hWnd;
+            } while (v_Index_0 < SendMessageW(t, 4100u, 0u, null));
+        }
+    }
+
+    /// <summary>
+    /// This is the same loop as doc, but it passes 0 to eqq for every row.
+    /// </summary>
+    internal static void dod(CImportFromExistingDataset* _This)
+    {
+        int v_Index_0 = 0;
+        HWND__* t = _This->m_wndExcludedFiles.m_hWnd;
+        if (0 < SendMessageW(t, 4100u, 0u, null))
+        {
+            CListCtrl* v_List = (CListCtrl*)&_This->m_wndExcludedFiles;
+            do
+            {
+                eqq(v_List, v_Index_0, 0);
+                v_Index_0 += 1;
+                t = _This->m_wndExcludedFiles.m_hWnd;
+            } while (v_Index_0 < SendMessageW(t, 4100u, 0u, null));
+        }
+    }
+
+    /// <summary>
+    /// This is the aa version of dmm, with the same self-reference handling. The new element is
+    /// built by ehl.
+    /// </summary>
+    internal static void dof(hb* _This, aa* _Val)
+    {
+        uint v_Pos = (uint)_This->_Mylast;
+        byte _Fits_in_range;
+        if (_This->_Myfirst <= _Val && _Val < (aa*)v_Pos)
+        {
+            _Fits_in_range = 1;
+        }
+        else
+        {
+            _Fits_in_range = 0;
+        }
+
+        if (_Fits_in_range != 0)
+        {
+            nint _Idx = (nint)_Val - (nint)_This->_Myfirst >> 2;
+            if (v_Pos == (uint)_This->_Myend)
+            {
+                dog(_This, 1u);
+            }
+
+            aa* v_Source = (aa*)(_Idx * 4 + (nint)_This->_Myfirst);
+            aa* v_Dest = _This->_Mylast;
+            if (v_Dest != null)
+            {
+                ehl(v_Dest, v_Source);
+            }
+
+            _This->_Mylast = (aa*)((nint)_This->_Mylast + 4);
+        }
+        else
+        {
+            if (v_Pos == (uint)_This->_Myend)
+            {
+                dog(_This, 1u);
+            }
+
+            aa* v_Dest = _This->_Mylast;
+            if (v_Dest != null)
+            {
+                ehl(v_Dest, _Val);
+            }
+
+            _This->_Mylast = (aa*)((nint)_This->_Mylast + 4);
+        }
+    }
+
+    /// <summary>
+    /// 4105 is LVM_DELETEALLITEMS.
+    /// </summary>
+    internal static int doq(CListCtrl* _This)
+    {
+        return SendMessageW(_This->m_hWnd, 4105u, 0u, null);
+    }
+
+    internal static CMenu* dor(CWnd* _This, int bRevert)
+    {
+        return eog(GetSystemMenu(_This->m_hWnd, bRevert));
+    }
+
+    internal static int dos(CBCGPGridCtrlEx3* _This)
+    {
+        return 0;
+    }
+
+    internal static CRuntimeClass* dot()
+    {
+        return eij();
+    }
+
+    internal static void dox(CBCGPGridCtrlEx3* _This)
+    {
+        emv((CBCGPGridCtrl*)_This);
+    }
+
+    internal static void dpa(CImportFromTemplate* _This, CDataExchange* pDX)
+    {
+        DDX_Control(pDX, 2053, (CWnd*)&_This->m_wndIncluded);
+        DDX_Control(pDX, 2062, (CWnd*)&_This->m_wndIncludeSubdirectories);
+        DDX_Control(pDX, 2043, (CWnd*)&_This->m_btnBrowse);
+        DDX_Control(pDX, 2044, (CWnd*)&_This->m_btnAdd);
+    }
+
+    internal static AFX_MSGMAP* dpb(CImportFromTemplate* _This)
+    {
+        return dpc();
+    }
+
+    internal static int dpj(CImportFromTemplate* _This, tagMSG* pMsg)
+    {
+        uint _Key = (uint)pMsg->wParam;
+        if (_Key == 0x1B || _Key == 0xD)
+        {
+            if (_Key != 0xD)
+            {
+                return 1;
+            }
+
+            CWnd* v_LWnd = ehs(GetFocus());
+            if (v_LWnd != elm((CWnd*)_This, 1) && v_LWnd != elm((CWnd*)_This, 2))
+            {
+                return 1;
+            }
+        }
+
+        return egd((CBCGPDialog*)_This, pMsg);
+    }
+
+    /// <summary>
+    /// The extra drawing done by dpn happens only while the mouse is over the button.
+    /// </summary>
+    internal static void dpo(CCustomURLLinkButton* _This, tagDRAWITEMSTRUCT* lpDIS)
+    {
+        CDC* v_LDC = esq(lpDIS->hDC);
+        egs(v_LDC, 1);
+        if (_This->m_bbMouseIsOverButton != 0)
+        {
+            dpn(_This, v_LDC);
+        }
+    }
+
+    internal static void dpr(CBCGPOUGridCheckItem* _This)
+    {
+        esp((CBCGPGridCheckItem*)_This);
+    }
+
+    internal static int dps(CBCGPGridCtrlWITHOUTLEFT* _This)
+    {
+        return 0;
+    }
+
+    internal static int dpt(CBCGPGridCtrlWITHOUTLEFT* _This)
+    {
+        return 1;
+    }
+
+    internal static void dpu(CBCGPGridCtrlWITHOUTLEFT* _This, int nColumn, int bAscending, int bAdd)
+    {
+    }
+
+    internal static int dpx(CBCGPGridCtrlWITHOUTLEFTD* _This)
+    {
+        return 0;
+    }
+
+    internal static int dpz(CBCGPGridCtrlWITHOUTLEFTD* _This)
+    {
+        return 1;
+    }
+
+    /// <summary>
+    /// Sorting is skipped while m_bDisableSortAtRuntime is set, so clicks on column headers have no
+    /// effect.
+    /// </summary>
+    internal static void dqa(CBCGPGridCtrlWITHOUTLEFTD* _This, int nColumn, int bAscending, int bAdd)
+    {
+        if (_This->m_bDisableSortAtRuntime == 0)
+        {
+            eso((CBCGPGridCtrl*)_This, nColumn, bAscending, bAdd);
+        }
+    }
+
+    internal static void dqd(CBCGPGridCtrlWITHOUTLEFTD* _This, CDC* pDC)
+    {
+        esb((CBCGPGridCtrl*)_This, pDC);
+    }
+
+    internal static void dqe(CBCGPGridCtrlWITHOUTLEFTD* _This, int iColIndex, int iImageIndex)
+    {
+        esi(&_This->m_imageInfo, iColIndex, iImageIndex);
+    }
+
+    internal static CRuntimeClass* dqi()
+    {
+        return enu();
+    }
+
+    internal static void dqm(CBCGPGridCtrlWITHOUTLEFT* _This)
+    {
+        eoo((CBCGPReportCtrl*)_This);
+    }
+
+    internal static void dqn(CBCGPGridCtrlWITHOUTLEFTD* _This)
+    {
+        emv((CBCGPGridCtrl*)_This);
+    }
+
+    internal static void dqo(CCustomURLLinkButton* _This)
+    {
+        erx((CBCGPURLLinkButton*)_This);
+    }
+
+    internal static void dqt(CObjectSelectionPage* _This, CDataExchange* pDX)
+    {
+        DDX_Control(pDX, 2043, (CWnd*)&_This->m_btnOpenDLG);
+        DDX_Control(pDX, 2055, (CWnd*)&_This->m_grpDateCreated);
+        DDX_Control(pDX, 2054, (CWnd*)&_This->m_grpMaxFileSizeKB);
+        DDX_Control(pDX, 2053, (CWnd*)&_This->m_grpName);
+        DDX_Control(pDX, 2045, (CWnd*)&_This->m_grpOriginalDatasetRoot);
+        DDX_Control(pDX, 2046, (CWnd*)&_This->m_grpRootFolders);
+        DDX_Control(pDX, 2060, (CWnd*)&_This->m_ckExchangeTemporaryMailboxes);
+        DDX_Control(pDX, 2057, (CWnd*)&_This->m_ckExchangeArchivedMailboxes);
+        DDX_Control(pDX, 2058, (CWnd*)&_This->m_ckExchangeResourceMailboxes);
+        DDX_Control(pDX, 2059, (CWnd*)&_This->m_ckExchangeMembersOnlyMailboxes);
+        DDX_Control(pDX, 2098, (CWnd*)&_This->m_cmbOneDrive_StorageToUse);
+        DDX_Control(pDX, 2066, (CWnd*)&_This->m_edOriginalDatasetRoot);
+        DDX_Control(pDX, 2101, (CWnd*)&_This->m_edOneDrive_ClientId);
+        DDX_Control(pDX, 2103, (CWnd*)&_This->m_edOneDrive_ClientSecret);
+        DDX_Control(pDX, 2062, (CWnd*)&_This->m_edSP_TenantId);
+        DDX_Control(pDX, 2063, (CWnd*)&_This->m_edSP_ClientId);
+        DDX_Control(pDX, 2064, (CWnd*)&_This->m_edSP_ClientSecret);
+        DDX_Control(pDX, 2065, (CWnd*)&_This->m_edSP_ClientCertificate);
+        DDX_Control(pDX, 2105, (CWnd*)&_This->m_edDB_AccountApplicationKey);
+    }
+
+    internal static AFX_MSGMAP* dqu(CObjectSelectionPage* _This)
+    {
+        return dqv();
+    }
+
+    internal static void dqy(CObjectSelectionPage* _This)
+    {
+    }
+
+    internal static void drm(lh* _This)
+    {
+        eih((aa*)_This);
+    }
+
+    /// <summary>
+    /// Picks the validation routine from the selection index of m_grpName (327 is CB_GETCURSEL).
+    /// Indices 2 and 3 go to Exchange, 5 and 6 to SharePoint, 7 to OneDrive and 8 to Dropbox. Any
+    /// other index, including -1 for no selection, runs no validation.
+    /// </summary>
+    internal static uint NextWizardThread(void* lp)
+    {
+        if (SendMessageW(((CObjectSelectionPage*)lp)->m_grpName.m_hWnd, 327u, 0u, null) != 2 && SendMessageW(((CObjectSelectionPage*)lp)->m_grpName.m_hWnd, 327u, 0u, null) != 3)
+        {
+            if (SendMessageW(((CObjectSelectionPage*)lp)->m_grpName.m_hWnd, 327u, 0u, null) != 5 && SendMessageW(((CObjectSelectionPage*)lp)->m_grpName.m_hWnd, 327u, 0u, null) != 6)
+            {
+                if (SendMessageW(((CObjectSelectionPage*)lp)->m_grpName.m_hWnd, 327u, 0u, null) == 7)
+                {
+                    OneDriveValidationThread(lp);
+                }
+                else if (SendMessageW(((CObjectSelectionPage*)lp)->m_grpName.m_hWnd, 327u, 0u, null) == 8)
+                {
+                    DropboxValidationThread(lp);
+                }
+            }
+            else
+            {
+                SharePointValidationThread(lp);
+            }
+        }
+        else
+        {
+            ExchangeValidationMailboxesThread(lp);
+        }
+
+        ((CObjectSelectionPage*)lp)->CorrectPageCanceled = 0;
+        return 1;
+    }
+
+    internal static void dse(CObjectSelectionPage* _This)
+    {
+    }
+
+    internal static void dsh(CObjectSelectionPage* _This)
+    {
+    }
+
+    internal static void dsi(CObjectSelectionPage* _This)
+    {
+    }
+
+    internal static void dsk(CObjectSelectionPage* _This)
+    {
+    }
+
+    internal static CRuntimeClass* dsp()
+    {
+        return erg();
+    }
+
+    internal static lk* dsz(lj* _This, lk* _Result)
+    {
+        _Result->_Ptr = _This->_Ptr;
+        return _Result;
+    }
+
+    internal static ll* dtb(lk* _This)
+    {
+        return &_This->_Ptr->_Myval;
+    }
+
+    internal static lk* dtc(lk* _This)
+    {
+        dtn((lt*)_This);
+        return _This;
+    }
+
+    internal static bool dtd(lg* _This, lg* _Right)
+    {
+        return _This->_Ptr != _Right->_Ptr;
+    }
+
+    internal static void dte(lm* _This)
+    {
+        delete(_This->_Myhead);
+    }
+
+    internal static lj* dtf(lj* _This, fq* _Parg, lo* _Al)
+    {
+        _This->_Myhead = null;
+        _This->_Mysize = 0;
+        _This->_Myhead = dtu((lr*)_This);
+        return _This;
+    }
+
+    internal static lm* dtl(lm* _This, fq* _Unnamed_0, lo* _Al)
+    {
+        _This->_Myhead = null;
+        _This->_Mysize = 0;
+        _This->_Myhead = dtu((lr*)_This);
+        return _This;
+    }
+
+    internal static void dtm(lr* _This, lq* _Pnode)
+    {
+        delete(_Pnode);
+    }
+
+    /// <summary>
+    /// Frees a subtree. The right side is handled by recursion and the left side by the loop, so
+    /// recursion depth follows right links only. _Left is read before the node is deleted.
+    /// </summary>
+    internal static void dto(lj* _This, lq* _Rootnode)
+    {
+        lq* v_Pnode;
+        v_Pnode = _Rootnode;
+        if (_Rootnode->_Isnil == 0)
+        {
+            do
+            {
+                dto(_This, v_Pnode->_Right);
+                v_Pnode = v_Pnode->_Left;
+                ll* v_Value = &_Rootnode->_Myval;
+                eih((aa*)v_Value);
+                delete(_Rootnode);
+                _Rootnode = v_Pnode;
+            } while (v_Pnode->_Isnil == 0);
+        }
+    }
+
+    internal static ln* dtp(ln* _This, lo* _Al)
+    {
+        _This->_Myhead = null;
+        _This->_Mysize = 0;
+        _This->_Myhead = dtu((lr*)_This);
+        return _This;
+    }
+
+    internal static lt* dtq(lt* _This, lq* _Pnode, ls* _Plist)
+    {
+        _This->_Ptr = _Pnode;
+        return _This;
+    }
+
+    internal static lr* dtt(lr* _This, lo* _Unnamed_0)
+    {
+        _This->_Myhead = null;
+        _This->_Mysize = 0;
+        _This->_Myhead = dtu(_This);
+        return _This;
+    }
+
+    /// <summary>
+    /// Allocates raw storage for _Count nodes of 24 bytes each. A count of 0 returns null without
+    /// allocating.
+    /// </summary>
+    internal static lq* dtz(uint _Count, lq* _Unnamed_1)
+    {
+        void* _Ptr = null;
+        if (_Count != 0)
+        {
+            // 178956970 is the largest count for which _Count * 24 fits in 32 bits. Above it, or
+            // when the allocation fails, enw is called and null is returned.
+            if (178956970 < _Count || (_Ptr = @new(_Count * 24u)) == null)
+            {
+                enw();
+                return null;
+            }
+        }
+
+        return (lq*)_Ptr;
+    }
+
+    /// <summary>
+    /// Passing a null element throws. The result is 1 when eiu returns 0, and 0 otherwise.
+    /// </summary>
+    internal static int dua(aa* pElement1, aa* pElement2)
+    {
+        if (pElement1 == null || pElement2 == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+
+        return (eiu(pElement1, eim((bg*)pElement2)) == 0 ? 1 : 0);
+    }
+
+    /// <summary>
+    /// 331 is CB_RESETCONTENT, which empties the combo box.
+    /// </summary>
+    internal static void dul(CComboBox* _This)
+    {
+        SendMessageW(_This->m_hWnd, 331u, 0u, null);
+    }
+
+    /// <summary>
+    /// The resource ID is cut to 16 bits. Type 2 is RT_BITMAP, so the module that holds the bitmap
+    /// is the one searched.
+    /// </summary>
+    internal static int dum(CBitmap* _This, uint nIDResource)
+    {
+        ushort _Src = (ushort)nIDResource;
+        return egm((CGdiObject*)_This, (void*)LoadBitmapW(AfxFindResourceHandle(_Src, 2), _Src));
+    }
+
+    /// <summary>
+    /// After the walk, all list fields are reset and m_pBlocks is released through ekr, which
+    /// leaves the list empty.
+    /// </summary>
+    internal static void dur(ed* _This)
+    {
+        ed.CNode* v_PNodeNext;
+        v_PNodeNext = _This->m_pNodeHead;
+        if (v_PNodeNext != null)
+        {
+            do
+            {
+                v_PNodeNext = v_PNodeNext->pNext;
+            } while (v_PNodeNext != null);
+        }
+
+        _This->m_pNodeFree = null;
+        _This->m_pNodeTail = null;
+        _This->m_nCount = 0;
+        _This->m_pNodeHead = null;
+        ekr(_This->m_pBlocks);
+        _This->m_pBlocks = null;
+    }
+
+    internal static void dvo(CPAWizApp* _This, CDC* pDCSheet, CRect rectSheetClient, uint refColor)
+    {
+        coi(pDCSheet, rectSheetClient, refColor);
+    }
+
+    internal static void dwp(me* _This)
+    {
+        delete(_This->_Myptr);
+    }
+
+    internal static uint dwv(CWinApp* _This)
+    {
+        return 5000u;
+    }
+
+    internal static void* dww(CWinApp* _This)
+    {
+        return null;
+    }
+
+    internal static uint dwx(CWinApp* _This)
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// These flag tests return the masked bit itself, not 1. For example, this one returns 32 when
+    /// the flag is set, so callers should test for nonzero.
+    /// </summary>
+    internal static int dwy(CWinApp* _This)
+    {
+        return (int)(_This->m_dwDialogBoxFlags & 0x20u);
+    }
+
+    internal static int dwz(CWinApp* _This)
+    {
+        return (int)(_This->m_dwDialogBoxFlags & 16u);
+    }
+
+    internal static int dxa(CWinApp* _This)
+    {
+        return (int)(_This->m_dwDialogBoxFlags & 8u);
+    }
+
+    internal static int dxb(CWinApp* _This)
+    {
+        return (int)(_This->m_dwDialogBoxFlags & 4u);
+    }
+
+    internal static int dxc(CWinApp* _This)
+    {
+        return (int)(_This->m_dwDialogBoxFlags & 2u);
+    }
+
+    internal static int dxd(CWinApp* _This)
+    {
+        return (int)(_This->m_dwDialogBoxFlags & 1u);
+    }
+
+    internal static int _AfxInitManaged()
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// Subtracts two COleDateTime values and returns the span in days. Negative OLE dates keep the
+    /// time of day as a positive fraction, so they are first mapped onto a continuous day line.
+    /// </summary>
+    internal static COleDateTimeSpan* dxe(COleDateTime* _This, COleDateTimeSpan* _Result, COleDateTime* date)
+    {
+        double v_DVal = _This->m_dt;
+        double _Left;
+        // The threshold is half a second expressed in days. Values just below zero within that
+        // margin are taken as they are.
+        if (v_DVal > -5.787037037037037E-06)
+        {
+            _Left = v_DVal;
+        }
+        else
+        {
+            double v_Ceiling = System.Math.Ceiling(v_DVal);
+            // For example, -1.25 has a ceiling of -1 and maps to -1 - (-0.25) = -0.75.
+            _Left = v_Ceiling - (v_DVal - v_Ceiling);
+        }
+
+        double v_DV = date->m_dt;
+        double _Right;
+        if (v_DV > -5.787037037037037E-06)
+        {
+            _Right = v_DV;
+        }
+        else
+        {
+            double v_Ceiling = System.Math.Ceiling(v_DV);
+            _Right = v_Ceiling - (v_DV - v_Ceiling);
+        }
+
+        double _Result_0 = _Left - _Right;
+        _Result->m_span = _Result_0;
+        _Result->m_status = COleDateTimeSpan.DateTimeSpanStatus.valid;
+        // A difference beyond ±3,615,897 days still stores the value, but the status is set to
+        // invalid.
+        if (_Result_0 < -3.615897E+06 || _Result_0 > 3.615897E+06)
+        {
+            _Result->m_status = COleDateTimeSpan.DateTimeSpanStatus.invalid;
+        }
+
+        return _Result;
+    }
+
+    /// <summary>
+    /// Reads or writes an array of 4-byte handles through the archive. A null array is accepted
+    /// only when nCount is 0.
+    /// </summary>
+    internal static void dxh(CArchive* ar, HWND__** pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+
+        // Mode bit 1 is CArchive::load, so this branch stores the data and the else branch loads
+        // it.
+        if ((ar->m_nMode & 1u) == 0)
+        {
+            uint _Count0 = (uint)nCount;
+            HWND__** v_Data = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    uint v_Chunk;
+                    // Chunks are capped at 536870911 elements. That keeps the byte count, chunk *
+                    // 4 = 2147483644, within a 32-bit signed value.
+                    if (_Count0 < 536870911u)
+                    {
+                        v_Chunk = _Count0;
+                    }
+                    else
+                    {
+                        v_Chunk = 536870911u;
+                    }
+
+                    eic(ar, v_Data, v_Chunk * 4u);
+                    _Count0 = _Count0 - v_Chunk;
+                    v_Data = (HWND__**)((int)(v_Chunk * 4u) + (nint)v_Data);
+                } while (_Count0 > 0);
+            }
+        }
+        else
+        {
+            uint _Count1 = (uint)nCount;
+            HWND__** v_Data = pElements;
+            if ((uint)nCount > 0)
+            {
+                do
+                {
+                    uint v_Chunk;
+                    if (_Count1 < 536870911u)
+                    {
+                        v_Chunk = _Count1;
+                    }
+                    else
+                    {
+                        v_Chunk = 536870911u;
+                    }
+
+                    uint v_Bytes = v_Chunk * 4u;
+                    // A short read means the stream ended early, and it is reported as an
+                    // endOfFile archive exception.
+                    if (eid(ar, v_Data, v_Bytes) != v_Bytes)
+                    {
+                        AfxThrowArchiveException((int)CArchiveException.endOfFile, null);
+                        return;
+                    }
+
+                    _Count1 = _Count1 - v_Chunk;
+                    v_Data = (HWND__**)((int)(v_Chunk * 4u) + (nint)v_Data);
+                } while (_Count1 > 0);
+            }
+        }
+    }
+
+    internal static CRuntimeClass* dxk()
+    {
+        return enu();
+    }
+
+    internal static void dxp(CProfileInfo* _This, CDataExchange* pDX)
+    {
+    }
+
+    internal static AFX_MSGMAP* dxq(CProfileInfo* _This)
+    {
+        return dxr();
+    }
+
+    internal static CRegistryHandling* dxx(CRegistryHandling* _This)
+    {
+        _This->sForLog = null;
+        _This->twoslashes = null;
+        _This->sReg = null;
+        return _This;
+    }
+
+    internal static void dxy(CRegistryHandling* _This)
+    {
+    }
+}
