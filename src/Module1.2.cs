@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-internal partial class Module1
+internal unsafe partial class Module1
 {
 	/// <summary>
 	/// Bit 1 of the archive mode word at offset 24 marks loading; when it is clear the array is

@@ -113,7 +113,7 @@ internal unsafe partial class Module1
 
     internal static CRuntimeClass* dka()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
 
     internal static void dkf(CDlgScheduleWeekly* _This, CDataExchange* pDX)
@@ -139,7 +139,7 @@ internal unsafe partial class Module1
 
     internal static int dkl(CDlgScheduleWeekly* _This)
     {
-        egv((CBCGPDialog*)_This);
+        BCGPDialogOnInitDialog((CBCGPDialog*)_This);
         return 1;
     }
 
@@ -156,7 +156,7 @@ internal unsafe partial class Module1
     {
         if (_This->_Myfirst != null)
         {
-            eot((_Container_base0*)_This);
+            ContainerOrphanAll((_Container_base0*)_This);
             delete(_This->_Myfirst);
             _This->_Myfirst = null;
             _This->_Mylast = null;
@@ -316,21 +316,21 @@ internal unsafe partial class Module1
     {
         if (SendMessageW(_This->m_ckDateCreatedIncluded.m_hWnd, 327u, 0u, null) == 0)
         {
-            eme((CWnd*)&_This->m_ckDateCreatedBefore, 0); // SW_HIDE
-            eme((CWnd*)&_This->m_ckDateCreatedAfter, 5); // SW_SHOW
-            eny((CWnd*)&_This->m_ckOpenDLGUpFile, 0);
-            eny((CWnd*)&_This->m_ckFileNameContainsAndDelete, 0);
-            eny((CWnd*)&_This->m_ckFileNameAfterCreationAndDelete, 0);
-            eny((CWnd*)&_This->m_ckFileNameBeforeCreationAndDelete, 0);
+            WndShowWindow((CWnd*)&_This->m_ckDateCreatedBefore, 0); // SW_HIDE
+            WndShowWindow((CWnd*)&_This->m_ckDateCreatedAfter, 5); // SW_SHOW
+            WndEnableWindow((CWnd*)&_This->m_ckOpenDLGUpFile, 0);
+            WndEnableWindow((CWnd*)&_This->m_ckFileNameContainsAndDelete, 0);
+            WndEnableWindow((CWnd*)&_This->m_ckFileNameAfterCreationAndDelete, 0);
+            WndEnableWindow((CWnd*)&_This->m_ckFileNameBeforeCreationAndDelete, 0);
         }
         else
         {
-            eme((CWnd*)&_This->m_ckDateCreatedAfter, 0); // SW_HIDE
-            eme((CWnd*)&_This->m_ckDateCreatedBefore, 5); // SW_SHOW
-            eny((CWnd*)&_This->m_ckOpenDLGUpFile, 1);
-            eny((CWnd*)&_This->m_ckFileNameContainsAndDelete, 1);
-            eny((CWnd*)&_This->m_ckFileNameAfterCreationAndDelete, 1);
-            eny((CWnd*)&_This->m_ckFileNameBeforeCreationAndDelete, 1);
+            WndShowWindow((CWnd*)&_This->m_ckDateCreatedAfter, 0); // SW_HIDE
+            WndShowWindow((CWnd*)&_This->m_ckDateCreatedBefore, 5); // SW_SHOW
+            WndEnableWindow((CWnd*)&_This->m_ckOpenDLGUpFile, 1);
+            WndEnableWindow((CWnd*)&_This->m_ckFileNameContainsAndDelete, 1);
+            WndEnableWindow((CWnd*)&_This->m_ckFileNameAfterCreationAndDelete, 1);
+            WndEnableWindow((CWnd*)&_This->m_ckFileNameBeforeCreationAndDelete, 1);
         }
     }
 
@@ -346,7 +346,7 @@ internal unsafe partial class Module1
     {
         if (dmf(_This) == 0)
         {
-            epi((CPropertySheet*)ehs(GetParent(_This->m_hWnd)), (CPropertyPage*)_This);
+            epi((CPropertySheet*)WndFromHandle(GetParent(_This->m_hWnd)), (CPropertyPage*)_This);
             return 0;
         }
 
@@ -422,7 +422,7 @@ internal unsafe partial class Module1
 
     internal static CRuntimeClass* dmp()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
 
     internal static void dmu(CFSHelpDialog* _This, CDataExchange* pDX)
@@ -436,18 +436,18 @@ internal unsafe partial class Module1
 
     internal static void dmx(CFSHelpDialog* _This, uint nType, int cx, int cy)
     {
-        epe((CBCGPDialog*)_This, nType, cx, cy);
+        BCGPDialogOnSize((CBCGPDialog*)_This, nType, cx, cy);
     }
 
     internal static int dmy(CFSHelpDialog* _This)
     {
-        egv((CBCGPDialog*)_This);
+        BCGPDialogOnInitDialog((CBCGPDialog*)_This);
         return 1;
     }
 
     internal static CRuntimeClass* dna()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
 
     internal static void dnf(CHelpDialog* _This, CDataExchange* pDX)
@@ -461,12 +461,12 @@ internal unsafe partial class Module1
 
     internal static void dni(CHelpDialog* _This, uint nType, int cx, int cy)
     {
-        epe((CBCGPDialog*)_This, nType, cx, cy);
+        BCGPDialogOnSize((CBCGPDialog*)_This, nType, cx, cy);
     }
 
     internal static CRuntimeClass* dnk()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
 
     internal static void dnp(CImportFromExistingDataset* _This, CDataExchange* pDX)
@@ -497,14 +497,14 @@ internal unsafe partial class Module1
                 return 1;
             }
 
-            CWnd* v_LWnd = ehs(GetFocus());
-            if (v_LWnd != elm((CWnd*)_This, 1) && v_LWnd != elm((CWnd*)_This, 2))
+            CWnd* v_LWnd = WndFromHandle(GetFocus());
+            if (v_LWnd != WndGetDlgItem((CWnd*)_This, 1) && v_LWnd != WndGetDlgItem((CWnd*)_This, 2))
             {
                 return 1;
             }
         }
 
-        return egd((CBCGPDialog*)_This, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)_This, pMsg);
     }
 
     /// <summary>
@@ -607,7 +607,7 @@ internal unsafe partial class Module1
 
     internal static CMenu* dor(CWnd* _This, int bRevert)
     {
-        return eog(GetSystemMenu(_This->m_hWnd, bRevert));
+        return MenuFromHandle(GetSystemMenu(_This->m_hWnd, bRevert));
     }
 
     internal static int dos(CBCGPGridCtrlEx3* _This)
@@ -617,12 +617,12 @@ internal unsafe partial class Module1
 
     internal static CRuntimeClass* dot()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
 
     internal static void dox(CBCGPGridCtrlEx3* _This)
     {
-        emv((CBCGPGridCtrl*)_This);
+        BCGPGridCtrlDestruct((CBCGPGridCtrl*)_This);
     }
 
     internal static void dpa(CImportFromTemplate* _This, CDataExchange* pDX)
@@ -648,14 +648,14 @@ internal unsafe partial class Module1
                 return 1;
             }
 
-            CWnd* v_LWnd = ehs(GetFocus());
-            if (v_LWnd != elm((CWnd*)_This, 1) && v_LWnd != elm((CWnd*)_This, 2))
+            CWnd* v_LWnd = WndFromHandle(GetFocus());
+            if (v_LWnd != WndGetDlgItem((CWnd*)_This, 1) && v_LWnd != WndGetDlgItem((CWnd*)_This, 2))
             {
                 return 1;
             }
         }
 
-        return egd((CBCGPDialog*)_This, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)_This, pMsg);
     }
 
     /// <summary>
@@ -734,7 +734,7 @@ internal unsafe partial class Module1
 
     internal static void dqn(CBCGPGridCtrlWITHOUTLEFTD* _This)
     {
-        emv((CBCGPGridCtrl*)_This);
+        BCGPGridCtrlDestruct((CBCGPGridCtrl*)_This);
     }
 
     internal static void dqo(CCustomURLLinkButton* _This)
@@ -776,7 +776,7 @@ internal unsafe partial class Module1
 
     internal static void drm(lh* _This)
     {
-        eih((aa*)_This);
+        StringDestroy((aa*)_This);
     }
 
     /// <summary>
@@ -897,7 +897,7 @@ internal unsafe partial class Module1
                 dto(_This, v_Pnode->_Right);
                 v_Pnode = v_Pnode->_Left;
                 ll* v_Value = &_Rootnode->_Myval;
-                eih((aa*)v_Value);
+                StringDestroy((aa*)v_Value);
                 delete(_Rootnode);
                 _Rootnode = v_Pnode;
             } while (v_Pnode->_Isnil == 0);
@@ -939,7 +939,7 @@ internal unsafe partial class Module1
             // when the allocation fails, enw is called and null is returned.
             if (178956970 < _Count || (_Ptr = @new(_Count * 24u)) == null)
             {
-                enw();
+                RaiseOutOfMemory();
                 return null;
             }
         }
@@ -957,7 +957,7 @@ internal unsafe partial class Module1
             AfxThrowInvalidArgException();
         }
 
-        return (eiu(pElement1, eim((bg*)pElement2)) == 0 ? 1 : 0);
+        return (eiu(pElement1, SimpleStringGetString((bg*)pElement2)) == 0 ? 1 : 0);
     }
 
     /// <summary>
@@ -998,7 +998,7 @@ internal unsafe partial class Module1
         _This->m_pNodeTail = null;
         _This->m_nCount = 0;
         _This->m_pNodeHead = null;
-        ekr(_This->m_pBlocks);
+        PlexFreeDataChain(_This->m_pBlocks);
         _This->m_pBlocks = null;
     }
 
@@ -1145,7 +1145,7 @@ internal unsafe partial class Module1
                         v_Chunk = 536870911u;
                     }
 
-                    eic(ar, v_Data, v_Chunk * 4u);
+                    ArchiveWrite(ar, v_Data, v_Chunk * 4u);
                     _Count0 = _Count0 - v_Chunk;
                     v_Data = (HWND__**)((int)(v_Chunk * 4u) + (nint)v_Data);
                 } while (_Count0 > 0);
@@ -1172,7 +1172,7 @@ internal unsafe partial class Module1
                     uint v_Bytes = v_Chunk * 4u;
                     // A short read means the stream ended early, and it is reported as an
                     // endOfFile archive exception.
-                    if (eid(ar, v_Data, v_Bytes) != v_Bytes)
+                    if (ArchiveRead(ar, v_Data, v_Bytes) != v_Bytes)
                     {
                         AfxThrowArchiveException((int)CArchiveException.endOfFile, null);
                         return;

@@ -4,7 +4,7 @@ internal unsafe partial class Module1
 {
     internal static CRuntimeClass* cli()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
     internal static AFX_MSGMAP* clp(CSysazoMessageBox* b)
     {
@@ -120,7 +120,7 @@ internal unsafe partial class Module1
                 // below 2^31 and the multiplication cannot overflow 32 bits. Larger counts are
                 // moved in several passes.
                 uint s = (l >= 536870911U) ? 536870911U : l;
-                eic(ar, t, s * 4U);
+                ArchiveWrite(ar, t, s * 4U);
                 l = l - s;
                 t = t + s;
             }
@@ -135,7 +135,7 @@ internal unsafe partial class Module1
                 uint size = p * 4U;
                 // A short read aborts with archive exception cause 3, and elements already read
                 // stay in the array.
-                if (eid(ar, r, size) != size)
+                if (ArchiveRead(ar, r, size) != size)
                 {
                     AfxThrowArchiveException(3, null);
                     return;
@@ -151,12 +151,12 @@ internal unsafe partial class Module1
         // because cni transfers m_nSize elements starting at m_pData.
         if ((((CArchive*)A_0)->m_nMode & 1U) == 0U)
         {
-            ehz(A_0, (uint)((CObArray*)b)->m_nSize);
+            ArchiveWriteCount(A_0, (uint)((CObArray*)b)->m_nSize);
         }
         else
         {
             uint l;
-            l = eia(A_0);
+            l = ArchiveReadCount(A_0);
             cnh(b, (int)l, -1);
         }
         cni(A_0, (CWnd**)((CObArray*)b)->m_pData, ((CObArray*)b)->m_nSize);
@@ -259,7 +259,7 @@ internal unsafe partial class Module1
                 // Same chunking as the CWnd overload: at most 536870911 pointers (2147483644
                 // bytes) per transfer, so the size never overflows.
                 uint s = (l >= 536870911U) ? 536870911U : l;
-                eic(ar, t, s * 4U);
+                ArchiveWrite(ar, t, s * 4U);
                 l = l - s;
                 t = t + s;
             }
@@ -272,7 +272,7 @@ internal unsafe partial class Module1
             {
                 uint p = (b >= 536870911U) ? 536870911U : b;
                 uint size = p * 4U;
-                if (eid(ar, r, size) != size)
+                if (ArchiveRead(ar, r, size) != size)
                 {
                     AfxThrowArchiveException(3, null);
                     return;
@@ -299,7 +299,7 @@ internal unsafe partial class Module1
         ((CObList*)b)->m_pNodeFree = null;
         // Only the node blocks are freed. Objects the nodes point to are not, so their owner must
         // delete them beforehand.
-        ekr(((CObList*)b)->m_pBlocks);
+        PlexFreeDataChain(((CObList*)b)->m_pBlocks);
         ((CObList*)b)->m_pBlocks = null;
     }
     internal static void cpt(CException* b)
@@ -307,7 +307,7 @@ internal unsafe partial class Module1
     }
     internal static CRuntimeClass* cpw()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
     internal static void cqb(CAddExchange* b, CDataExchange* pDX)
     {
@@ -335,13 +335,13 @@ internal unsafe partial class Module1
         if (l == 13U)
         {
             CWnd* p;
-            p = ehs(GetFocus());
-            if (p != elm((CWnd*)b, 1) && p != elm((CWnd*)b, 2))
+            p = WndFromHandle(GetFocus());
+            if (p != WndGetDlgItem((CWnd*)b, 1) && p != WndGetDlgItem((CWnd*)b, 2))
             {
                 return 1;
             }
         }
-        return egd((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
     }
     internal static _bstr_t* cqi(_bstr_t* b, sbyte* s)
     {
@@ -498,11 +498,11 @@ internal unsafe partial class Module1
     }
     internal static CRuntimeClass* cqr()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
     internal static void cqv(CBCGPGridCtrlEx2* b)
     {
-        emv((CBCGPGridCtrl*)b);
+        BCGPGridCtrlDestruct((CBCGPGridCtrl*)b);
     }
     internal static void cqy(CAddPattern* b, CDataExchange* pDX)
     {
@@ -529,13 +529,13 @@ internal unsafe partial class Module1
         if (l == 13U)
         {
             CWnd* p;
-            p = ehs(GetFocus());
-            if (p != elm((CWnd*)b, 1) && p != elm((CWnd*)b, 2))
+            p = WndFromHandle(GetFocus());
+            if (p != WndGetDlgItem((CWnd*)b, 1) && p != WndGetDlgItem((CWnd*)b, 2))
             {
                 return 1;
             }
         }
-        return egd((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
     }
     internal static int crr(dv* b)
     {
@@ -560,14 +560,14 @@ internal unsafe partial class Module1
         l = ((dv*)b)->m_pNodeHead;
         while (l != null)
         {
-            eih((aa*)((byte*)l + 8));
+            StringDestroy((aa*)((byte*)l + 8));
             l = l->pNext;
         }
         ((dv*)b)->m_nCount = 0;
         ((dv*)b)->m_pNodeHead = null;
         ((dv*)b)->m_pNodeTail = null;
         ((dv*)b)->m_pNodeFree = null;
-        ekr(((dv*)b)->m_pBlocks);
+        PlexFreeDataChain(((dv*)b)->m_pBlocks);
         ((dv*)b)->m_pBlocks = null;
     }
     internal static void csc(COleVariant* b)
@@ -595,7 +595,7 @@ internal unsafe partial class Module1
     }
     internal static bool cpd(aa* str1, aa* str2)
     {
-        return eiu(str1, eim((bg*)str2)) == 0L;
+        return eiu(str1, SimpleStringGetString((bg*)str2)) == 0L;
     }
     internal static int csf(CComboBox* b)
     {
@@ -618,7 +618,7 @@ internal unsafe partial class Module1
     }
     internal static CRuntimeClass* csl()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
     internal static void csq(CBrowseUNCPath* b, CDataExchange* pDX)
     {
@@ -637,13 +637,13 @@ internal unsafe partial class Module1
         if (l == 13U)
         {
             CWnd* p;
-            p = ehs(GetFocus());
-            if (p != elm((CWnd*)b, 1) && p != elm((CWnd*)b, 2))
+            p = WndFromHandle(GetFocus());
+            if (p != WndGetDlgItem((CWnd*)b, 1) && p != WndGetDlgItem((CWnd*)b, 2))
             {
                 return 1;
             }
         }
-        return egd((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
     }
     internal static CRuntimeClass* cta()
     {
@@ -716,7 +716,7 @@ internal unsafe partial class Module1
         ((en*)b)->m_pNodeFree = null;
         // Only the nodes go. The CIniKey objects stay alive, because ctv copies pointers into this
         // list and the section still holds them.
-        ekr(((en*)b)->m_pBlocks);
+        PlexFreeDataChain(((en*)b)->m_pBlocks);
         ((en*)b)->m_pBlocks = null;
     }
     internal static void cud(em* b)
@@ -734,7 +734,7 @@ internal unsafe partial class Module1
         ((em*)b)->m_pNodeHead = null;
         ((em*)b)->m_pNodeTail = null;
         ((em*)b)->m_pNodeFree = null;
-        ekr(((em*)b)->m_pBlocks);
+        PlexFreeDataChain(((em*)b)->m_pBlocks);
         ((em*)b)->m_pBlocks = null;
     }
     internal static void cug(CArchive* ar, CIniFile.CIniSection.CIniKey** pElements, int nCount)
@@ -751,7 +751,7 @@ internal unsafe partial class Module1
             {
                 // Same chunking rule: each pass moves at most 536870911 four-byte pointers.
                 uint s = (l >= 536870911U) ? 536870911U : l;
-                eic(ar, t, s * 4U);
+                ArchiveWrite(ar, t, s * 4U);
                 l = l - s;
                 t = t + s;
             }
@@ -764,7 +764,7 @@ internal unsafe partial class Module1
             {
                 uint p = (b >= 536870911U) ? 536870911U : b;
                 uint size = p * 4U;
-                if (eid(ar, r, size) != size)
+                if (ArchiveRead(ar, r, size) != size)
                 {
                     AfxThrowArchiveException(3, null);
                     return;
@@ -793,7 +793,7 @@ internal unsafe partial class Module1
     }
     internal static CRuntimeClass* cul()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
     internal static void cuq(CCreateNewPattern* b, CDataExchange* pDX)
     {
@@ -827,7 +827,7 @@ internal unsafe partial class Module1
     }
     internal static int IsAlphaNumeric(aa* strNumber)
     {
-        eih(strNumber);
+        StringDestroy(strNumber);
         return 1;
     }
     internal static int cva(CCreateNewPattern* b, tagMSG* pMsg)
@@ -840,10 +840,10 @@ internal unsafe partial class Module1
         if (p == 13U)
         {
             CWnd* l;
-            l = ehs(GetFocus());
+            l = WndFromHandle(GetFocus());
             // Enter is also let through for 2043, 2044 and 2045. 516 is WM_RBUTTONDOWN, which this
             // dialog always swallows.
-            if (l != elm((CWnd*)b, 1) && l != elm((CWnd*)b, 2) && l != elm((CWnd*)b, 2044) && l != elm((CWnd*)b, 2043) && l != elm((CWnd*)b, 2045))
+            if (l != WndGetDlgItem((CWnd*)b, 1) && l != WndGetDlgItem((CWnd*)b, 2) && l != WndGetDlgItem((CWnd*)b, 2044) && l != WndGetDlgItem((CWnd*)b, 2043) && l != WndGetDlgItem((CWnd*)b, 2045))
             {
                 return 1;
             }
@@ -852,29 +852,29 @@ internal unsafe partial class Module1
         {
             return 1;
         }
-        return egd((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
     }
     internal static void cvb(CCreateNewPattern* b)
     {
         // 240 is BM_GETCHECK. Only a result of exactly 1 counts as checked, so the indeterminate
         // value 2 takes the else branch.
-        if (SendMessageW((void*)elm((CWnd*)b, 2085)->m_hWnd, 240U, 0U, 0) == 1)
+        if (SendMessageW((void*)WndGetDlgItem((CWnd*)b, 2085)->m_hWnd, 240U, 0U, 0) == 1)
         {
-            eny(elm((CWnd*)b, 2086), 0);
-            eny(elm((CWnd*)b, 2086), 1);
-            eny(elm((CWnd*)b, 2043), 0);
-            eny(elm((CWnd*)b, 2043), 1);
-            eny(elm((CWnd*)b, 2045), 0);
-            eny(elm((CWnd*)b, 2045), 1);
-            eny(elm((CWnd*)b, 2044), 0);
-            eny(elm((CWnd*)b, 2044), 1);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2086), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2086), 1);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2043), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2043), 1);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2045), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2045), 1);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2044), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2044), 1);
         }
         else
         {
-            eny(elm((CWnd*)b, 2086), 0);
-            eny(elm((CWnd*)b, 2043), 0);
-            eny(elm((CWnd*)b, 2045), 0);
-            eny(elm((CWnd*)b, 2044), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2086), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2043), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2045), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2044), 0);
         }
     }
     internal static void cvc(CCreateNewPattern* b)
@@ -883,13 +883,13 @@ internal unsafe partial class Module1
         {
             // The check box state is applied only while m_bIsEmailExist is 0. Otherwise control
             // 10240 keeps whatever state it has.
-            if (SendMessageW((void*)elm((CWnd*)b, 2094)->m_hWnd, 240U, 0U, 0) == 1)
+            if (SendMessageW((void*)WndGetDlgItem((CWnd*)b, 2094)->m_hWnd, 240U, 0U, 0) == 1)
             {
-                eny((CWnd*)((byte*)b + 10240), 1);
+                WndEnableWindow((CWnd*)((byte*)b + 10240), 1);
             }
             else
             {
-                eny((CWnd*)((byte*)b + 10240), 0);
+                WndEnableWindow((CWnd*)((byte*)b + 10240), 0);
             }
         }
     }
@@ -942,7 +942,7 @@ internal unsafe partial class Module1
         {
             cvp(b, *(std.fs**)((byte*)l + 8));
             l = *(std.fs**)l;
-            eih((aa*)((byte*)_Rootnode + 16));
+            StringDestroy((aa*)((byte*)_Rootnode + 16));
             delete(_Rootnode);
             _Rootnode = l;
         }
@@ -962,7 +962,7 @@ internal unsafe partial class Module1
             }
             if (l == null)
             {
-                enw();
+                RaiseOutOfMemory();
                 return null;
             }
         }
@@ -973,7 +973,7 @@ internal unsafe partial class Module1
     }
     internal static CRuntimeClass* cvz()
     {
-        return eij();
+        return BCGPDialogGetThisClass();
     }
     internal static void cwe(CCreateTag* b, CDataExchange* pDX)
     {
@@ -996,20 +996,20 @@ internal unsafe partial class Module1
         if (l == 13U)
         {
             CWnd* p;
-            p = ehs(GetFocus());
+            p = WndFromHandle(GetFocus());
             // Enter is also let through when focus is on 2043.
-            if (p != elm((CWnd*)b, 1) && p != elm((CWnd*)b, 2) && p != elm((CWnd*)b, 2043))
+            if (p != WndGetDlgItem((CWnd*)b, 1) && p != WndGetDlgItem((CWnd*)b, 2) && p != WndGetDlgItem((CWnd*)b, 2043))
             {
                 return 1;
             }
         }
-        return egd((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
     }
     internal static void cwr(dv* b, dv.CNode* A_0)
     {
         // The string is destroyed before the node is pushed onto the free list. When the last
         // element goes, the whole list is reset and its blocks are freed.
-        eih((aa*)((byte*)A_0 + 8));
+        StringDestroy((aa*)((byte*)A_0 + 8));
         *(dv.CNode**)A_0 = ((dv*)b)->m_pNodeFree;
         ((dv*)b)->m_pNodeFree = A_0;
         ((dv*)b)->m_nCount = ((dv*)b)->m_nCount - 1;

@@ -1,0 +1,116 @@
+// The program's dialogs: their templates (the control ids each resource holds, with a combo box's
+// items after "="), their constructors (template id and table of virtuals) and their message maps.
+using System.Collections.Generic;
+
+internal unsafe partial class Module1
+{
+    internal static readonly Dictionary<int, string> Templates = new Dictionary<int, string>
+    {
+        [100] = "1;2",
+        [101] = "1;2;2001;2002;2003",
+        [102] = "1;2;2036;2043;2044;2053",
+        [103] = "1;2",
+        [104] = "1;2;2043;2044;2045;2053;2064;2066;2068;2069;2070;2071;2072;2074;2085;2086;2094;2095",
+        [105] = "1;2;2043;2055;2068;2069",
+        [106] = "1;2;2043;2055;2068;2069",
+        [107] = "1;2;2043;2055",
+        [108] = "1;2;2005;2029;2030;2031;2052;2079",
+        [109] = "1;2;2021;2022;2023;2024",
+        [110] = "2028",
+        [111] = "2029;2031;2032;2033;2034;2035;2036;2037",
+        [112] = "1;2;2026;2027",
+        [113] = "1;2",
+        [114] = "1;2",
+        [115] = "1;2",
+        [116] = "1;2;2044;2045;2053;2054;2056",
+        [117] = "1;2;2043;2044;2053;2062",
+        [118] = "1;2",
+        [119] = "1;2;2039;2040;2041;2042;2055;2083",
+        [120] = "2043;2045;2046;2053=Folders|Network shares|Exchange Online mailboxes|Exchange Server mailboxes|Files from a list|SharePoint Online|SharePoint Server|OneDrive|Dropbox;" +
+            "2054;2055;2057;2058;2059;2060;2062;2063;2064;2065;2066;2098=OneDrive for Business|SharePoint document libraries;2101;2103;2105",
+        [121] = "2040;2043;2044;2045;2046;2053=Created after|Created before;2054;2055;2066;2068;2069",
+    };
+
+    internal static T* New<T>() where T : unmanaged => (T*)@new((uint)sizeof(T));
+
+    internal static CSysazoMessageBox* SysazoMessageBoxConstruct(CSysazoMessageBox* b) =>
+        (CSysazoMessageBox*)DialogConstruct((CWnd*)b, 100, Vtable((delegate*<CSysazoMessageBox*, AFX_MSGMAP*>)&clp, null));
+    internal static CAddExchange* AddExchangeConstruct(CAddExchange* b) =>
+        (CAddExchange*)DialogConstruct((CWnd*)b, 101, Vtable((delegate*<CAddExchange*, AFX_MSGMAP*>)&cqc, (delegate*<CAddExchange*, CDataExchange*, void>)&cqb, null, (delegate*<CAddExchange*, tagMSG*, int>)&cqh));
+    internal static CAddPattern* AddPatternConstruct(CAddPattern* b) =>
+        (CAddPattern*)DialogConstruct((CWnd*)b, 102, Vtable((delegate*<CAddPattern*, AFX_MSGMAP*>)&cqz, (delegate*<CAddPattern*, CDataExchange*, void>)&cqy, null, (delegate*<CAddPattern*, tagMSG*, int>)&crn));
+    internal static CBrowseUNCPath* BrowseUNCPathConstruct(CBrowseUNCPath* b) =>
+        (CBrowseUNCPath*)DialogConstruct((CWnd*)b, 103, Vtable((delegate*<CBrowseUNCPath*, AFX_MSGMAP*>)&csr, (delegate*<CBrowseUNCPath*, CDataExchange*, void>)&csq, null, (delegate*<CBrowseUNCPath*, tagMSG*, int>)&csw));
+    internal static CCreateNewPattern* CreateNewPatternConstruct(CCreateNewPattern* b) =>
+        (CCreateNewPattern*)DialogConstruct((CWnd*)b, 104, Vtable((delegate*<CCreateNewPattern*, AFX_MSGMAP*>)&cur, (delegate*<CCreateNewPattern*, CDataExchange*, void>)&cuq, null, (delegate*<CCreateNewPattern*, tagMSG*, int>)&cva));
+    internal static CCreateTag* CreateTagConstruct(CCreateTag* b) =>
+        (CCreateTag*)DialogConstruct((CWnd*)b, 105, Vtable((delegate*<CCreateTag*, AFX_MSGMAP*>)&cwf, (delegate*<CCreateTag*, CDataExchange*, void>)&cwe, null, (delegate*<CCreateTag*, tagMSG*, int>)&cwo));
+    internal static CCreateTemplate* CreateTemplateConstruct(CCreateTemplate* b) =>
+        (CCreateTemplate*)DialogConstruct((CWnd*)b, 106, Vtable((delegate*<CCreateTemplate*, AFX_MSGMAP*>)&CreateTemplateGetMessageMap, (delegate*<CCreateTemplate*, CDataExchange*, void>)&CreateTemplateDoDataExchange, null, (delegate*<CCreateTemplate*, tagMSG*, int>)&CreateTemplatePreTranslateMessage));
+    internal static CDeleteTemplates* DeleteTemplatesConstruct(CDeleteTemplates* b) =>
+        (CDeleteTemplates*)DialogConstruct((CWnd*)b, 107, Vtable((delegate*<CDeleteTemplates*, AFX_MSGMAP*>)&DeleteTemplatesGetMessageMap, (delegate*<CDeleteTemplates*, CDataExchange*, void>)&DeleteTemplatesDoDataExchange, null, (delegate*<CDeleteTemplates*, tagMSG*, int>)&DeleteTemplatesPreTranslateMessage));
+    internal static CDlgAddFolder* DlgAddFolderConstruct(CDlgAddFolder* b) =>
+        (CDlgAddFolder*)DialogConstruct((CWnd*)b, 108, Vtable((delegate*<CDlgAddFolder*, AFX_MSGMAP*>)&DlgAddFolderGetMessageMap, (delegate*<CDlgAddFolder*, CDataExchange*, void>)&DlgAddFolderDoDataExchange, (delegate*<CDlgAddFolder*, int>)&DlgAddFolderOnInitDialog, (delegate*<CDlgAddFolder*, tagMSG*, int>)&DlgAddFolderPreTranslateMessage));
+    internal static CDlgSchedule* DlgScheduleConstruct(CDlgSchedule* b) =>
+        (CDlgSchedule*)DialogConstruct((CWnd*)b, 109, Vtable((delegate*<CDlgSchedule*, AFX_MSGMAP*>)&DlgScheduleGetMessageMap, (delegate*<CDlgSchedule*, CDataExchange*, void>)&DlgScheduleDoDataExchange, (delegate*<CDlgSchedule*, int>)&DlgScheduleOnInitDialog, null, (delegate*<CDlgSchedule*, void>)&DlgScheduleOnOK));
+    internal static CDlgScheduleDaily* DlgScheduleDailyConstruct(CDlgScheduleDaily* b) => (CDlgScheduleDaily*)DialogConstruct((CWnd*)b, 110, null);
+    internal static CDlgScheduleWeekly* DlgScheduleWeeklyConstruct(CDlgScheduleWeekly* b) =>
+        (CDlgScheduleWeekly*)DialogConstruct((CWnd*)b, 111, Vtable((delegate*<CDlgScheduleWeekly*, AFX_MSGMAP*>)&dkg, (delegate*<CDlgScheduleWeekly*, CDataExchange*, void>)&dkf, (delegate*<CDlgScheduleWeekly*, int>)&dkl));
+    internal static CDlgScheduleMonthly* DlgScheduleMonthlyConstruct(CDlgScheduleMonthly* b) =>
+        (CDlgScheduleMonthly*)DialogConstruct((CWnd*)b, 112, Vtable((delegate*<CDlgScheduleMonthly*, AFX_MSGMAP*>)&DlgScheduleMonthlyGetMessageMap, (delegate*<CDlgScheduleMonthly*, CDataExchange*, void>)&DlgScheduleMonthlyDoDataExchange));
+    internal static CDialogDropboxHelp* DialogDropboxHelpConstruct(CDialogDropboxHelp* b) =>
+        (CDialogDropboxHelp*)DialogConstruct((CWnd*)b, 113, Vtable((delegate*<CDialogDropboxHelp*, AFX_MSGMAP*>)&DialogDropboxHelpGetMessageMap, (delegate*<CDialogDropboxHelp*, CDataExchange*, void>)&DialogDropboxHelpDoDataExchange, (delegate*<CDialogDropboxHelp*, int>)&DialogDropboxHelpOnInitDialog));
+    internal static CFSHelpDialog* FSHelpDialogConstruct(CFSHelpDialog* b) =>
+        (CFSHelpDialog*)DialogConstruct((CWnd*)b, 114, Vtable((delegate*<CFSHelpDialog*, AFX_MSGMAP*>)&dmv, (delegate*<CFSHelpDialog*, CDataExchange*, void>)&dmu, (delegate*<CFSHelpDialog*, int>)&dmy));
+    internal static CHelpDialog* HelpDialogConstruct(CHelpDialog* b) =>
+        (CHelpDialog*)DialogConstruct((CWnd*)b, 115, Vtable((delegate*<CHelpDialog*, AFX_MSGMAP*>)&dng, (delegate*<CHelpDialog*, CDataExchange*, void>)&dnf));
+    internal static CImportFromExistingDataset* ImportFromExistingDatasetConstruct(CImportFromExistingDataset* b) =>
+        (CImportFromExistingDataset*)DialogConstruct((CWnd*)b, 116, Vtable((delegate*<CImportFromExistingDataset*, AFX_MSGMAP*>)&dnq, (delegate*<CImportFromExistingDataset*, CDataExchange*, void>)&dnp, null, (delegate*<CImportFromExistingDataset*, tagMSG*, int>)&dob));
+    internal static CImportFromTemplate* ImportFromTemplateConstruct(CImportFromTemplate* b) =>
+        (CImportFromTemplate*)DialogConstruct((CWnd*)b, 117, Vtable((delegate*<CImportFromTemplate*, AFX_MSGMAP*>)&dpb, (delegate*<CImportFromTemplate*, CDataExchange*, void>)&dpa, null, (delegate*<CImportFromTemplate*, tagMSG*, int>)&dpj));
+    internal static CProfileInfo* ProfileInfoConstruct(CProfileInfo* b) =>
+        (CProfileInfo*)DialogConstruct((CWnd*)b, 118, Vtable((delegate*<CProfileInfo*, AFX_MSGMAP*>)&dxq, (delegate*<CProfileInfo*, CDataExchange*, void>)&dxp));
+    internal static CDistributedClassifier* DistributedClassifierConstruct(CDistributedClassifier* b) =>
+        (CDistributedClassifier*)DialogConstruct((CWnd*)b, 119, Vtable((delegate*<CDistributedClassifier*, AFX_MSGMAP*>)&DistributedClassifierGetMessageMap, (delegate*<CDistributedClassifier*, CDataExchange*, void>)&DistributedClassifierDoDataExchange));
+    internal static CObjectSelectionPage* ObjectSelectionPageConstruct(CObjectSelectionPage* b) =>
+        (CObjectSelectionPage*)DialogConstruct((CWnd*)b, 120, Vtable((delegate*<CObjectSelectionPage*, AFX_MSGMAP*>)&dqu, (delegate*<CObjectSelectionPage*, CDataExchange*, void>)&dqt, onWizardNext: (delegate*<CObjectSelectionPage*, int>)&ObjectSelectionPageOnWizardNext));
+    internal static CFileMaskPage* FileMaskPageConstruct(CFileMaskPage* b) =>
+        (CFileMaskPage*)DialogConstruct((CWnd*)b, 121, Vtable((delegate*<CFileMaskPage*, AFX_MSGMAP*>)&dlx, (delegate*<CFileMaskPage*, CDataExchange*, void>)&dlw, null, (delegate*<CFileMaskPage*, tagMSG*, int>)&dml, onKillActive: (delegate*<CFileMaskPage*, int>)&dme));
+
+    internal static CCheckComboBox* CheckComboBoxConstruct(CCheckComboBox* b)
+    {
+        ((CWnd*)b)->vptr = Vtable((delegate*<CCheckComboBox*, AFX_MSGMAP*>)&CheckComboBoxGetMessageMap, null);
+        return b;
+    }
+
+    // Message maps. Signatures: 1 command, 2 WM_TIMER, 3 WM_SIZE, 4 WM_CTLCOLOR, 5 LRESULT(WPARAM, LPARAM).
+    internal static AFX_MSGMAP* clq() => MessageMap(nameof(clq));
+    internal static AFX_MSGMAP* cqd() => MessageMap(nameof(cqd), E(273, 0, 1, 1, (delegate*<CAddExchange*, void>)&cqf));
+    internal static AFX_MSGMAP* cra() => MessageMap(nameof(cra));
+    internal static AFX_MSGMAP* css() => MessageMap(nameof(css));
+    internal static AFX_MSGMAP* cus() => MessageMap(nameof(cus), E(273, 0, 2085, 1, (delegate*<CCreateNewPattern*, void>)&cvb), E(273, 0, 2094, 1, (delegate*<CCreateNewPattern*, void>)&cvc),
+        E(275, 0, 0, 2, (delegate*<CCreateNewPattern*, uint, void>)&cvd));
+    internal static AFX_MSGMAP* cwg() => MessageMap(nameof(cwg));
+    internal static AFX_MSGMAP* dkh() => MessageMap(nameof(dkh));
+    internal static AFX_MSGMAP* dly() => MessageMap(nameof(dly), E(273, 1, 2053, 1, (delegate*<CFileMaskPage*, void>)&dmb));
+    internal static AFX_MSGMAP* dmw() => MessageMap(nameof(dmw), E(5, 0, 0, 3, (delegate*<CFSHelpDialog*, uint, int, int, void>)&dmx));
+    internal static AFX_MSGMAP* dnh() => MessageMap(nameof(dnh), E(5, 0, 0, 3, (delegate*<CHelpDialog*, uint, int, int, void>)&dni));
+    internal static AFX_MSGMAP* dnr() => MessageMap(nameof(dnr), E(273, 0, 2044, 1, (delegate*<CImportFromExistingDataset*, void>)&doc), E(273, 0, 2045, 1, (delegate*<CImportFromExistingDataset*, void>)&dod));
+    internal static AFX_MSGMAP* dpc() => MessageMap(nameof(dpc));
+    internal static AFX_MSGMAP* dqv() => MessageMap(nameof(dqv));
+    internal static AFX_MSGMAP* dxr() => MessageMap(nameof(dxr));
+    internal static AFX_MSGMAP* CreateTemplateGetThisMessageMap() => MessageMap(nameof(CreateTemplateGetThisMessageMap));
+    internal static AFX_MSGMAP* CheckComboBoxGetThisMessageMap() => MessageMap(nameof(CheckComboBoxGetThisMessageMap),
+        E(13, 0, 0, 5, (delegate*<CCheckComboBox*, uint, int, int>)&CheckComboBoxOnGetText), E(14, 0, 0, 5, (delegate*<CCheckComboBox*, uint, int, int>)&CheckComboBoxOnGetTextLength));
+    internal static AFX_MSGMAP* DeleteTemplatesGetThisMessageMap() => MessageMap(nameof(DeleteTemplatesGetThisMessageMap));
+    internal static AFX_MSGMAP* DialogDropboxHelpGetThisMessageMap() => MessageMap(nameof(DialogDropboxHelpGetThisMessageMap), E(5, 0, 0, 3, (delegate*<CDialogDropboxHelp*, uint, int, int, void>)&DialogDropboxHelpOnSize));
+    internal static AFX_MSGMAP* DistributedClassifierGetThisMessageMap() => MessageMap(nameof(DistributedClassifierGetThisMessageMap),
+        E(273, 0, 2039, 1, (delegate*<CDistributedClassifier*, void>)&DistributedClassifierOnFirstOption), E(273, 0, 2040, 1, (delegate*<CDistributedClassifier*, void>)&DistributedClassifierOnSecondOption),
+        E(273, 0, 2041, 1, (delegate*<CDistributedClassifier*, void>)&DistributedClassifierOnThirdOption));
+    internal static AFX_MSGMAP* DlgAddFolderGetThisMessageMap() => MessageMap(nameof(DlgAddFolderGetThisMessageMap),
+        E(273, 1, 2005, 1, (delegate*<CDlgAddFolder*, void>)&DlgAddFolderOnSelChangeCombo), E(273, 0, 2031, 1, (delegate*<CDlgAddFolder*, void>)&DlgAddFolderOnCheckClicked));
+    internal static AFX_MSGMAP* DlgScheduleGetThisMessageMap() => MessageMap(nameof(DlgScheduleGetThisMessageMap), E(5, 0, 0, 3, (delegate*<CDlgSchedule*, uint, int, int, void>)&DlgScheduleOnSize),
+        E(273, 0, 2021, 1, (delegate*<CDlgSchedule*, void>)&DlgScheduleOnDaily), E(273, 0, 2022, 1, (delegate*<CDlgSchedule*, void>)&DlgScheduleOnWeekly),
+        E(25, 0, 0, 4, (delegate*<CDlgSchedule*, CDC*, CWnd*, uint, HBRUSH__*>)&DlgScheduleOnCtlColor));
+    internal static AFX_MSGMAP* DlgScheduleMonthlyGetThisMessageMap() => MessageMap(nameof(DlgScheduleMonthlyGetThisMessageMap));
+}
