@@ -33,7 +33,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>The base OnSize keeps the new client size as the window's text-free geometry: nothing to lay out here.</summary>
+    /// <summary>The base OnSize lays the dialog out again: here the window is marked for redrawing.</summary>
     internal static void BCGPDialogOnSize(CBCGPDialog* dlg, uint nType, int cx, int cy) => Row(((CWnd*)dlg)->m_hWnd).Invalid = true;
 
     static readonly HBRUSH__* dialogBrush = (HBRUSH__*)++gdiHandles;

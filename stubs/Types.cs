@@ -65,7 +65,8 @@ unsafe struct CDataExchange { public int m_bSaveAndValidate; public CWnd* m_pDlg
 [StructLayout(LayoutKind.Explicit, Size = 116)] unsafe struct CWnd { [FieldOffset(0)] public void** vptr; [FieldOffset(32)] public HWND__* m_hWnd; }
 [StructLayout(LayoutKind.Explicit, Size = 116)] unsafe struct CComboBox { [FieldOffset(32)] public HWND__* m_hWnd; }
 [StructLayout(LayoutKind.Explicit, Size = 116)] unsafe struct CListCtrl { [FieldOffset(32)] public HWND__* m_hWnd; }
-struct CButton { } struct CDialog { } struct CPropertyPage { } struct CPropertySheet { }
+struct CButton { } struct CDialog { } struct CPropertyPage { }
+[StructLayout(LayoutKind.Sequential, Size = 116)] struct CPropertySheet { }
 unsafe struct CGdiObject { public void* vptr; public void* m_hObject; }
 unsafe struct CFont { public void* vptr; public void* m_hObject; }
 struct CBitmap { }
