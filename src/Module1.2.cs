@@ -596,7 +596,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static HWND__** HwndListGetHead(CHwndList* list)
 	{
-		uint head = *(uint*)((nint)list + 8);
+		uint head = *(uint*)((nint)list + 4);
 		// An empty list throws. The returned address points 8 bytes into the node, where the
 		// stored handle sits.
 		if (head == 0)

@@ -35,7 +35,7 @@ internal unsafe partial class Module1
 
     internal static ih* MapBuyHeadNode(ie* map) => (ih*)TreeHeadNode(MapAllocateNodes(1, null));
     internal static fs* cvs(ft* tree) => (fs*)TreeHeadNode(cvu(1, null));
-    internal static lq* dtu(lr* tree) => (lq*)TreeHeadNode(dtz(1, null));
+    internal static lq* dtu(lr* tree) => (lq*)TreeHeadNode(MapAllocateNodes(1, null));
 
     /// <summary>Tree iterator ++: the leftmost node of the right subtree, else the first ancestor reached from the left.</summary>
     internal static lt* dtn(lt* it)

@@ -92,7 +92,7 @@ struct CTypedPtrList_CObList_CObject { }
 unsafe struct CObArray { public void* vptr; public void** m_pData; public int m_nSize, m_nMaxSize, m_nGrowBy; }
 struct CStringArray { } struct CTypedPtrArray_CObArray_CWnd { }
 // CArchive over a memory buffer: mode at 24 (bit 1 = loading), then the buffer, its length and the read position.
-[StructLayout(LayoutKind.Explicit, Size = 48)] unsafe struct CArchive { [FieldOffset(24)] public uint m_nMode; [FieldOffset(28)] public byte* m_lpBuf; [FieldOffset(32)] public int m_nLen, m_nPos; }
+[StructLayout(LayoutKind.Explicit, Size = 48)] unsafe struct CArchive { [FieldOffset(24)] public uint m_nMode; [FieldOffset(28)] public byte* m_lpBuf; [FieldOffset(32)] public int m_nLen; [FieldOffset(36)] public int m_nPos; }
 struct CArchiveException { public const int endOfFile = 3; }
 unsafe struct CFile { public void* vptr; public void* m_hFile; public int m_bCloseOnDelete; public aa m_strFileName; }
 struct CStdioFile { }
