@@ -460,12 +460,11 @@ internal unsafe partial class Module1
     internal static void DCTextOut(CDC* dc, int x, int y, aa* text) => DCRecord(dc, $"TextOut {x},{y} {Str(text)}");
 
     /// <summary>AfxBeginThread: the worker runs on its own thread; the one message loop of the host waits for it.</summary>
-    internal static void* AfxBeginThread(delegate*<void*, uint> proc, void* param)
+    internal static void AfxBeginThread(delegate*<void*, uint> proc, void* param)
     {
         nint f = (nint)proc, p = (nint)param;
         System.Threading.Thread t = new System.Threading.Thread(() => ((delegate*<void*, uint>)f)((void*)p));
         t.Start();
         t.Join();
-        return (void*)t.ManagedThreadId;
     }
 }
