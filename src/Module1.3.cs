@@ -309,7 +309,7 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Selection 0 of m_ckDateCreatedIncluded (327 is CB_GETCURSEL) shows the "after" control,
-    /// hides "before", and passes 0 to eny for the four follow-up checkboxes. Any other result,
+    /// hides "before", and passes 0 to WndEnableWindow for the four follow-up checkboxes. Any other result,
     /// including -1 for no selection, takes the else branch.
     /// </summary>
     internal static void dmb(CFileMaskPage* _This)
@@ -485,7 +485,7 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// wParam 0x1B (Escape) is always swallowed. wParam 0xD (Enter) is swallowed unless focus is on
-    /// dialog item 1 or 2. Every other message is passed on to egd.
+    /// dialog item 1 or 2. Every other message is passed on to BCGPDialogPreTranslateMessage.
     /// </summary>
     internal static int dob(CImportFromExistingDataset* _This, tagMSG* pMsg)
     {
@@ -936,7 +936,7 @@ internal unsafe partial class Module1
         if (_Count != 0)
         {
             // 178956970 is the largest count for which _Count * 24 fits in 32 bits. Above it, or
-            // when the allocation fails, enw is called and null is returned.
+            // when the allocation fails, RaiseOutOfMemory is called and null is returned.
             if (178956970 < _Count || (_Ptr = @new(_Count * 24u)) == null)
             {
                 RaiseOutOfMemory();
@@ -979,7 +979,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// After the walk, all list fields are reset and m_pBlocks is released through ekr, which
+    /// After the walk, all list fields are reset and m_pBlocks is released through PlexFreeDataChain, which
     /// leaves the list empty.
     /// </summary>
     internal static void dur(ed* _This)

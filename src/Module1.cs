@@ -954,7 +954,7 @@ internal unsafe partial class Module1
         if (_Count != 0)
         {
             // 214748364 nodes of 20 bytes is 4294967280 bytes, the largest count whose size still
-            // fits in a uint. Above that, l stays null and enw is reached. A zero count returns
+            // fits in a uint. Above that, l stays null and RaiseOutOfMemory is reached. A zero count returns
             // null without error.
             if (214748364U >= _Count)
             {

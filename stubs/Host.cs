@@ -299,9 +299,12 @@ internal unsafe partial class Module1
         Console.WriteLine("cannot read: " + line);
     }
 
-    static void Command(Wnd c, uint code)
+    static void Command(Wnd c, uint code) => Command(c.Parent, c.Id, code, c.H);
+
+    /// <summary>WM_COMMAND to a dialog: its message map first, then the default handling of a button.</summary>
+    static void Command(int parent, int id, uint code, int h)
     {
-        if (!Route(Windows[c.Parent].Obj, 273, code, (uint)c.Id, 0, c.H, out _) && code == 0) DefaultCommand(c.Parent, c.Id);
+        if (!Route(Windows[parent].Obj, 273, code, (uint)id, 0, h, out _) && code == 0) DefaultCommand(parent, id);
     }
 
     /// <summary>What a dialog or the wizard sheet does with a button that no map entry takes.</summary>
@@ -330,7 +333,7 @@ internal unsafe partial class Module1
         if (id == 2) { if (cancel != null) ((delegate*<CWnd*, void>)cancel)(w); else EndDialog(w, 2); }
     }
 
-    /// <summary>A key goes through each PreTranslateMessage from the focus up to the dialog, then Enter is IDOK and Escape IDCANCEL.</summary>
+    /// <summary>A key goes through each PreTranslateMessage from the focus up to the dialog, then Enter sends IDOK and Escape IDCANCEL.</summary>
     static void Key(int top, uint vk)
     {
         tagMSG m = new tagMSG { hwnd = (HWND__*)focus, message = 256, wParam = vk };
@@ -339,7 +342,7 @@ internal unsafe partial class Module1
             void* pre = Slot(Windows[h].Obj, VtPreTranslateMessage);
             if (pre != null && ((delegate*<CWnd*, tagMSG*, int>)pre)(Windows[h].Obj, &m) != 0) return;
         }
-        if (vk == 13 || vk == 27) DefaultCommand(top, vk == 27 || focus != 0 && Windows[focus].Id == 2 ? 2 : 1);
+        if (vk == 13 || vk == 27) Command(top, vk == 27 || focus != 0 && Windows[focus].Id == 2 ? 2 : 1, 0, 0);
     }
 
     static void Show(int h)

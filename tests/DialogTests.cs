@@ -23,10 +23,10 @@ public unsafe class DialogTests
     }
 
     [Fact]
-    public void AddExchangeClosesOnOkOnlyWithEveryValueGiven()
+    public void AddExchangeClosesOnOkOrEnterOnlyWithEveryValueGiven()
     {
         Assert.Equal("Enter the server name.\nEnter the password.\nEndDialog 1\n",
-            Start("CAddExchange", "click 1\ntext 2001 mail.contoso.com\ntext 2002 admin\nclick 1\ntext 2003 secret\nclick 1\n"));
+            Start("CAddExchange", "focus 1\nkey 13\ntext 2001 mail.contoso.com\ntext 2002 admin\nclick 1\ntext 2003 secret\nkey 13\n"));
     }
 
     static CDlgAddFolder* AddFolder(string path, params string[] lists)
