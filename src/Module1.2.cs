@@ -114,12 +114,13 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// Escape is always consumed, so it never closes the dialog. Enter is consumed unless focus is
-	/// on OK (1), Cancel (2) or control 2043. Everything else goes to the base handler.
+	/// An Escape key press (message 256) is always consumed, so it never closes the dialog. Enter is
+	/// consumed unless focus is on OK (1), Cancel (2) or control 2043. Everything else goes to the
+	/// base handler.
 	/// </summary>
 	internal unsafe static int CreateTemplatePreTranslateMessage(CCreateTemplate* dialog, tagMSG* pMsg)
 	{
-		uint key = *(uint*)((nint)pMsg + 8);
+		uint key = *(uint*)((nint)pMsg + 4) == 256 ? *(uint*)((nint)pMsg + 8) : 0u;
 		if (key == 27 || key == 13)
 		{
 			if (key != 13)
@@ -453,7 +454,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static int DeleteTemplatesPreTranslateMessage(CDeleteTemplates* dialog, tagMSG* pMsg)
 	{
-		uint key = *(uint*)((nint)pMsg + 8);
+		uint key = *(uint*)((nint)pMsg + 4) == 256 ? *(uint*)((nint)pMsg + 8) : 0u;
 		if (key == 27 || key == 13)
 		{
 			if (key != 13)
@@ -812,7 +813,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static int DlgAddFolderPreTranslateMessage(CDlgAddFolder* dialog, tagMSG* pMsg)
 	{
-		uint key = *(uint*)((nint)pMsg + 8);
+		uint key = *(uint*)((nint)pMsg + 4) == 256 ? *(uint*)((nint)pMsg + 8) : 0u;
 		if (key == 27 || key == 13)
 		{
 			if (key != 13)

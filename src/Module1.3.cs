@@ -484,12 +484,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// wParam 0x1B (Escape) is always swallowed. wParam 0xD (Enter) is swallowed unless focus is on
-    /// dialog item 1 or 2. Every other message is passed on to BCGPDialogPreTranslateMessage.
+    /// A key press (256 is WM_KEYDOWN) of Escape (0x1B) is always swallowed, and one of Enter (0xD) is
+    /// swallowed unless focus is on dialog item 1 or 2. Every other message is passed on to
+    /// BCGPDialogPreTranslateMessage.
     /// </summary>
     internal static int dob(CImportFromExistingDataset* _This, tagMSG* pMsg)
     {
-        uint _Key = (uint)pMsg->wParam;
+        uint _Key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (_Key == 0x1B || _Key == 0xD)
         {
             if (_Key != 0xD)
@@ -640,7 +641,7 @@ internal unsafe partial class Module1
 
     internal static int dpj(CImportFromTemplate* _This, tagMSG* pMsg)
     {
-        uint _Key = (uint)pMsg->wParam;
+        uint _Key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (_Key == 0x1B || _Key == 0xD)
         {
             if (_Key != 0xD)

@@ -325,9 +325,10 @@ internal unsafe partial class Module1
     }
     internal static int cqh(CAddExchange* b, tagMSG* pMsg)
     {
-        // 27 is VK_ESCAPE and 13 is VK_RETURN. Returning 1 marks the message handled, so Escape
-        // never reaches the dialog, and Enter passes on only when focus is on child 1 or 2.
-        uint l = (uint)pMsg->wParam;
+        // 256 is WM_KEYDOWN, 27 VK_ESCAPE and 13 VK_RETURN; other messages keep their wParam out of
+        // the test. Returning 1 marks the message handled, so Escape never reaches the dialog, and
+        // Enter passes on only when focus is on child 1 or 2.
+        uint l = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (l == 27U)
         {
             return 1;
@@ -521,7 +522,7 @@ internal unsafe partial class Module1
     }
     internal static int crn(CAddPattern* b, tagMSG* pMsg)
     {
-        uint l = (uint)pMsg->wParam;
+        uint l = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (l == 27U)
         {
             return 1;
@@ -629,7 +630,7 @@ internal unsafe partial class Module1
     }
     internal static int csw(CBrowseUNCPath* b, tagMSG* pMsg)
     {
-        uint l = (uint)pMsg->wParam;
+        uint l = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (l == 27U)
         {
             return 1;
@@ -832,7 +833,7 @@ internal unsafe partial class Module1
     }
     internal static int cva(CCreateNewPattern* b, tagMSG* pMsg)
     {
-        uint p = (uint)pMsg->wParam;
+        uint p = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (p == 27U)
         {
             return 1;
@@ -988,7 +989,7 @@ internal unsafe partial class Module1
     }
     internal static int cwo(CCreateTag* b, tagMSG* pMsg)
     {
-        uint l = (uint)pMsg->wParam;
+        uint l = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (l == 27U)
         {
             return 1;
