@@ -25,7 +25,7 @@ internal unsafe partial class Module1
 					// 2,147,483,644) fits in a uint and in the int pointer step. For example,
 					// 600,000,000 elements go out as 536,870,911 and then 63,129,089.
 					uint chunk = ((remaining < 536870911u) ? remaining : 536870911u);
-					ArchiveWrite(ar, (void*)current, chunk * 4u);
+					ArchiveWrite(ar, current, chunk * 4u);
 					remaining -= chunk;
 					current = (int*)((nint)current + (int)(chunk * 4u));
 				}
@@ -42,9 +42,9 @@ internal unsafe partial class Module1
 				uint byteCount = chunk * 4u;
 				// A short read throws an archive exception with cause 3 (end of file). Elements
 				// copied before the failure stay in the buffer.
-				if (ArchiveRead(ar, (void*)current, byteCount) != byteCount)
+				if (ArchiveRead(ar, current, byteCount) != byteCount)
 				{
-					AfxThrowArchiveException(3, null);
+					AfxThrowArchiveException(CArchiveException.endOfFile, null);
 					break;
 				}
 				remaining -= chunk;
@@ -303,7 +303,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void StringNodeListFreeNode(std.he* list, std.hd* _Pnode)
 	{
-		delete((void*)_Pnode);
+		delete(_Pnode);
 	}
 
 	internal unsafe static void StringVectorDestroyRange(std.hb* vector, ATL.CStringW* _First, ATL.CStringW* _Last)
@@ -661,7 +661,7 @@ internal unsafe partial class Module1
 					// range for the pointer step. The records are copied as raw 28-byte images.
 					uint chunk = ((remaining < 76695844u) ? remaining : 76695844u);
 					uint byteCount = chunk * 28;
-					ArchiveWrite(ar, (void*)current, byteCount);
+					ArchiveWrite(ar, current, byteCount);
 					remaining -= chunk;
 					current = (CDistributedClassifier.ST_AgentServerInfo*)((nint)current + (int)byteCount);
 				}
@@ -676,9 +676,9 @@ internal unsafe partial class Module1
 			{
 				uint chunk = ((remaining < 76695844u) ? remaining : 76695844u);
 				uint byteCount = chunk * 28;
-				if (ArchiveRead(ar, (void*)current, byteCount) != byteCount)
+				if (ArchiveRead(ar, current, byteCount) != byteCount)
 				{
-					AfxThrowArchiveException(3, null);
+					AfxThrowArchiveException(CArchiveException.endOfFile, null);
 					break;
 				}
 				remaining -= chunk;
@@ -702,7 +702,7 @@ internal unsafe partial class Module1
 				do
 				{
 					uint chunk = ((remaining < 536870911u) ? remaining : 536870911u);
-					ArchiveWrite(ar, (void*)current, chunk * 4u);
+					ArchiveWrite(ar, current, chunk * 4u);
 					remaining -= chunk;
 					current = (CIniFile.CIniSection**)((nint)current + (int)(chunk * 4u));
 				}
@@ -717,9 +717,9 @@ internal unsafe partial class Module1
 			{
 				uint chunk = ((remaining < 536870911u) ? remaining : 536870911u);
 				uint byteCount = chunk * 4u;
-				if (ArchiveRead(ar, (void*)current, byteCount) != byteCount)
+				if (ArchiveRead(ar, current, byteCount) != byteCount)
 				{
-					AfxThrowArchiveException(3, null);
+					AfxThrowArchiveException(CArchiveException.endOfFile, null);
 					break;
 				}
 				remaining -= chunk;
@@ -938,7 +938,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void LinkedListFreeNode(std.jw* data, std.jx* _Pnode)
 	{
-		delete((void*)_Pnode);
+		delete(_Pnode);
 	}
 
 	internal unsafe static std.jy* LinkedListIteratorConstruct(std.jy* iterator, std.ju* _Pnode, std.jt* _Plist)

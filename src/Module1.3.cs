@@ -290,9 +290,9 @@ internal unsafe partial class Module1
         DDX_Control(pDX, 2055, (CWnd*)&_This->m_ckDateCreatedAfter);
         DDX_Control(pDX, 2053, (CWnd*)&_This->m_ckDateCreatedIncluded);
         DDX_Control(pDX, 2040, (CWnd*)&_This->m_ckMaxFileSizeKB);
-        aa* v_MaxFileSizeKB = (aa*)&_This->m_strMaxFileSizeKB;
-        DDX_Text(pDX, 2040, v_MaxFileSizeKB);
-        DDV_MaxChars(pDX, v_MaxFileSizeKB, 9);
+        aa* maxFileSizeKB = (aa*)&_This->m_strMaxFileSizeKB;
+        DDX_Text(pDX, 2040, maxFileSizeKB);
+        DDV_MaxChars(pDX, maxFileSizeKB, 9);
         DDX_Control(pDX, 2066, (CWnd*)&_This->m_ckFileNameNot);
         DDX_Control(pDX, 2068, (CWnd*)&_This->m_ckFileNameContains);
         DDX_Control(pDX, 2069, (CWnd*)&_This->m_ckFileNameEquals);
@@ -372,9 +372,9 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void dmm(ko* _This, int* _Val)
     {
-        uint v_Pos = (uint)_This->_Mylast;
+        uint last = (uint)_This->_Mylast;
         byte _Fits_in_range;
-        if (_This->_Myfirst <= _Val && _Val < (int*)v_Pos)
+        if (_This->_Myfirst <= _Val && _Val < (int*)last)
         {
             _Fits_in_range = 1;
         }
@@ -389,31 +389,31 @@ internal unsafe partial class Module1
         {
             nint _Idx = (nint)_Val - (nint)_This->_Myfirst >> 2;
             // Grows by one only when the vector is full (_Mylast has reached _Myend).
-            if (v_Pos == (uint)_This->_Myend)
+            if (last == (uint)_This->_Myend)
             {
                 dmn(_This, 1u);
             }
 
-            int* v_Source = (int*)(_Idx * 4 + (nint)_This->_Myfirst);
-            int* v_Dest = _This->_Mylast;
-            if (v_Dest != null)
+            int* source = (int*)(_Idx * 4 + (nint)_This->_Myfirst);
+            int* dest = _This->_Mylast;
+            if (dest != null)
             {
-                *v_Dest = *v_Source;
+                *dest = *source;
             }
 
             _This->_Mylast = (int*)((nint)_This->_Mylast + 4);
         }
         else
         {
-            if (v_Pos == (uint)_This->_Myend)
+            if (last == (uint)_This->_Myend)
             {
                 dmn(_This, 1u);
             }
 
-            int* v_Dest = _This->_Mylast;
-            if (v_Dest != null)
+            int* dest = _This->_Mylast;
+            if (dest != null)
             {
-                *v_Dest = *_Val;
+                *dest = *_Val;
             }
 
             _This->_Mylast = (int*)((nint)_This->_Mylast + 4);
@@ -498,8 +498,8 @@ internal unsafe partial class Module1
                 return 1;
             }
 
-            CWnd* v_LWnd = WndFromHandle(GetFocus());
-            if (v_LWnd != WndGetDlgItem((CWnd*)_This, 1) && v_LWnd != WndGetDlgItem((CWnd*)_This, 2))
+            CWnd* focus = WndFromHandle(GetFocus());
+            if (focus != WndGetDlgItem((CWnd*)_This, 1) && focus != WndGetDlgItem((CWnd*)_This, 2))
             {
                 return 1;
             }
@@ -514,17 +514,17 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void doc(CImportFromExistingDataset* _This)
     {
-        int v_Index_0 = 0;
+        int index = 0;
         HWND__* t = _This->m_wndExcludedFiles.m_hWnd;
         if (0 < SendMessageW(t, 4100u, 0u, null))
         {
-            CListCtrl* v_List = (CListCtrl*)&_This->m_wndExcludedFiles;
+            CListCtrl* list = (CListCtrl*)&_This->m_wndExcludedFiles;
             do
             {
-                eqq(v_List, v_Index_0, 1);
-                v_Index_0 += 1;
+                eqq(list, index, 1);
+                index += 1;
                 t = _This->m_wndExcludedFiles.m_hWnd;
-            } while (v_Index_0 < SendMessageW(t, 4100u, 0u, null));
+            } while (index < SendMessageW(t, 4100u, 0u, null));
         }
     }
 
@@ -533,17 +533,17 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void dod(CImportFromExistingDataset* _This)
     {
-        int v_Index_0 = 0;
+        int index = 0;
         HWND__* t = _This->m_wndExcludedFiles.m_hWnd;
         if (0 < SendMessageW(t, 4100u, 0u, null))
         {
-            CListCtrl* v_List = (CListCtrl*)&_This->m_wndExcludedFiles;
+            CListCtrl* list = (CListCtrl*)&_This->m_wndExcludedFiles;
             do
             {
-                eqq(v_List, v_Index_0, 0);
-                v_Index_0 += 1;
+                eqq(list, index, 0);
+                index += 1;
                 t = _This->m_wndExcludedFiles.m_hWnd;
-            } while (v_Index_0 < SendMessageW(t, 4100u, 0u, null));
+            } while (index < SendMessageW(t, 4100u, 0u, null));
         }
     }
 
@@ -553,9 +553,9 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void dof(hb* _This, aa* _Val)
     {
-        uint v_Pos = (uint)_This->_Mylast;
+        uint last = (uint)_This->_Mylast;
         byte _Fits_in_range;
-        if (_This->_Myfirst <= _Val && _Val < (aa*)v_Pos)
+        if (_This->_Myfirst <= _Val && _Val < (aa*)last)
         {
             _Fits_in_range = 1;
         }
@@ -567,31 +567,31 @@ internal unsafe partial class Module1
         if (_Fits_in_range != 0)
         {
             nint _Idx = (nint)_Val - (nint)_This->_Myfirst >> 2;
-            if (v_Pos == (uint)_This->_Myend)
+            if (last == (uint)_This->_Myend)
             {
                 dog(_This, 1u);
             }
 
-            aa* v_Source = (aa*)(_Idx * 4 + (nint)_This->_Myfirst);
-            aa* v_Dest = _This->_Mylast;
-            if (v_Dest != null)
+            aa* source = (aa*)(_Idx * 4 + (nint)_This->_Myfirst);
+            aa* dest = _This->_Mylast;
+            if (dest != null)
             {
-                ehl(v_Dest, v_Source);
+                ehl(dest, source);
             }
 
             _This->_Mylast = (aa*)((nint)_This->_Mylast + 4);
         }
         else
         {
-            if (v_Pos == (uint)_This->_Myend)
+            if (last == (uint)_This->_Myend)
             {
                 dog(_This, 1u);
             }
 
-            aa* v_Dest = _This->_Mylast;
-            if (v_Dest != null)
+            aa* dest = _This->_Mylast;
+            if (dest != null)
             {
-                ehl(v_Dest, _Val);
+                ehl(dest, _Val);
             }
 
             _This->_Mylast = (aa*)((nint)_This->_Mylast + 4);
@@ -649,8 +649,8 @@ internal unsafe partial class Module1
                 return 1;
             }
 
-            CWnd* v_LWnd = WndFromHandle(GetFocus());
-            if (v_LWnd != WndGetDlgItem((CWnd*)_This, 1) && v_LWnd != WndGetDlgItem((CWnd*)_This, 2))
+            CWnd* focus = WndFromHandle(GetFocus());
+            if (focus != WndGetDlgItem((CWnd*)_This, 1) && focus != WndGetDlgItem((CWnd*)_This, 2))
             {
                 return 1;
             }
@@ -664,11 +664,11 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void dpo(CCustomURLLinkButton* _This, tagDRAWITEMSTRUCT* lpDIS)
     {
-        CDC* v_LDC = esq(lpDIS->hDC);
-        egs(v_LDC, 1);
+        CDC* pDC = esq(lpDIS->hDC);
+        egs(pDC, 1);
         if (_This->m_bbMouseIsOverButton != 0)
         {
-            dpn(_This, v_LDC);
+            dpn(_This, pDC);
         }
     }
 
@@ -889,19 +889,19 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void dto(lj* _This, lq* _Rootnode)
     {
-        lq* v_Pnode;
-        v_Pnode = _Rootnode;
+        lq* _Pnode;
+        _Pnode = _Rootnode;
         if (_Rootnode->_Isnil == 0)
         {
             do
             {
-                dto(_This, v_Pnode->_Right);
-                v_Pnode = v_Pnode->_Left;
-                ll* v_Value = &_Rootnode->_Myval;
-                StringDestroy((aa*)v_Value);
+                dto(_This, _Pnode->_Right);
+                _Pnode = _Pnode->_Left;
+                ll* _Pair = &_Rootnode->_Myval;
+                StringDestroy((aa*)_Pair);
                 delete(_Rootnode);
-                _Rootnode = v_Pnode;
-            } while (v_Pnode->_Isnil == 0);
+                _Rootnode = _Pnode;
+            } while (_Pnode->_Isnil == 0);
         }
     }
 
@@ -976,7 +976,7 @@ internal unsafe partial class Module1
     internal static int dum(CBitmap* _This, uint nIDResource)
     {
         ushort _Src = (ushort)nIDResource;
-        return egm((CGdiObject*)_This, (void*)LoadBitmapW(AfxFindResourceHandle(_Src, 2), _Src));
+        return egm((CGdiObject*)_This, LoadBitmapW(AfxFindResourceHandle(_Src, 2), _Src));
     }
 
     /// <summary>
@@ -985,14 +985,14 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void dur(ed* _This)
     {
-        ed.CNode* v_PNodeNext;
-        v_PNodeNext = _This->m_pNodeHead;
-        if (v_PNodeNext != null)
+        ed.CNode* node;
+        node = _This->m_pNodeHead;
+        if (node != null)
         {
             do
             {
-                v_PNodeNext = v_PNodeNext->pNext;
-            } while (v_PNodeNext != null);
+                node = node->pNext;
+            } while (node != null);
         }
 
         _This->m_pNodeFree = null;
@@ -1073,31 +1073,31 @@ internal unsafe partial class Module1
     /// </summary>
     internal static COleDateTimeSpan* dxe(COleDateTime* _This, COleDateTimeSpan* _Result, COleDateTime* date)
     {
-        double v_DVal = _This->m_dt;
+        double leftValue = _This->m_dt;
         double _Left;
         // The threshold is half a second expressed in days. Values just below zero within that
         // margin are taken as they are.
-        if (v_DVal > -5.787037037037037E-06)
+        if (leftValue > -5.787037037037037E-06)
         {
-            _Left = v_DVal;
+            _Left = leftValue;
         }
         else
         {
-            double v_Ceiling = System.Math.Ceiling(v_DVal);
+            double ceiling = System.Math.Ceiling(leftValue);
             // For example, -1.25 has a ceiling of -1 and maps to -1 - (-0.25) = -0.75.
-            _Left = v_Ceiling - (v_DVal - v_Ceiling);
+            _Left = ceiling - (leftValue - ceiling);
         }
 
-        double v_DV = date->m_dt;
+        double rightValue = date->m_dt;
         double _Right;
-        if (v_DV > -5.787037037037037E-06)
+        if (rightValue > -5.787037037037037E-06)
         {
-            _Right = v_DV;
+            _Right = rightValue;
         }
         else
         {
-            double v_Ceiling = System.Math.Ceiling(v_DV);
-            _Right = v_Ceiling - (v_DV - v_Ceiling);
+            double ceiling = System.Math.Ceiling(rightValue);
+            _Right = ceiling - (rightValue - ceiling);
         }
 
         double _Result_0 = _Left - _Right;
@@ -1129,58 +1129,58 @@ internal unsafe partial class Module1
         if ((ar->m_nMode & 1u) == 0)
         {
             uint _Count0 = (uint)nCount;
-            HWND__** v_Data = pElements;
+            HWND__** current = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    uint v_Chunk;
+                    uint chunk;
                     // Chunks are capped at 536870911 elements. That keeps the byte count, chunk *
                     // 4 = 2147483644, within a 32-bit signed value.
                     if (_Count0 < 536870911u)
                     {
-                        v_Chunk = _Count0;
+                        chunk = _Count0;
                     }
                     else
                     {
-                        v_Chunk = 536870911u;
+                        chunk = 536870911u;
                     }
 
-                    ArchiveWrite(ar, v_Data, v_Chunk * 4u);
-                    _Count0 = _Count0 - v_Chunk;
-                    v_Data = (HWND__**)((int)(v_Chunk * 4u) + (nint)v_Data);
+                    ArchiveWrite(ar, current, chunk * 4u);
+                    _Count0 = _Count0 - chunk;
+                    current = (HWND__**)((int)(chunk * 4u) + (nint)current);
                 } while (_Count0 > 0);
             }
         }
         else
         {
             uint _Count1 = (uint)nCount;
-            HWND__** v_Data = pElements;
+            HWND__** current = pElements;
             if ((uint)nCount > 0)
             {
                 do
                 {
-                    uint v_Chunk;
+                    uint chunk;
                     if (_Count1 < 536870911u)
                     {
-                        v_Chunk = _Count1;
+                        chunk = _Count1;
                     }
                     else
                     {
-                        v_Chunk = 536870911u;
+                        chunk = 536870911u;
                     }
 
-                    uint v_Bytes = v_Chunk * 4u;
+                    uint byteCount = chunk * 4u;
                     // A short read means the stream ended early, and it is reported as an
                     // endOfFile archive exception.
-                    if (ArchiveRead(ar, v_Data, v_Bytes) != v_Bytes)
+                    if (ArchiveRead(ar, current, byteCount) != byteCount)
                     {
                         AfxThrowArchiveException((int)CArchiveException.endOfFile, null);
                         return;
                     }
 
-                    _Count1 = _Count1 - v_Chunk;
-                    v_Data = (HWND__**)((int)(v_Chunk * 4u) + (nint)v_Data);
+                    _Count1 = _Count1 - chunk;
+                    current = (HWND__**)((int)(chunk * 4u) + (nint)current);
                 } while (_Count1 > 0);
             }
         }

@@ -6,100 +6,100 @@ internal unsafe partial class Module1
     {
         return BCGPDialogGetThisClass();
     }
-    internal static AFX_MSGMAP* clp(CSysazoMessageBox* b)
+    internal static AFX_MSGMAP* clp(CSysazoMessageBox* dialog)
     {
         return clq();
     }
-    internal static void clr(CSysazoMessageBox* b)
+    internal static void clr(CSysazoMessageBox* dialog)
     {
-        int l = GetWindowLongW((void*)((CWnd*)b)->m_hWnd, -16);
-        SetWindowLongW((void*)((CWnd*)b)->m_hWnd, -16, l);
-        ehi((CWnd*)b);
+        int style = GetWindowLongW(((CWnd*)dialog)->m_hWnd, -16);
+        SetWindowLongW(((CWnd*)dialog)->m_hWnd, -16, style);
+        ehi((CWnd*)dialog);
     }
-    internal static CWnd** cmr(CTypedPtrArray_CObArray_CWnd* b, int nIndex)
+    internal static CWnd** cmr(CTypedPtrArray_CObArray_CWnd* array, int nIndex)
     {
         // Valid indexes are 0 to m_nSize - 1. Anything else, including negatives, throws an
         // invalid-argument exception.
-        if (nIndex >= 0 && nIndex < ((CObArray*)b)->m_nSize)
+        if (nIndex >= 0 && nIndex < ((CObArray*)array)->m_nSize)
         {
-            return (CWnd**)((CObArray*)b)->m_pData + nIndex;
+            return (CWnd**)((CObArray*)array)->m_pData + nIndex;
         }
         AfxThrowInvalidArgException();
         return null;
     }
-    internal static void cms(CWnd* b)
+    internal static void cms(CWnd* wnd)
     {
-        EnableWindow((void*)b->m_hWnd, 1);
+        EnableWindow(wnd->m_hWnd, 1);
     }
-    internal static void cmt(CWnd* b)
+    internal static void cmt(CWnd* wnd)
     {
-        EnableWindow((void*)b->m_hWnd, 0);
+        EnableWindow(wnd->m_hWnd, 0);
     }
-    internal static void cmu(CWnd* b, CDataExchange* pDX)
+    internal static void cmu(CWnd* wnd, CDataExchange* pDX)
     {
     }
     /// <summary>
     /// Grows the rectangle outward by each side of lpRect. cnc below shrinks it by the same
     /// amounts.
     /// </summary>
-    internal static void cmv(CRect* b, tagRECT* lpRect)
+    internal static void cmv(CRect* rect, tagRECT* lpRect)
     {
-        ((CRect*)b)->left = ((CRect*)b)->left - lpRect->left;
-        ((CRect*)b)->top = ((CRect*)b)->top - ((tagRECT*)lpRect)->top;
-        ((CRect*)b)->right = ((CRect*)b)->right + lpRect->right;
-        ((CRect*)b)->bottom = ((CRect*)b)->bottom + ((tagRECT*)lpRect)->bottom;
+        rect->left = rect->left - lpRect->left;
+        rect->top = rect->top - lpRect->top;
+        rect->right = rect->right + lpRect->right;
+        rect->bottom = rect->bottom + lpRect->bottom;
     }
-    internal static void cmw(CButton* b, int nCheck)
+    internal static void cmw(CButton* button, int nCheck)
     {
         // 241 is BM_SETCHECK. nCheck is 0 for unchecked, 1 for checked or 2 for indeterminate.
-        SendMessageW((void*)((CWnd*)b)->m_hWnd, 241U, (uint)nCheck, 0);
+        SendMessageW(((CWnd*)button)->m_hWnd, 241U, (uint)nCheck, 0);
     }
-    internal static void cmx(CWnd* b, CFont* pFont, int bRedraw)
+    internal static void cmx(CWnd* wnd, CFont* pFont, int bRedraw)
     {
-        void* l;
+        void* hFont;
         if (pFont == null)
         {
-            l = null;
+            hFont = null;
         }
         else
         {
-            l = pFont->m_hObject;
+            hFont = pFont->m_hObject;
         }
         // 48 is WM_SETFONT. A null font sends a null handle.
-        SendMessageW((void*)((CWnd*)b)->m_hWnd, 48U, l, bRedraw);
+        SendMessageW(wnd->m_hWnd, 48U, hFont, bRedraw);
     }
-    internal static int cmz(CRect* b)
+    internal static int cmz(CRect* rect)
     {
-        return ((CRect*)b)->bottom - ((CRect*)b)->top;
+        return rect->bottom - rect->top;
     }
-    internal static int cna(CRect* b)
+    internal static int cna(CRect* rect)
     {
-        return ((CRect*)b)->right - ((CRect*)b)->left;
+        return rect->right - rect->left;
     }
-    internal static void cnc(CRect* b, tagRECT* lpRect)
+    internal static void cnc(CRect* rect, tagRECT* lpRect)
     {
-        ((CRect*)b)->left = ((CRect*)b)->left + lpRect->left;
-        ((CRect*)b)->top = ((CRect*)b)->top + ((tagRECT*)lpRect)->top;
-        ((CRect*)b)->right = ((CRect*)b)->right - lpRect->right;
-        ((CRect*)b)->bottom = ((CRect*)b)->bottom - ((tagRECT*)lpRect)->bottom;
+        rect->left = rect->left + lpRect->left;
+        rect->top = rect->top + lpRect->top;
+        rect->right = rect->right - lpRect->right;
+        rect->bottom = rect->bottom - lpRect->bottom;
     }
     internal static void* cnd(uint nSize)
     {
         return @new(nSize);
     }
-    internal static CRect* cne(CRect* p, int l, int t, int r, int b)
+    internal static CRect* cne(CRect* rect, int l, int t, int r, int b)
     {
-        ((CRect*)p)->left = l;
-        ((CRect*)p)->top = t;
-        ((CRect*)p)->right = r;
-        ((CRect*)p)->bottom = b;
-        return p;
+        rect->left = l;
+        rect->top = t;
+        rect->right = r;
+        rect->bottom = b;
+        return rect;
     }
-    internal static CSize* cnf(CSize* b, int initCX, int initCY)
+    internal static CSize* cnf(CSize* size, int initCX, int initCY)
     {
-        ((CSize*)b)->cx = initCX;
-        ((CSize*)b)->cy = initCY;
-        return b;
+        size->cx = initCX;
+        size->cy = initCY;
+        return size;
     }
     internal static void cni(CArchive* ar, CWnd** pElements, int nCount)
     {
@@ -110,139 +110,139 @@ internal unsafe partial class Module1
         }
         // Mode bit 1 set means the archive is loading. A clear bit stores the pointer values as
         // raw 4-byte words.
-        if ((((CArchive*)ar)->m_nMode & 1U) == 0U)
+        if ((ar->m_nMode & 1U) == 0U)
         {
-            uint l = (uint)nCount;
-            CWnd** t = pElements;
-            while (l > 0U)
+            uint remaining = (uint)nCount;
+            CWnd** current = pElements;
+            while (remaining > 0U)
             {
                 // 536870911 elements times 4 bytes is 2147483644, so each chunk's byte count stays
                 // below 2^31 and the multiplication cannot overflow 32 bits. Larger counts are
                 // moved in several passes.
-                uint s = (l >= 536870911U) ? 536870911U : l;
-                ArchiveWrite(ar, t, s * 4U);
-                l = l - s;
-                t = t + s;
+                uint chunk = (remaining >= 536870911U) ? 536870911U : remaining;
+                ArchiveWrite(ar, current, chunk * 4U);
+                remaining = remaining - chunk;
+                current = current + chunk;
             }
         }
         else
         {
-            uint b = (uint)nCount;
-            CWnd** r = pElements;
-            while (b > 0U)
+            uint remaining = (uint)nCount;
+            CWnd** current = pElements;
+            while (remaining > 0U)
             {
-                uint p = (b >= 536870911U) ? 536870911U : b;
-                uint size = p * 4U;
+                uint chunk = (remaining >= 536870911U) ? 536870911U : remaining;
+                uint byteCount = chunk * 4U;
                 // A short read aborts with archive exception cause 3, and elements already read
                 // stay in the array.
-                if (ArchiveRead(ar, r, size) != size)
+                if (ArchiveRead(ar, current, byteCount) != byteCount)
                 {
-                    AfxThrowArchiveException(3, null);
+                    AfxThrowArchiveException(CArchiveException.endOfFile, null);
                     return;
                 }
-                b = b - p;
-                r = r + p;
+                remaining = remaining - chunk;
+                current = current + chunk;
             }
         }
     }
-    internal static void cnj(CTypedPtrArray_CObArray_CWnd* b, CArchive* A_0)
+    internal static void cnj(CTypedPtrArray_CObArray_CWnd* array, CArchive* ar)
     {
         // The element count must be written, or read and applied to the array, before cni runs,
         // because cni transfers m_nSize elements starting at m_pData.
-        if ((((CArchive*)A_0)->m_nMode & 1U) == 0U)
+        if ((ar->m_nMode & 1U) == 0U)
         {
-            ArchiveWriteCount(A_0, (uint)((CObArray*)b)->m_nSize);
+            ArchiveWriteCount(ar, (uint)((CObArray*)array)->m_nSize);
         }
         else
         {
-            uint l;
-            l = ArchiveReadCount(A_0);
-            cnh(b, (int)l, -1);
+            uint count;
+            count = ArchiveReadCount(ar);
+            cnh(array, (int)count, -1);
         }
-        cni(A_0, (CWnd**)((CObArray*)b)->m_pData, ((CObArray*)b)->m_nSize);
+        cni(ar, (CWnd**)((CObArray*)array)->m_pData, ((CObArray*)array)->m_nSize);
     }
-    internal static void cnn(CObject* b)
+    internal static void cnn(CObject* obj)
     {
     }
     internal static void cnq(void* p)
     {
         delete(p);
     }
-    internal static void cns(CObject* b, CArchive* ar)
+    internal static void cns(CObject* obj, CArchive* ar)
     {
     }
-    internal static void cnt(CObject* b)
+    internal static void cnt(CObject* obj)
     {
     }
-    internal static void cnu(CObject* b, CDumpContext* dc)
+    internal static void cnu(CObject* obj, CDumpContext* dc)
     {
     }
-    internal static uint cnw(CSysazoVisualManager* b, int bActive)
+    internal static uint cnw(CSysazoVisualManager* manager, int bActive)
     {
         return 0;
     }
     internal static CObject* cnx()
     {
-        CSysazoVisualManager* b = (CSysazoVisualManager*)@new(1240U);
-        bool p = false;
-        CSysazoVisualManager* l;
+        CSysazoVisualManager* manager = (CSysazoVisualManager*)@new(1240U);
+        bool constructed = false;
+        CSysazoVisualManager* result;
         try
         {
-            if (b != null)
+            if (manager != null)
             {
-                l = cof(b);
-                p = true;
+                result = cof(manager);
+                constructed = true;
             }
             else
             {
-                l = null;
-                p = true;
+                result = null;
+                constructed = true;
             }
         }
         finally
         {
             // If the constructor throws, the 1240-byte block is released through the unwind
             // helper. A null allocation returns null instead.
-            if (!p)
+            if (!constructed)
             {
-                ___CxxCallUnwindDelDtor(&cnq, b);
+                ___CxxCallUnwindDelDtor(&cnq, manager);
             }
         }
-        return (CObject*)l;
+        return (CObject*)result;
     }
     internal static CRuntimeClass* cny()
     {
         return ekw();
     }
-    internal static int col(CSysazoVisualManager* b, CBCGPToolTipParams* @params, uint nType)
+    internal static int col(CSysazoVisualManager* manager, CBCGPToolTipParams* @params, uint nType)
     {
         ((CBCGPToolTipParams*)@params)->m_nClipMode = 0;
         return 1;
     }
-    internal static void cov(CSysazoVisualManager* b, CBCGPHeaderCtrl* pCtrl, CDC* pDC, CRect* rect, int bIsPressed, int bIsHighlighted)
+    internal static void cov(CSysazoVisualManager* manager, CBCGPHeaderCtrl* pCtrl, CDC* pDC, CRect* rect, int bIsPressed, int bIsHighlighted)
     {
-        ejc((CBCGPVisualManagerVS2012*)b, pCtrl, pDC, rect, bIsPressed, bIsHighlighted);
+        ejc((CBCGPVisualManagerVS2012*)manager, pCtrl, pDC, rect, bIsPressed, bIsHighlighted);
     }
-    internal static int cow(CSysazoVisualManager* b, CBCGPGridCtrl* pCtrl, CDC* pDC, CRect rect, int bPressed)
+    internal static int cow(CSysazoVisualManager* manager, CBCGPGridCtrl* pCtrl, CDC* pDC, CRect rect, int bPressed)
     {
-        return ejb((CBCGPVisualManager2013*)b, pCtrl, pDC, rect, bPressed);
+        return ejb((CBCGPVisualManager2013*)manager, pCtrl, pDC, rect, bPressed);
     }
-    internal static int coy(CSysazoVisualManager* b)
+    internal static int coy(CSysazoVisualManager* manager)
     {
         return 0;
     }
     internal static bool cpb(aa* str1, char* psz2)
     {
-        return eiu(str1, psz2) != 0L;
+        return eiu(str1, psz2) != 0;
     }
-    internal static int cpc(CComboBox* b)
+    internal static int cpc(CComboBox* comboBox)
     {
         // 327 is CB_GETCURSEL, which returns CB_ERR (-1) when nothing is selected.
-        return SendMessageW((void*)((CWnd*)b)->m_hWnd, 327U, 0U, 0);
+        return SendMessageW(comboBox->m_hWnd, 327U, 0U, 0);
     }
     internal static bool cpd(aa* str1, char* psz2)
     {
-        return eiu(str1, psz2) == 0L;
+        return eiu(str1, psz2) == 0;
     }
     internal static void cpj(CArchive* ar, CBCGPButton** pElements, int nCount)
     {
@@ -250,250 +250,250 @@ internal unsafe partial class Module1
         {
             AfxThrowInvalidArgException();
         }
-        if ((((CArchive*)ar)->m_nMode & 1U) == 0U)
+        if ((ar->m_nMode & 1U) == 0U)
         {
-            uint l = (uint)nCount;
-            CBCGPButton** t = pElements;
-            while (l > 0U)
+            uint remaining = (uint)nCount;
+            CBCGPButton** current = pElements;
+            while (remaining > 0U)
             {
                 // Same chunking as the CWnd overload: at most 536870911 pointers (2147483644
                 // bytes) per transfer, so the size never overflows.
-                uint s = (l >= 536870911U) ? 536870911U : l;
-                ArchiveWrite(ar, t, s * 4U);
-                l = l - s;
-                t = t + s;
+                uint chunk = (remaining >= 536870911U) ? 536870911U : remaining;
+                ArchiveWrite(ar, current, chunk * 4U);
+                remaining = remaining - chunk;
+                current = current + chunk;
             }
         }
         else
         {
-            uint b = (uint)nCount;
-            CBCGPButton** r = pElements;
-            while (b > 0U)
+            uint remaining = (uint)nCount;
+            CBCGPButton** current = pElements;
+            while (remaining > 0U)
             {
-                uint p = (b >= 536870911U) ? 536870911U : b;
-                uint size = p * 4U;
-                if (ArchiveRead(ar, r, size) != size)
+                uint chunk = (remaining >= 536870911U) ? 536870911U : remaining;
+                uint byteCount = chunk * 4U;
+                if (ArchiveRead(ar, current, byteCount) != byteCount)
                 {
-                    AfxThrowArchiveException(3, null);
+                    AfxThrowArchiveException(CArchiveException.endOfFile, null);
                     return;
                 }
-                b = b - p;
-                r = r + p;
+                remaining = remaining - chunk;
+                current = current + chunk;
             }
         }
     }
-    internal static void cpn(CTypedPtrList_CObList_CObject* b)
+    internal static void cpn(CTypedPtrList_CObList_CObject* list)
     {
-        CObList.CNode* l;
-        l = ((CObList*)b)->m_pNodeHead;
-        if (l != null)
+        CObList.CNode* node;
+        node = ((CObList*)list)->m_pNodeHead;
+        if (node != null)
         {
             do
             {
-                l = l->pNext;
-            } while (l != null);
+                node = node->pNext;
+            } while (node != null);
         }
-        ((CObList*)b)->m_nCount = 0;
-        ((CObList*)b)->m_pNodeHead = null;
-        ((CObList*)b)->m_pNodeTail = null;
-        ((CObList*)b)->m_pNodeFree = null;
+        ((CObList*)list)->m_nCount = 0;
+        ((CObList*)list)->m_pNodeHead = null;
+        ((CObList*)list)->m_pNodeTail = null;
+        ((CObList*)list)->m_pNodeFree = null;
         // Only the node blocks are freed. Objects the nodes point to are not, so their owner must
         // delete them beforehand.
-        PlexFreeDataChain(((CObList*)b)->m_pBlocks);
-        ((CObList*)b)->m_pBlocks = null;
+        PlexFreeDataChain(((CObList*)list)->m_pBlocks);
+        ((CObList*)list)->m_pBlocks = null;
     }
-    internal static void cpt(CException* b)
+    internal static void cpt(CException* exception)
     {
     }
     internal static CRuntimeClass* cpw()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void cqb(CAddExchange* b, CDataExchange* pDX)
+    internal static void cqb(CAddExchange* dialog, CDataExchange* pDX)
     {
     }
-    internal static AFX_MSGMAP* cqc(CAddExchange* b)
+    internal static AFX_MSGMAP* cqc(CAddExchange* dialog)
     {
         return cqd();
     }
-    internal static void cqf(CAddExchange* b)
+    internal static void cqf(CAddExchange* dialog)
     {
-        if (cqg(b))
+        if (cqg(dialog))
         {
-            ell((CDialog*)b);
+            ell((CDialog*)dialog);
         }
     }
-    internal static int cqh(CAddExchange* b, tagMSG* pMsg)
+    internal static int cqh(CAddExchange* dialog, tagMSG* pMsg)
     {
         // 256 is WM_KEYDOWN, 27 VK_ESCAPE and 13 VK_RETURN; other messages keep their wParam out of
         // the test. Returning 1 marks the message handled, so Escape never reaches the dialog, and
         // Enter passes on only when focus is on child 1 or 2.
-        uint l = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
-        if (l == 27U)
+        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        if (key == 27U)
         {
             return 1;
         }
-        if (l == 13U)
+        if (key == 13U)
         {
-            CWnd* p;
-            p = WndFromHandle(GetFocus());
-            if (p != WndGetDlgItem((CWnd*)b, 1) && p != WndGetDlgItem((CWnd*)b, 2))
+            CWnd* focus;
+            focus = WndFromHandle(GetFocus());
+            if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2))
             {
                 return 1;
             }
         }
-        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static _bstr_t* cqi(_bstr_t* b, sbyte* s)
+    internal static _bstr_t* cqi(_bstr_t* bstr, sbyte* s)
     {
-        _bstr_t.Data_t* l = (_bstr_t.Data_t*)@new(12U);
-        bool r = false;
+        _bstr_t.Data_t* data = (_bstr_t.Data_t*)@new(12U);
+        bool constructed = false;
         try
         {
-            if (l != null)
+            if (data != null)
             {
-                ((_bstr_t.Data_t*)l)->m_str = null;
-                ((_bstr_t.Data_t*)l)->m_RefCount = 1;
-                ((_bstr_t.Data_t*)l)->m_wstr = eli(s);
+                data->m_str = null;
+                data->m_RefCount = 1;
+                data->m_wstr = eli(s);
             }
             else
             {
-                l = null;
+                data = null;
             }
-            r = true;
+            constructed = true;
         }
         finally
         {
             // Deleting here frees the block only when something between allocation and the end of
             // the try block threw.
-            if (!r)
+            if (!constructed)
             {
-                delete(l);
+                delete(data);
             }
         }
-        ((_bstr_t*)b)->m_Data = l;
+        bstr->m_Data = data;
         // m_Data is set even when it is null, so the object is in a defined state before
         // E_OUTOFMEMORY is raised.
-        if (l == null)
+        if (data == null)
         {
             _com_issue_error(-2147024882);
         }
-        return b;
+        return bstr;
     }
-    internal static _bstr_t* cqi(_bstr_t* b, char* s)
+    internal static _bstr_t* cqi(_bstr_t* bstr, char* s)
     {
-        _bstr_t.Data_t* l = (_bstr_t.Data_t*)@new(12U);
-        bool ar = false;
+        _bstr_t.Data_t* data = (_bstr_t.Data_t*)@new(12U);
+        bool constructed = false;
         try
         {
-            if (l != null)
+            if (data != null)
             {
-                ((_bstr_t.Data_t*)l)->m_str = null;
-                ((_bstr_t.Data_t*)l)->m_RefCount = 1;
-                char* r;
-                r = SysAllocString(s);
-                ((_bstr_t.Data_t*)l)->m_wstr = r;
+                data->m_str = null;
+                data->m_RefCount = 1;
+                char* wstr;
+                wstr = SysAllocString(s);
+                data->m_wstr = wstr;
                 // A null source legitimately yields a null BSTR. Only a failed copy of a non-null
                 // string raises an error.
-                if (r == null && s != null)
+                if (wstr == null && s != null)
                 {
                     _com_issue_error(-2147024882);
                 }
             }
             else
             {
-                l = null;
+                data = null;
             }
-            ar = true;
+            constructed = true;
         }
         finally
         {
-            if (!ar)
+            if (!constructed)
             {
-                delete(l);
+                delete(data);
             }
         }
-        ((_bstr_t*)b)->m_Data = l;
-        if (l == null)
+        bstr->m_Data = data;
+        if (data == null)
         {
             _com_issue_error(-2147024882);
         }
-        return b;
+        return bstr;
     }
-    internal static _bstr_t* cqk(_bstr_t* b, _bstr_t* s)
+    internal static _bstr_t* cqk(_bstr_t* bstr, _bstr_t* s)
     {
-        _bstr_t.Data_t* l;
-        _bstr_t.Data_t* p = (_bstr_t.Data_t*)@new(12U);
-        bool t = false;
+        _bstr_t.Data_t* newData;
+        _bstr_t.Data_t* block = (_bstr_t.Data_t*)@new(12U);
+        bool constructed = false;
         try
         {
-            if (p != null)
+            if (block != null)
             {
-                // The new data is built from b and s before b's old data is released, so assigning
+                // The new data is built from bstr and s before bstr's old data is released, so assigning
                 // a string to itself still reads live data.
-                l = cqj(p, b, s);
+                newData = cqj(block, bstr, s);
             }
             else
             {
-                l = null;
+                newData = null;
             }
-            t = true;
+            constructed = true;
         }
         finally
         {
-            if (!t)
+            if (!constructed)
             {
-                delete(p);
+                delete(block);
             }
         }
-        // If allocation failed, b keeps its old data and an E_OUTOFMEMORY error is raised.
-        if (l == null)
+        // If allocation failed, bstr keeps its old data and an E_OUTOFMEMORY error is raised.
+        if (newData == null)
         {
             _com_issue_error(-2147024882);
         }
-        uint r;
-        r = (uint)((_bstr_t*)b)->m_Data;
-        if (r != 0U)
+        uint oldData;
+        oldData = (uint)bstr->m_Data;
+        if (oldData != 0U)
         {
-            cqm(r);
-            ((_bstr_t*)b)->m_Data = null;
+            cqm(oldData);
+            bstr->m_Data = null;
         }
-        ((_bstr_t*)b)->m_Data = l;
-        return b;
+        bstr->m_Data = newData;
+        return bstr;
     }
-    internal static void cql(_bstr_t.Data_t* b)
+    internal static void cql(_bstr_t.Data_t* data)
     {
-        uint l;
-        uint p;
-        p = (uint)((_bstr_t.Data_t*)b)->m_wstr;
+        uint str;
+        uint wstr;
+        wstr = (uint)data->m_wstr;
         // Each buffer is nulled after freeing so a second call does not free it twice.
-        if (p != 0U)
+        if (wstr != 0U)
         {
-            SysFreeString(p);
-            ((_bstr_t.Data_t*)b)->m_wstr = null;
+            SysFreeString(wstr);
+            data->m_wstr = null;
         }
-        l = (uint)((_bstr_t.Data_t*)b)->m_str;
-        if (l != 0U)
+        str = (uint)data->m_str;
+        if (str != 0U)
         {
-            eie(l);
-            ((_bstr_t.Data_t*)b)->m_str = null;
+            eie(str);
+            data->m_str = null;
         }
     }
-    internal static void cqn(_bstr_t* b)
+    internal static void cqn(_bstr_t* bstr)
     {
-        uint l;
-        l = (uint)((_bstr_t*)b)->m_Data;
-        if (l != 0U)
+        uint data;
+        data = (uint)bstr->m_Data;
+        if (data != 0U)
         {
-            cqm(l);
-            ((_bstr_t*)b)->m_Data = null;
+            cqm(data);
+            bstr->m_Data = null;
         }
     }
-    internal static int cqp(CBCGPGridCtrlEx2* b)
+    internal static int cqp(CBCGPGridCtrlEx2* grid)
     {
         return 0;
     }
-    internal static int cqq(CBCGPGridItemEx* b, tagPOINT* lptClick)
+    internal static int cqq(CBCGPGridItemEx* item, tagPOINT* lptClick)
     {
         return 0;
     }
@@ -501,242 +501,242 @@ internal unsafe partial class Module1
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void cqv(CBCGPGridCtrlEx2* b)
+    internal static void cqv(CBCGPGridCtrlEx2* grid)
     {
-        BCGPGridCtrlDestruct((CBCGPGridCtrl*)b);
+        BCGPGridCtrlDestruct((CBCGPGridCtrl*)grid);
     }
-    internal static void cqy(CAddPattern* b, CDataExchange* pDX)
+    internal static void cqy(CAddPattern* dialog, CDataExchange* pDX)
     {
-        DDX_Control(pDX, 2053, (CWnd*)((byte*)b + 600));
-        DDX_Control(pDX, 2036, (CWnd*)((byte*)b + 7900));
-        DDX_Control(pDX, 2043, (CWnd*)((byte*)b + 8016));
-        DDX_Control(pDX, 2044, (CWnd*)((byte*)b + 9912));
+        DDX_Control(pDX, 2053, (CWnd*)((byte*)dialog + 600));
+        DDX_Control(pDX, 2036, (CWnd*)((byte*)dialog + 7900));
+        DDX_Control(pDX, 2043, (CWnd*)((byte*)dialog + 8016));
+        DDX_Control(pDX, 2044, (CWnd*)((byte*)dialog + 9912));
     }
-    internal static AFX_MSGMAP* cqz(CAddPattern* b)
+    internal static AFX_MSGMAP* cqz(CAddPattern* dialog)
     {
         return cra();
     }
-    internal static void crm(CBCGPGridItemEx* b)
+    internal static void crm(CBCGPGridItemEx* item)
     {
-        elq((CBCGPGridItem*)b);
+        elq((CBCGPGridItem*)item);
     }
-    internal static int crn(CAddPattern* b, tagMSG* pMsg)
+    internal static int crn(CAddPattern* dialog, tagMSG* pMsg)
     {
-        uint l = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
-        if (l == 27U)
+        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        if (key == 27U)
         {
             return 1;
         }
-        if (l == 13U)
+        if (key == 13U)
         {
-            CWnd* p;
-            p = WndFromHandle(GetFocus());
-            if (p != WndGetDlgItem((CWnd*)b, 1) && p != WndGetDlgItem((CWnd*)b, 2))
+            CWnd* focus;
+            focus = WndFromHandle(GetFocus());
+            if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2))
             {
                 return 1;
             }
         }
-        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static int crr(dv* b)
+    internal static int crr(dv* list)
     {
-        return ((dv*)b)->m_nCount;
+        return list->m_nCount;
     }
-    internal static __POSITION* crt(dv* b)
+    internal static __POSITION* crt(dv* list)
     {
-        return (__POSITION*)((dv*)b)->m_pNodeHead;
+        return (__POSITION*)list->m_pNodeHead;
     }
-    internal static aa* cru(dv* b, __POSITION** rPosition)
+    internal static aa* cru(dv* list, __POSITION** rPosition)
     {
-        dv.CNode* l;
+        dv.CNode* node;
         // Precondition: *rPosition is non-null. It advances to the next node, or to null after the
         // tail. The element sits 8 bytes into the node.
-        l = *(dv.CNode**)rPosition;
-        *(dv.CNode**)rPosition = l->pNext;
-        return (aa*)((byte*)l + 8);
+        node = *(dv.CNode**)rPosition;
+        *(dv.CNode**)rPosition = node->pNext;
+        return (aa*)((byte*)node + 8);
     }
-    internal static void crz(dv* b)
+    internal static void crz(dv* list)
     {
-        dv.CNode* l;
-        l = ((dv*)b)->m_pNodeHead;
-        while (l != null)
+        dv.CNode* node;
+        node = list->m_pNodeHead;
+        while (node != null)
         {
-            StringDestroy((aa*)((byte*)l + 8));
-            l = l->pNext;
+            StringDestroy((aa*)((byte*)node + 8));
+            node = node->pNext;
         }
-        ((dv*)b)->m_nCount = 0;
-        ((dv*)b)->m_pNodeHead = null;
-        ((dv*)b)->m_pNodeTail = null;
-        ((dv*)b)->m_pNodeFree = null;
-        PlexFreeDataChain(((dv*)b)->m_pBlocks);
-        ((dv*)b)->m_pBlocks = null;
+        list->m_nCount = 0;
+        list->m_pNodeHead = null;
+        list->m_pNodeTail = null;
+        list->m_pNodeFree = null;
+        PlexFreeDataChain(list->m_pBlocks);
+        list->m_pBlocks = null;
     }
-    internal static void csc(COleVariant* b)
+    internal static void csc(COleVariant* variant)
     {
-        VariantClear((tagVARIANT*)b);
+        VariantClear((tagVARIANT*)variant);
     }
-    internal static COleVariant* csd(COleVariant* b, char* lpszSrc)
+    internal static COleVariant* csd(COleVariant* variant, char* lpszSrc)
     {
-        *(short*)b = 0;
-        elt(b, lpszSrc);
-        return b;
+        *(short*)variant = 0;
+        elt(variant, lpszSrc);
+        return variant;
     }
-    internal static _variant_t* cse(_variant_t* b, tagVARIANT* varSrc)
+    internal static _variant_t* cse(_variant_t* variant, tagVARIANT* varSrc)
     {
         // VariantCopy clears its destination first, so the destination must be initialised. A
         // failing HRESULT is raised as a COM error.
-        VariantInit((tagVARIANT*)b);
-        int l;
-        l = VariantCopy((tagVARIANT*)b, varSrc);
-        if (l < 0L)
+        VariantInit((tagVARIANT*)variant);
+        int hr;
+        hr = VariantCopy((tagVARIANT*)variant, varSrc);
+        if (hr < 0)
         {
-            _com_issue_error(l);
+            _com_issue_error(hr);
         }
-        return b;
+        return variant;
     }
     internal static bool cpd(aa* str1, aa* str2)
     {
-        return eiu(str1, SimpleStringGetString((bg*)str2)) == 0L;
+        return eiu(str1, SimpleStringGetString((bg*)str2)) == 0;
     }
-    internal static int csf(CComboBox* b)
+    internal static int csf(CComboBox* comboBox)
     {
         // 326 is CB_GETCOUNT.
-        return SendMessageW((void*)((CWnd*)b)->m_hWnd, 326U, 0U, 0);
+        return SendMessageW(comboBox->m_hWnd, 326U, 0U, 0);
     }
-    internal static void csg(_variant_t* b)
+    internal static void csg(_variant_t* variant)
     {
-        VariantClear((tagVARIANT*)b);
+        VariantClear((tagVARIANT*)variant);
     }
-    internal static int csi(CComboBox* b, int nSelect)
+    internal static int csi(CComboBox* comboBox, int nSelect)
     {
         // 334 is CB_SETCURSEL. Passing -1 clears the selection.
-        return SendMessageW((void*)((CWnd*)b)->m_hWnd, 334U, (uint)nSelect, 0);
+        return SendMessageW(comboBox->m_hWnd, 334U, (uint)nSelect, 0);
     }
-    internal static int csj(CComboBox* b, char* lpszString)
+    internal static int csj(CComboBox* comboBox, char* lpszString)
     {
         // 323 is CB_ADDSTRING. The returned index depends on whether the combo box sorts.
-        return SendMessageW((void*)((CWnd*)b)->m_hWnd, 323U, 0U, lpszString);
+        return SendMessageW(comboBox->m_hWnd, 323U, 0U, lpszString);
     }
     internal static CRuntimeClass* csl()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void csq(CBrowseUNCPath* b, CDataExchange* pDX)
+    internal static void csq(CBrowseUNCPath* dialog, CDataExchange* pDX)
     {
     }
-    internal static AFX_MSGMAP* csr(CBrowseUNCPath* b)
+    internal static AFX_MSGMAP* csr(CBrowseUNCPath* dialog)
     {
         return css();
     }
-    internal static int csw(CBrowseUNCPath* b, tagMSG* pMsg)
+    internal static int csw(CBrowseUNCPath* dialog, tagMSG* pMsg)
     {
-        uint l = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
-        if (l == 27U)
+        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        if (key == 27U)
         {
             return 1;
         }
-        if (l == 13U)
+        if (key == 13U)
         {
-            CWnd* p;
-            p = WndFromHandle(GetFocus());
-            if (p != WndGetDlgItem((CWnd*)b, 1) && p != WndGetDlgItem((CWnd*)b, 2))
+            CWnd* focus;
+            focus = WndFromHandle(GetFocus());
+            if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2))
             {
                 return 1;
             }
         }
-        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
     internal static CRuntimeClass* cta()
     {
         return enr();
     }
-    internal static void ctf(CIniFile* b)
+    internal static void ctf(CIniFile* iniFile)
     {
-        ctj(b);
+        ctj(iniFile);
         // The file is closed only when the handle at offset 4 is not -1, which marks no open file.
         // Sections are freed first in either case.
-        if (*(int*)((byte*)b + 4) != -1)
+        if (*(int*)((byte*)iniFile + 4) != -1)
         {
-            enk((CStdioFile*)b);
+            enk((CStdioFile*)iniFile);
         }
     }
     /// <summary>
     /// The next pointer is saved before the section is destroyed, because the node's memory can be
     /// reused afterwards.
     /// </summary>
-    internal static void ctj(CIniFile* b)
+    internal static void ctj(CIniFile* iniFile)
     {
-        em* sections = (em*)((byte*)b + 44);
-        em.CNode* l;
-        l = sections->m_pNodeHead;
-        while (l != null)
+        em* sections = (em*)((byte*)iniFile + 44);
+        em.CNode* node;
+        node = sections->m_pNodeHead;
+        while (node != null)
         {
-            em.CNode* p;
-            CIniFile.CIniSection* r;
-            p = l;
-            l = l->pNext;
-            r = *(CIniFile.CIniSection**)((byte*)p + 8);
-            if (r != null)
+            em.CNode* current;
+            CIniFile.CIniSection* section;
+            current = node;
+            node = node->pNext;
+            section = *(CIniFile.CIniSection**)((byte*)current + 8);
+            if (section != null)
             {
-                ctr(r);
-                delete((void*)r);
+                ctr(section);
+                delete(section);
             }
         }
         // The list itself owns only nodes, so the sections are deleted above before it is reset.
         cud(sections);
     }
-    internal static void ctv(CIniFile.CIniSection* b, en* kl)
+    internal static void ctv(CIniFile.CIniSection* section, en* kl)
     {
         // kl is emptied first, so after the call it holds exactly the pointers of this section's
         // key list, in the same order.
         ctz(kl);
-        en.CNode* l;
-        l = *(en.CNode**)((byte*)b + 12);
-        while (l != null)
+        en.CNode* node;
+        node = *(en.CNode**)((byte*)section + 12);
+        while (node != null)
         {
-            en.CNode* p;
-            p = l;
-            l = l->pNext;
-            cty(kl, *(CIniFile.CIniSection.CIniKey**)((byte*)p + 8));
+            en.CNode* current;
+            current = node;
+            node = node->pNext;
+            cty(kl, *(CIniFile.CIniSection.CIniKey**)((byte*)current + 8));
         }
     }
-    internal static void ctz(en* b)
+    internal static void ctz(en* list)
     {
-        en.CNode* l;
-        l = ((en*)b)->m_pNodeHead;
-        if (l != null)
+        en.CNode* node;
+        node = list->m_pNodeHead;
+        if (node != null)
         {
             do
             {
-                l = l->pNext;
-            } while (l != null);
+                node = node->pNext;
+            } while (node != null);
         }
-        ((en*)b)->m_nCount = 0;
-        ((en*)b)->m_pNodeHead = null;
-        ((en*)b)->m_pNodeTail = null;
-        ((en*)b)->m_pNodeFree = null;
+        list->m_nCount = 0;
+        list->m_pNodeHead = null;
+        list->m_pNodeTail = null;
+        list->m_pNodeFree = null;
         // Only the nodes go. The CIniKey objects stay alive, because ctv copies pointers into this
         // list and the section still holds them.
-        PlexFreeDataChain(((en*)b)->m_pBlocks);
-        ((en*)b)->m_pBlocks = null;
+        PlexFreeDataChain(list->m_pBlocks);
+        list->m_pBlocks = null;
     }
-    internal static void cud(em* b)
+    internal static void cud(em* list)
     {
-        em.CNode* l;
-        l = ((em*)b)->m_pNodeHead;
-        if (l != null)
+        em.CNode* node;
+        node = list->m_pNodeHead;
+        if (node != null)
         {
             do
             {
-                l = l->pNext;
-            } while (l != null);
+                node = node->pNext;
+            } while (node != null);
         }
-        ((em*)b)->m_nCount = 0;
-        ((em*)b)->m_pNodeHead = null;
-        ((em*)b)->m_pNodeTail = null;
-        ((em*)b)->m_pNodeFree = null;
-        PlexFreeDataChain(((em*)b)->m_pBlocks);
-        ((em*)b)->m_pBlocks = null;
+        list->m_nCount = 0;
+        list->m_pNodeHead = null;
+        list->m_pNodeTail = null;
+        list->m_pNodeFree = null;
+        PlexFreeDataChain(list->m_pBlocks);
+        list->m_pBlocks = null;
     }
     internal static void cug(CArchive* ar, CIniFile.CIniSection.CIniKey** pElements, int nCount)
     {
@@ -744,85 +744,85 @@ internal unsafe partial class Module1
         {
             AfxThrowInvalidArgException();
         }
-        if ((((CArchive*)ar)->m_nMode & 1U) == 0U)
+        if ((ar->m_nMode & 1U) == 0U)
         {
-            uint l = (uint)nCount;
-            CIniFile.CIniSection.CIniKey** t = pElements;
-            while (l > 0U)
+            uint remaining = (uint)nCount;
+            CIniFile.CIniSection.CIniKey** current = pElements;
+            while (remaining > 0U)
             {
                 // Same chunking rule: each pass moves at most 536870911 four-byte pointers.
-                uint s = (l >= 536870911U) ? 536870911U : l;
-                ArchiveWrite(ar, t, s * 4U);
-                l = l - s;
-                t = t + s;
+                uint chunk = (remaining >= 536870911U) ? 536870911U : remaining;
+                ArchiveWrite(ar, current, chunk * 4U);
+                remaining = remaining - chunk;
+                current = current + chunk;
             }
         }
         else
         {
-            uint b = (uint)nCount;
-            CIniFile.CIniSection.CIniKey** r = pElements;
-            while (b > 0U)
+            uint remaining = (uint)nCount;
+            CIniFile.CIniSection.CIniKey** current = pElements;
+            while (remaining > 0U)
             {
-                uint p = (b >= 536870911U) ? 536870911U : b;
-                uint size = p * 4U;
-                if (ArchiveRead(ar, r, size) != size)
+                uint chunk = (remaining >= 536870911U) ? 536870911U : remaining;
+                uint byteCount = chunk * 4U;
+                if (ArchiveRead(ar, current, byteCount) != byteCount)
                 {
-                    AfxThrowArchiveException(3, null);
+                    AfxThrowArchiveException(CArchiveException.endOfFile, null);
                     return;
                 }
-                b = b - p;
-                r = r + p;
+                remaining = remaining - chunk;
+                current = current + chunk;
             }
         }
     }
-    internal static int cui(CStringArray* b)
+    internal static int cui(CStringArray* array)
     {
-        return ((CObArray*)b)->m_nSize;
+        return ((CObArray*)array)->m_nSize;
     }
-    internal static int cuj(CStringArray* b, aa* newElement)
+    internal static int cuj(CStringArray* array, aa* newElement)
     {
-        int l;
-        l = ((CObArray*)b)->m_nSize;
+        int index;
+        index = ((CObArray*)array)->m_nSize;
         // Appends at index m_nSize and returns that index: with 3 elements, the new one lands at
         // index 3 and 3 is returned.
-        eno(b, l, newElement);
-        return l;
+        eno(array, index, newElement);
+        return index;
     }
-    internal static int cuk(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
+    internal static int cuk(CDialog* dialog, uint nIDTemplate, CWnd* pParentWnd)
     {
-        return cuk(b, (ushort)nIDTemplate, pParentWnd);
+        return cuk(dialog, (ushort)nIDTemplate, pParentWnd);
     }
     internal static CRuntimeClass* cul()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void cuq(CCreateNewPattern* b, CDataExchange* pDX)
+    internal static void cuq(CCreateNewPattern* dialog, CDataExchange* pDX)
     {
-        DDX_Control(pDX, 2053, (CWnd*)((byte*)b + 488));
-        DDX_Control(pDX, 2064, (CWnd*)((byte*)b + 1840));
+        DDX_Control(pDX, 2053, (CWnd*)((byte*)dialog + 488));
+        DDX_Control(pDX, 2064, (CWnd*)((byte*)dialog + 1840));
         // Each DDV_MaxChars must directly follow the DDX_Text for the same string, or MFC does not
         // tie the failure message to the right control. The limits are 4, 5 and 9 characters.
-        DDX_Text(pDX, 2064, (aa*)((byte*)b + 1832));
-        DDV_MaxChars(pDX, (aa*)((byte*)b + 1832), 4);
-        DDX_Control(pDX, 2068, (CWnd*)((byte*)b + 3032));
-        DDX_Control(pDX, 2069, (CWnd*)((byte*)b + 3148));
-        DDX_Control(pDX, 2070, (CWnd*)((byte*)b + 3264));
-        DDX_Control(pDX, 2071, (CWnd*)((byte*)b + 3380));
-        DDX_Control(pDX, 2072, (CWnd*)((byte*)b + 3496));
-        DDX_Control(pDX, 2085, (CWnd*)((byte*)b + 3616));
-        DDX_Control(pDX, 2043, (CWnd*)((byte*)b + 5568));
-        DDX_Control(pDX, 2086, (CWnd*)((byte*)b + 6736));
-        DDX_Control(pDX, 2044, (CWnd*)((byte*)b + 7904));
-        DDX_Control(pDX, 2045, (CWnd*)((byte*)b + 9072));
-        DDX_Text(pDX, 2086, (aa*)((byte*)b + 1836));
-        DDV_MaxChars(pDX, (aa*)((byte*)b + 1836), 5);
-        DDX_Control(pDX, 2095, (CWnd*)((byte*)b + 10240));
-        DDX_Control(pDX, 2074, (CWnd*)((byte*)b + 11584));
-        DDX_Control(pDX, 2066, (CWnd*)((byte*)b + 11704));
-        DDX_Text(pDX, 2066, (aa*)((byte*)b + 12872));
-        DDV_MaxChars(pDX, (aa*)((byte*)b + 12872), 9);
+        DDX_Text(pDX, 2064, (aa*)((byte*)dialog + 1832));
+        DDV_MaxChars(pDX, (aa*)((byte*)dialog + 1832), 4);
+        DDX_Control(pDX, 2068, (CWnd*)((byte*)dialog + 3032));
+        DDX_Control(pDX, 2069, (CWnd*)((byte*)dialog + 3148));
+        DDX_Control(pDX, 2070, (CWnd*)((byte*)dialog + 3264));
+        DDX_Control(pDX, 2071, (CWnd*)((byte*)dialog + 3380));
+        DDX_Control(pDX, 2072, (CWnd*)((byte*)dialog + 3496));
+        DDX_Control(pDX, 2085, (CWnd*)((byte*)dialog + 3616));
+        DDX_Control(pDX, 2043, (CWnd*)((byte*)dialog + 5568));
+        DDX_Control(pDX, 2086, (CWnd*)((byte*)dialog + 6736));
+        DDX_Control(pDX, 2044, (CWnd*)((byte*)dialog + 7904));
+        DDX_Control(pDX, 2045, (CWnd*)((byte*)dialog + 9072));
+        DDX_Text(pDX, 2086, (aa*)((byte*)dialog + 1836));
+        DDV_MaxChars(pDX, (aa*)((byte*)dialog + 1836), 5);
+        DDX_Control(pDX, 2095, (CWnd*)((byte*)dialog + 10240));
+        DDX_Control(pDX, 2074, (CWnd*)((byte*)dialog + 11584));
+        DDX_Control(pDX, 2066, (CWnd*)((byte*)dialog + 11704));
+        DDX_Text(pDX, 2066, (aa*)((byte*)dialog + 12872));
+        DDV_MaxChars(pDX, (aa*)((byte*)dialog + 12872), 9);
     }
-    internal static AFX_MSGMAP* cur(CCreateNewPattern* b)
+    internal static AFX_MSGMAP* cur(CCreateNewPattern* dialog)
     {
         return cus();
     }
@@ -831,20 +831,20 @@ internal unsafe partial class Module1
         StringDestroy(strNumber);
         return 1;
     }
-    internal static int cva(CCreateNewPattern* b, tagMSG* pMsg)
+    internal static int cva(CCreateNewPattern* dialog, tagMSG* pMsg)
     {
-        uint p = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
-        if (p == 27U)
+        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        if (key == 27U)
         {
             return 1;
         }
-        if (p == 13U)
+        if (key == 13U)
         {
-            CWnd* l;
-            l = WndFromHandle(GetFocus());
+            CWnd* focus;
+            focus = WndFromHandle(GetFocus());
             // Enter is also let through for 2043, 2044 and 2045. 516 is WM_RBUTTONDOWN, which this
             // dialog always swallows.
-            if (l != WndGetDlgItem((CWnd*)b, 1) && l != WndGetDlgItem((CWnd*)b, 2) && l != WndGetDlgItem((CWnd*)b, 2044) && l != WndGetDlgItem((CWnd*)b, 2043) && l != WndGetDlgItem((CWnd*)b, 2045))
+            if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2) && focus != WndGetDlgItem((CWnd*)dialog, 2044) && focus != WndGetDlgItem((CWnd*)dialog, 2043) && focus != WndGetDlgItem((CWnd*)dialog, 2045))
             {
                 return 1;
             }
@@ -853,170 +853,170 @@ internal unsafe partial class Module1
         {
             return 1;
         }
-        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static void cvb(CCreateNewPattern* b)
+    internal static void cvb(CCreateNewPattern* dialog)
     {
         // 240 is BM_GETCHECK. Only a result of exactly 1 counts as checked, so the indeterminate
         // value 2 takes the else branch.
-        if (SendMessageW((void*)WndGetDlgItem((CWnd*)b, 2085)->m_hWnd, 240U, 0U, 0) == 1)
+        if (SendMessageW(WndGetDlgItem((CWnd*)dialog, 2085)->m_hWnd, 240U, 0U, 0) == 1)
         {
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2086), 0);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2086), 1);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2043), 0);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2043), 1);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2045), 0);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2045), 1);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2044), 0);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2044), 1);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2086), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2086), 1);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2043), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2043), 1);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2045), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2045), 1);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2044), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2044), 1);
         }
         else
         {
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2086), 0);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2043), 0);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2045), 0);
-            WndEnableWindow(WndGetDlgItem((CWnd*)b, 2044), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2086), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2043), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2045), 0);
+            WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2044), 0);
         }
     }
-    internal static void cvc(CCreateNewPattern* b)
+    internal static void cvc(CCreateNewPattern* dialog)
     {
-        if (((CCreateNewPattern*)b)->m_bIsEmailExist == 0)
+        if (dialog->m_bIsEmailExist == 0)
         {
             // The check box state is applied only while m_bIsEmailExist is 0. Otherwise control
             // 10240 keeps whatever state it has.
-            if (SendMessageW((void*)WndGetDlgItem((CWnd*)b, 2094)->m_hWnd, 240U, 0U, 0) == 1)
+            if (SendMessageW(WndGetDlgItem((CWnd*)dialog, 2094)->m_hWnd, 240U, 0U, 0) == 1)
             {
-                WndEnableWindow((CWnd*)((byte*)b + 10240), 1);
+                WndEnableWindow((CWnd*)((byte*)dialog + 10240), 1);
             }
             else
             {
-                WndEnableWindow((CWnd*)((byte*)b + 10240), 0);
+                WndEnableWindow((CWnd*)((byte*)dialog + 10240), 0);
             }
         }
     }
-    internal static void cvd(CCreateNewPattern* b, uint nIDEvent)
+    internal static void cvd(CCreateNewPattern* dialog, uint nIDEvent)
     {
         // The timer is killed before the work runs, so each SetTimer gives exactly one call.
-        KillTimer((void*)((CWnd*)b)->m_hWnd, nIDEvent);
-        enx((CWnd*)b);
+        KillTimer(((CWnd*)dialog)->m_hWnd, nIDEvent);
+        enx((CWnd*)dialog);
     }
-    internal static void cvf(std.fo* b)
+    internal static void cvf(std.fo* _This)
     {
-        delete(b->fp);
+        delete(_This->fp);
     }
-    internal static std.fn* cvg(std.fn* b, std.fq* _Parg, std.fr* _Al)
+    internal static std.fn* cvg(std.fn* _This, std.fq* _Parg, std.fr* _Al)
     {
-        *(std.fs**)b = null;
-        *(int*)((byte*)b + 4) = 0;
-        *(std.fs**)b = cvs((std.ft*)b);
-        return b;
+        *(std.fs**)_This = null;
+        *(int*)((byte*)_This + 4) = 0;
+        *(std.fs**)_This = cvs((std.ft*)_This);
+        return _This;
     }
-    internal static bool cvi(std.fk* b, std.fk* _Right)
+    internal static bool cvi(std.fk* _This, std.fk* _Right)
     {
         // Two iterators are equal only when they point at the same node.
-        return b->fm == _Right->fm;
+        return _This->fm == _Right->fm;
     }
-    internal static std.fo* cvl(std.fo* b, std.fq* __unnamed000, std.fr* _Al)
+    internal static std.fo* cvl(std.fo* _This, std.fq* __unnamed000, std.fr* _Al)
     {
-        ((std.fo*)b)->fp = null;
-        ((std.fo*)b)->fq = 0;
-        ((std.fo*)b)->fp = cvs((std.ft*)b);
-        return b;
+        _This->fp = null;
+        _This->fq = 0;
+        _This->fp = cvs((std.ft*)_This);
+        return _This;
     }
-    internal static void cvm(std.ft* b, std.fs* _Pnode)
+    internal static void cvm(std.ft* _This, std.fs* _Pnode)
     {
         delete(_Pnode);
     }
-    internal static std.fv* cvn(std.fv* b, std.fs* _Pnode, std.fu* _Plist)
+    internal static std.fv* cvn(std.fv* _This, std.fs* _Pnode, std.fu* _Plist)
     {
-        ((std.fv*)b)->fw = _Pnode;
-        return b;
+        _This->fw = _Pnode;
+        return _This;
     }
-    internal static void cvp(std.fn* b, std.fs* _Rootnode)
+    internal static void cvp(std.fn* _This, std.fs* _Rootnode)
     {
-        std.fs* l;
-        l = _Rootnode;
+        std.fs* next;
+        next = _Rootnode;
         // A nonzero byte at offset 13 marks the sentinel node, which is never freed. The subtree
         // at offset 8 is erased recursively, then the loop continues down the pointer at offset 0.
         // Each node's string at offset 16 is destroyed before the node itself.
-        while (*((byte*)l + 13) == 0)
+        while (*((byte*)next + 13) == 0)
         {
-            cvp(b, *(std.fs**)((byte*)l + 8));
-            l = *(std.fs**)l;
+            cvp(_This, *(std.fs**)((byte*)next + 8));
+            next = *(std.fs**)next;
             StringDestroy((aa*)((byte*)_Rootnode + 16));
             delete(_Rootnode);
-            _Rootnode = l;
+            _Rootnode = next;
         }
     }
     internal static std.fs* cvu(uint _Count, std.fs* __unnamed001)
     {
-        void* l;
-        l = null;
+        void* block;
+        block = null;
         if (_Count != 0)
         {
             // 214748364 nodes of 20 bytes is 4294967280 bytes, the largest count whose size still
-            // fits in a uint. Above that, l stays null and RaiseOutOfMemory is reached. A zero count returns
+            // fits in a uint. Above that, block stays null and RaiseOutOfMemory is reached. A zero count returns
             // null without error.
             if (214748364U >= _Count)
             {
-                l = @new(_Count * 20U);
+                block = @new(_Count * 20U);
             }
-            if (l == null)
+            if (block == null)
             {
                 RaiseOutOfMemory();
                 return null;
             }
         }
-        return (std.fs*)l;
+        return (std.fs*)block;
     }
-    internal static void delete(void* A_0, void* A_1)
+    internal static void delete(void* ptr, void* place)
     {
     }
     internal static CRuntimeClass* cvz()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void cwe(CCreateTag* b, CDataExchange* pDX)
+    internal static void cwe(CCreateTag* dialog, CDataExchange* pDX)
     {
-        DDX_Control(pDX, 2043, (CWnd*)((byte*)b + 6472));
-        DDX_Control(pDX, 2055, (CWnd*)((byte*)b + 8464));
-        DDX_Control(pDX, 2068, (CWnd*)((byte*)b + 10464));
-        DDX_Control(pDX, 2069, (CWnd*)((byte*)b + 10580));
+        DDX_Control(pDX, 2043, (CWnd*)((byte*)dialog + 6472));
+        DDX_Control(pDX, 2055, (CWnd*)((byte*)dialog + 8464));
+        DDX_Control(pDX, 2068, (CWnd*)((byte*)dialog + 10464));
+        DDX_Control(pDX, 2069, (CWnd*)((byte*)dialog + 10580));
     }
-    internal static AFX_MSGMAP* cwf(CCreateTag* b)
+    internal static AFX_MSGMAP* cwf(CCreateTag* dialog)
     {
         return cwg();
     }
-    internal static int cwo(CCreateTag* b, tagMSG* pMsg)
+    internal static int cwo(CCreateTag* dialog, tagMSG* pMsg)
     {
-        uint l = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
-        if (l == 27U)
+        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        if (key == 27U)
         {
             return 1;
         }
-        if (l == 13U)
+        if (key == 13U)
         {
-            CWnd* p;
-            p = WndFromHandle(GetFocus());
+            CWnd* focus;
+            focus = WndFromHandle(GetFocus());
             // Enter is also let through when focus is on 2043.
-            if (p != WndGetDlgItem((CWnd*)b, 1) && p != WndGetDlgItem((CWnd*)b, 2) && p != WndGetDlgItem((CWnd*)b, 2043))
+            if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2) && focus != WndGetDlgItem((CWnd*)dialog, 2043))
             {
                 return 1;
             }
         }
-        return BCGPDialogPreTranslateMessage((CBCGPDialog*)b, pMsg);
+        return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static void cwr(dv* b, dv.CNode* A_0)
+    internal static void cwr(dv* list, dv.CNode* pNode)
     {
         // The string is destroyed before the node is pushed onto the free list. When the last
         // element goes, the whole list is reset and its blocks are freed.
-        StringDestroy((aa*)((byte*)A_0 + 8));
-        *(dv.CNode**)A_0 = ((dv*)b)->m_pNodeFree;
-        ((dv*)b)->m_pNodeFree = A_0;
-        ((dv*)b)->m_nCount = ((dv*)b)->m_nCount - 1;
-        if (((dv*)b)->m_nCount == 0)
+        StringDestroy((aa*)((byte*)pNode + 8));
+        *(dv.CNode**)pNode = list->m_pNodeFree;
+        list->m_pNodeFree = pNode;
+        list->m_nCount = list->m_nCount - 1;
+        if (list->m_nCount == 0)
         {
-            crz(b);
+            crz(list);
         }
     }
 }
