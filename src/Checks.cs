@@ -27,7 +27,7 @@ internal unsafe partial class Module1
     static bool IsWholeNumber(string s, int min, int max) => int.TryParse(s, NumberStyles.None, CultureInfo.InvariantCulture, out int n) && n >= min && n <= max;
 
     /// <summary>OK closes CAddExchange only when the server name (2001), user name (2002) and password (2003) are given.</summary>
-    internal static bool cqg(CAddExchange* b)
+    internal static bool AddExchangeValidate(CAddExchange* b)
     {
         string[] names = { "server name", "user name", "password" };
         for (int i = 0; i < names.Length; i++)
@@ -40,7 +40,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>When the maximum-size box (2040) is checked, its text must be a whole number of KB.</summary>
-    internal static int dmf(CFileMaskPage* b)
+    internal static int FileMaskPageValidate(CFileMaskPage* b)
     {
         if (SendMessageW(b->m_ckMaxFileSizeKB.m_hWnd, 240u, 0u, 0) == 1 && !IsWholeNumber(WindowText(&b->m_ckMaxFileSizeKB), 1, int.MaxValue))
         {
@@ -51,7 +51,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>While the mouse is over the link its caption is drawn again in the hover colour, blue.</summary>
-    internal static void dpn(CCustomURLLinkButton* b, CDC* pDC)
+    internal static void CustomURLLinkButtonDrawHover(CCustomURLLinkButton* b, CDC* pDC)
     {
         aa text = default;
         WndGetWindowText((CWnd*)b, &text);
@@ -61,7 +61,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CIniSection destructor: each key's strings and the key, the key list, then the name.</summary>
-    internal static void ctr(CIniFile.CIniSection* b)
+    internal static void IniSectionDestruct(CIniFile.CIniSection* b)
     {
         for (en.CNode* n = b->m_keys.m_pNodeHead; n != null; n = n->pNext)
         {
@@ -70,7 +70,7 @@ internal unsafe partial class Module1
             StringDestroy(&key->m_strValue);
             delete(key);
         }
-        ctz(&b->m_keys);
+        IniKeyListRemoveAll(&b->m_keys);
         StringDestroy(&b->m_strName);
     }
 
@@ -142,7 +142,7 @@ internal unsafe partial class Module1
     static void SourceChecked(CObjectSelectionPage* page, bool passed, string message)
     {
         Message(message);
-        if (!passed) epi((CPropertySheet*)WndFromHandle(GetParent(page->m_hWnd)), (CPropertyPage*)page);
+        if (!passed) PropertySheetSetActivePage((CPropertySheet*)WndFromHandle(GetParent(page->m_hWnd)), (CPropertyPage*)page);
     }
 
     /// <summary>Asks the sign-in service once the required values are there; the first missing one is named.</summary>
@@ -216,21 +216,21 @@ internal unsafe partial class Module1
         CDialog* daily = (CDialog*)DlgScheduleDailyConstruct(New<CDlgScheduleDaily>()), weekly = (CDialog*)DlgScheduleWeeklyConstruct(New<CDlgScheduleWeekly>());
         *(CDialog**)((byte*)dialog + 492) = daily;
         *(CDialog**)((byte*)dialog + 496) = weekly;
-        cuk(daily, 110u, (CWnd*)dialog);
-        cuk(weekly, 111u, (CWnd*)dialog);
+        DialogCreate(daily, 110u, (CWnd*)dialog);
+        DialogCreate(weekly, 111u, (CWnd*)dialog);
         DlgScheduleShowPage(dialog);
         return 1;
     }
 
     /// <summary>CSysazoVisualManager constructor: its table of virtuals.</summary>
-    internal static CSysazoVisualManager* cof(CSysazoVisualManager* b)
+    internal static CSysazoVisualManager* SysazoVisualManagerConstruct(CSysazoVisualManager* b)
     {
         b->vptr = (void**)@new(5 * 4);
-        b->vptr[0] = (delegate*<CSysazoVisualManager*, int, uint>)&cnw;
-        b->vptr[1] = (delegate*<CSysazoVisualManager*, CBCGPToolTipParams*, uint, int>)&col;
-        b->vptr[2] = (delegate*<CSysazoVisualManager*, CBCGPHeaderCtrl*, CDC*, CRect*, int, int, void>)&cov;
-        b->vptr[3] = (delegate*<CSysazoVisualManager*, CBCGPGridCtrl*, CDC*, CRect, int, int>)&cow;
-        b->vptr[4] = (delegate*<CSysazoVisualManager*, int>)&coy;
+        b->vptr[0] = (delegate*<CSysazoVisualManager*, int, uint>)&SysazoVisualManagerDefaultColor;
+        b->vptr[1] = (delegate*<CSysazoVisualManager*, CBCGPToolTipParams*, uint, int>)&SysazoVisualManagerGetToolTipParams;
+        b->vptr[2] = (delegate*<CSysazoVisualManager*, CBCGPHeaderCtrl*, CDC*, CRect*, int, int, void>)&SysazoVisualManagerOnDrawHeaderCtrlBorder;
+        b->vptr[3] = (delegate*<CSysazoVisualManager*, CBCGPGridCtrl*, CDC*, CRect, int, int>)&SysazoVisualManagerOnDrawGridHeaderItemBorder;
+        b->vptr[4] = (delegate*<CSysazoVisualManager*, int>)&SysazoVisualManagerDefaultResult;
         return b;
     }
 }

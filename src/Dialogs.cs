@@ -34,17 +34,17 @@ internal unsafe partial class Module1
     internal static T* New<T>() where T : unmanaged => (T*)@new((uint)sizeof(T));
 
     internal static CSysazoMessageBox* SysazoMessageBoxConstruct(CSysazoMessageBox* b) =>
-        (CSysazoMessageBox*)DialogConstruct((CWnd*)b, 100, Vtable((delegate*<CSysazoMessageBox*, AFX_MSGMAP*>)&clp, null));
+        (CSysazoMessageBox*)DialogConstruct((CWnd*)b, 100, Vtable((delegate*<CSysazoMessageBox*, AFX_MSGMAP*>)&SysazoMessageBoxGetMessageMap, null));
     internal static CAddExchange* AddExchangeConstruct(CAddExchange* b) =>
-        (CAddExchange*)DialogConstruct((CWnd*)b, 101, Vtable((delegate*<CAddExchange*, AFX_MSGMAP*>)&cqc, (delegate*<CAddExchange*, CDataExchange*, void>)&cqb, null, (delegate*<CAddExchange*, tagMSG*, int>)&cqh));
+        (CAddExchange*)DialogConstruct((CWnd*)b, 101, Vtable((delegate*<CAddExchange*, AFX_MSGMAP*>)&AddExchangeGetMessageMap, (delegate*<CAddExchange*, CDataExchange*, void>)&AddExchangeDoDataExchange, null, (delegate*<CAddExchange*, tagMSG*, int>)&AddExchangePreTranslateMessage));
     internal static CAddPattern* AddPatternConstruct(CAddPattern* b) =>
-        (CAddPattern*)DialogConstruct((CWnd*)b, 102, Vtable((delegate*<CAddPattern*, AFX_MSGMAP*>)&cqz, (delegate*<CAddPattern*, CDataExchange*, void>)&cqy, null, (delegate*<CAddPattern*, tagMSG*, int>)&crn));
+        (CAddPattern*)DialogConstruct((CWnd*)b, 102, Vtable((delegate*<CAddPattern*, AFX_MSGMAP*>)&AddPatternGetMessageMap, (delegate*<CAddPattern*, CDataExchange*, void>)&AddPatternDoDataExchange, null, (delegate*<CAddPattern*, tagMSG*, int>)&AddPatternPreTranslateMessage));
     internal static CBrowseUNCPath* BrowseUNCPathConstruct(CBrowseUNCPath* b) =>
-        (CBrowseUNCPath*)DialogConstruct((CWnd*)b, 103, Vtable((delegate*<CBrowseUNCPath*, AFX_MSGMAP*>)&csr, (delegate*<CBrowseUNCPath*, CDataExchange*, void>)&csq, null, (delegate*<CBrowseUNCPath*, tagMSG*, int>)&csw));
+        (CBrowseUNCPath*)DialogConstruct((CWnd*)b, 103, Vtable((delegate*<CBrowseUNCPath*, AFX_MSGMAP*>)&BrowseUNCPathGetMessageMap, (delegate*<CBrowseUNCPath*, CDataExchange*, void>)&BrowseUNCPathDoDataExchange, null, (delegate*<CBrowseUNCPath*, tagMSG*, int>)&BrowseUNCPathPreTranslateMessage));
     internal static CCreateNewPattern* CreateNewPatternConstruct(CCreateNewPattern* b) =>
-        (CCreateNewPattern*)DialogConstruct((CWnd*)b, 104, Vtable((delegate*<CCreateNewPattern*, AFX_MSGMAP*>)&cur, (delegate*<CCreateNewPattern*, CDataExchange*, void>)&cuq, null, (delegate*<CCreateNewPattern*, tagMSG*, int>)&cva));
+        (CCreateNewPattern*)DialogConstruct((CWnd*)b, 104, Vtable((delegate*<CCreateNewPattern*, AFX_MSGMAP*>)&CreateNewPatternGetMessageMap, (delegate*<CCreateNewPattern*, CDataExchange*, void>)&CreateNewPatternDoDataExchange, null, (delegate*<CCreateNewPattern*, tagMSG*, int>)&CreateNewPatternPreTranslateMessage));
     internal static CCreateTag* CreateTagConstruct(CCreateTag* b) =>
-        (CCreateTag*)DialogConstruct((CWnd*)b, 105, Vtable((delegate*<CCreateTag*, AFX_MSGMAP*>)&cwf, (delegate*<CCreateTag*, CDataExchange*, void>)&cwe, null, (delegate*<CCreateTag*, tagMSG*, int>)&cwo));
+        (CCreateTag*)DialogConstruct((CWnd*)b, 105, Vtable((delegate*<CCreateTag*, AFX_MSGMAP*>)&CreateTagGetMessageMap, (delegate*<CCreateTag*, CDataExchange*, void>)&CreateTagDoDataExchange, null, (delegate*<CCreateTag*, tagMSG*, int>)&CreateTagPreTranslateMessage));
     internal static CCreateTemplate* CreateTemplateConstruct(CCreateTemplate* b) =>
         (CCreateTemplate*)DialogConstruct((CWnd*)b, 106, Vtable((delegate*<CCreateTemplate*, AFX_MSGMAP*>)&CreateTemplateGetMessageMap, (delegate*<CCreateTemplate*, CDataExchange*, void>)&CreateTemplateDoDataExchange, null, (delegate*<CCreateTemplate*, tagMSG*, int>)&CreateTemplatePreTranslateMessage));
     internal static CDeleteTemplates* DeleteTemplatesConstruct(CDeleteTemplates* b) =>
@@ -55,27 +55,27 @@ internal unsafe partial class Module1
         (CDlgSchedule*)DialogConstruct((CWnd*)b, 109, Vtable((delegate*<CDlgSchedule*, AFX_MSGMAP*>)&DlgScheduleGetMessageMap, (delegate*<CDlgSchedule*, CDataExchange*, void>)&DlgScheduleDoDataExchange, (delegate*<CDlgSchedule*, int>)&DlgScheduleOnInitDialog, null, (delegate*<CDlgSchedule*, void>)&DlgScheduleOnOK));
     internal static CDlgScheduleDaily* DlgScheduleDailyConstruct(CDlgScheduleDaily* b) => (CDlgScheduleDaily*)DialogConstruct((CWnd*)b, 110, null);
     internal static CDlgScheduleWeekly* DlgScheduleWeeklyConstruct(CDlgScheduleWeekly* b) =>
-        (CDlgScheduleWeekly*)DialogConstruct((CWnd*)b, 111, Vtable((delegate*<CDlgScheduleWeekly*, AFX_MSGMAP*>)&dkg, (delegate*<CDlgScheduleWeekly*, CDataExchange*, void>)&dkf, (delegate*<CDlgScheduleWeekly*, int>)&dkl));
+        (CDlgScheduleWeekly*)DialogConstruct((CWnd*)b, 111, Vtable((delegate*<CDlgScheduleWeekly*, AFX_MSGMAP*>)&DlgScheduleWeeklyGetMessageMap, (delegate*<CDlgScheduleWeekly*, CDataExchange*, void>)&DlgScheduleWeeklyDoDataExchange, (delegate*<CDlgScheduleWeekly*, int>)&DlgScheduleWeeklyOnInitDialog));
     internal static CDlgScheduleMonthly* DlgScheduleMonthlyConstruct(CDlgScheduleMonthly* b) =>
         (CDlgScheduleMonthly*)DialogConstruct((CWnd*)b, 112, Vtable((delegate*<CDlgScheduleMonthly*, AFX_MSGMAP*>)&DlgScheduleMonthlyGetMessageMap, (delegate*<CDlgScheduleMonthly*, CDataExchange*, void>)&DlgScheduleMonthlyDoDataExchange));
     internal static CDialogDropboxHelp* DialogDropboxHelpConstruct(CDialogDropboxHelp* b) =>
         (CDialogDropboxHelp*)DialogConstruct((CWnd*)b, 113, Vtable((delegate*<CDialogDropboxHelp*, AFX_MSGMAP*>)&DialogDropboxHelpGetMessageMap, (delegate*<CDialogDropboxHelp*, CDataExchange*, void>)&DialogDropboxHelpDoDataExchange, (delegate*<CDialogDropboxHelp*, int>)&DialogDropboxHelpOnInitDialog));
     internal static CFSHelpDialog* FSHelpDialogConstruct(CFSHelpDialog* b) =>
-        (CFSHelpDialog*)DialogConstruct((CWnd*)b, 114, Vtable((delegate*<CFSHelpDialog*, AFX_MSGMAP*>)&dmv, (delegate*<CFSHelpDialog*, CDataExchange*, void>)&dmu, (delegate*<CFSHelpDialog*, int>)&dmy));
+        (CFSHelpDialog*)DialogConstruct((CWnd*)b, 114, Vtable((delegate*<CFSHelpDialog*, AFX_MSGMAP*>)&FSHelpDialogGetMessageMap, (delegate*<CFSHelpDialog*, CDataExchange*, void>)&FSHelpDialogDoDataExchange, (delegate*<CFSHelpDialog*, int>)&FSHelpDialogOnInitDialog));
     internal static CHelpDialog* HelpDialogConstruct(CHelpDialog* b) =>
-        (CHelpDialog*)DialogConstruct((CWnd*)b, 115, Vtable((delegate*<CHelpDialog*, AFX_MSGMAP*>)&dng, (delegate*<CHelpDialog*, CDataExchange*, void>)&dnf));
+        (CHelpDialog*)DialogConstruct((CWnd*)b, 115, Vtable((delegate*<CHelpDialog*, AFX_MSGMAP*>)&HelpDialogGetMessageMap, (delegate*<CHelpDialog*, CDataExchange*, void>)&HelpDialogDoDataExchange));
     internal static CImportFromExistingDataset* ImportFromExistingDatasetConstruct(CImportFromExistingDataset* b) =>
-        (CImportFromExistingDataset*)DialogConstruct((CWnd*)b, 116, Vtable((delegate*<CImportFromExistingDataset*, AFX_MSGMAP*>)&dnq, (delegate*<CImportFromExistingDataset*, CDataExchange*, void>)&dnp, null, (delegate*<CImportFromExistingDataset*, tagMSG*, int>)&dob));
+        (CImportFromExistingDataset*)DialogConstruct((CWnd*)b, 116, Vtable((delegate*<CImportFromExistingDataset*, AFX_MSGMAP*>)&ImportFromExistingDatasetGetMessageMap, (delegate*<CImportFromExistingDataset*, CDataExchange*, void>)&ImportFromExistingDatasetDoDataExchange, null, (delegate*<CImportFromExistingDataset*, tagMSG*, int>)&ImportFromExistingDatasetPreTranslateMessage));
     internal static CImportFromTemplate* ImportFromTemplateConstruct(CImportFromTemplate* b) =>
-        (CImportFromTemplate*)DialogConstruct((CWnd*)b, 117, Vtable((delegate*<CImportFromTemplate*, AFX_MSGMAP*>)&dpb, (delegate*<CImportFromTemplate*, CDataExchange*, void>)&dpa, null, (delegate*<CImportFromTemplate*, tagMSG*, int>)&dpj));
+        (CImportFromTemplate*)DialogConstruct((CWnd*)b, 117, Vtable((delegate*<CImportFromTemplate*, AFX_MSGMAP*>)&ImportFromTemplateGetMessageMap, (delegate*<CImportFromTemplate*, CDataExchange*, void>)&ImportFromTemplateDoDataExchange, null, (delegate*<CImportFromTemplate*, tagMSG*, int>)&ImportFromTemplatePreTranslateMessage));
     internal static CProfileInfo* ProfileInfoConstruct(CProfileInfo* b) =>
-        (CProfileInfo*)DialogConstruct((CWnd*)b, 118, Vtable((delegate*<CProfileInfo*, AFX_MSGMAP*>)&dxq, (delegate*<CProfileInfo*, CDataExchange*, void>)&dxp));
+        (CProfileInfo*)DialogConstruct((CWnd*)b, 118, Vtable((delegate*<CProfileInfo*, AFX_MSGMAP*>)&ProfileInfoGetMessageMap, (delegate*<CProfileInfo*, CDataExchange*, void>)&ProfileInfoDoDataExchange));
     internal static CDistributedClassifier* DistributedClassifierConstruct(CDistributedClassifier* b) =>
         (CDistributedClassifier*)DialogConstruct((CWnd*)b, 119, Vtable((delegate*<CDistributedClassifier*, AFX_MSGMAP*>)&DistributedClassifierGetMessageMap, (delegate*<CDistributedClassifier*, CDataExchange*, void>)&DistributedClassifierDoDataExchange));
     internal static CObjectSelectionPage* ObjectSelectionPageConstruct(CObjectSelectionPage* b) =>
-        (CObjectSelectionPage*)DialogConstruct((CWnd*)b, 120, Vtable((delegate*<CObjectSelectionPage*, AFX_MSGMAP*>)&dqu, (delegate*<CObjectSelectionPage*, CDataExchange*, void>)&dqt, onWizardNext: (delegate*<CObjectSelectionPage*, int>)&ObjectSelectionPageOnWizardNext));
+        (CObjectSelectionPage*)DialogConstruct((CWnd*)b, 120, Vtable((delegate*<CObjectSelectionPage*, AFX_MSGMAP*>)&ObjectSelectionPageGetMessageMap, (delegate*<CObjectSelectionPage*, CDataExchange*, void>)&ObjectSelectionPageDoDataExchange, onWizardNext: (delegate*<CObjectSelectionPage*, int>)&ObjectSelectionPageOnWizardNext));
     internal static CFileMaskPage* FileMaskPageConstruct(CFileMaskPage* b) =>
-        (CFileMaskPage*)DialogConstruct((CWnd*)b, 121, Vtable((delegate*<CFileMaskPage*, AFX_MSGMAP*>)&dlx, (delegate*<CFileMaskPage*, CDataExchange*, void>)&dlw, null, (delegate*<CFileMaskPage*, tagMSG*, int>)&dml, onKillActive: (delegate*<CFileMaskPage*, int>)&dme));
+        (CFileMaskPage*)DialogConstruct((CWnd*)b, 121, Vtable((delegate*<CFileMaskPage*, AFX_MSGMAP*>)&FileMaskPageGetMessageMap, (delegate*<CFileMaskPage*, CDataExchange*, void>)&FileMaskPageDoDataExchange, null, (delegate*<CFileMaskPage*, tagMSG*, int>)&FileMaskPagePreTranslateMessage, onKillActive: (delegate*<CFileMaskPage*, int>)&FileMaskPageOnKillActive));
 
     internal static CCheckComboBox* CheckComboBoxConstruct(CCheckComboBox* b)
     {
@@ -84,21 +84,21 @@ internal unsafe partial class Module1
     }
 
     // Message maps. Signatures: 1 command, 2 WM_TIMER, 3 WM_SIZE, 4 WM_CTLCOLOR, 5 LRESULT(WPARAM, LPARAM).
-    internal static AFX_MSGMAP* clq() => MessageMap(nameof(clq));
-    internal static AFX_MSGMAP* cqd() => MessageMap(nameof(cqd), E(273, 0, 1, 1, (delegate*<CAddExchange*, void>)&cqf));
-    internal static AFX_MSGMAP* cra() => MessageMap(nameof(cra));
-    internal static AFX_MSGMAP* css() => MessageMap(nameof(css));
-    internal static AFX_MSGMAP* cus() => MessageMap(nameof(cus), E(273, 0, 2085, 1, (delegate*<CCreateNewPattern*, void>)&cvb), E(273, 0, 2094, 1, (delegate*<CCreateNewPattern*, void>)&cvc),
-        E(275, 0, 0, 2, (delegate*<CCreateNewPattern*, uint, void>)&cvd));
-    internal static AFX_MSGMAP* cwg() => MessageMap(nameof(cwg));
-    internal static AFX_MSGMAP* dkh() => MessageMap(nameof(dkh));
-    internal static AFX_MSGMAP* dly() => MessageMap(nameof(dly), E(273, 1, 2053, 1, (delegate*<CFileMaskPage*, void>)&dmb));
-    internal static AFX_MSGMAP* dmw() => MessageMap(nameof(dmw), E(5, 0, 0, 3, (delegate*<CFSHelpDialog*, uint, int, int, void>)&dmx));
-    internal static AFX_MSGMAP* dnh() => MessageMap(nameof(dnh), E(5, 0, 0, 3, (delegate*<CHelpDialog*, uint, int, int, void>)&dni));
-    internal static AFX_MSGMAP* dnr() => MessageMap(nameof(dnr), E(273, 0, 2044, 1, (delegate*<CImportFromExistingDataset*, void>)&doc), E(273, 0, 2045, 1, (delegate*<CImportFromExistingDataset*, void>)&dod));
-    internal static AFX_MSGMAP* dpc() => MessageMap(nameof(dpc));
-    internal static AFX_MSGMAP* dqv() => MessageMap(nameof(dqv));
-    internal static AFX_MSGMAP* dxr() => MessageMap(nameof(dxr));
+    internal static AFX_MSGMAP* SysazoMessageBoxGetThisMessageMap() => MessageMap(nameof(SysazoMessageBoxGetThisMessageMap));
+    internal static AFX_MSGMAP* AddExchangeGetThisMessageMap() => MessageMap(nameof(AddExchangeGetThisMessageMap), E(273, 0, 1, 1, (delegate*<CAddExchange*, void>)&AddExchangeOnBnClickedOk));
+    internal static AFX_MSGMAP* AddPatternGetThisMessageMap() => MessageMap(nameof(AddPatternGetThisMessageMap));
+    internal static AFX_MSGMAP* BrowseUNCPathGetThisMessageMap() => MessageMap(nameof(BrowseUNCPathGetThisMessageMap));
+    internal static AFX_MSGMAP* CreateNewPatternGetThisMessageMap() => MessageMap(nameof(CreateNewPatternGetThisMessageMap), E(273, 0, 2085, 1, (delegate*<CCreateNewPattern*, void>)&CreateNewPatternOnBnClicked2085), E(273, 0, 2094, 1, (delegate*<CCreateNewPattern*, void>)&CreateNewPatternOnBnClicked2094),
+        E(275, 0, 0, 2, (delegate*<CCreateNewPattern*, uint, void>)&CreateNewPatternOnTimer));
+    internal static AFX_MSGMAP* CreateTagGetThisMessageMap() => MessageMap(nameof(CreateTagGetThisMessageMap));
+    internal static AFX_MSGMAP* DlgScheduleWeeklyGetThisMessageMap() => MessageMap(nameof(DlgScheduleWeeklyGetThisMessageMap));
+    internal static AFX_MSGMAP* FileMaskPageGetThisMessageMap() => MessageMap(nameof(FileMaskPageGetThisMessageMap), E(273, 1, 2053, 1, (delegate*<CFileMaskPage*, void>)&FileMaskPageOnSelChangeDateCreated));
+    internal static AFX_MSGMAP* FSHelpDialogGetThisMessageMap() => MessageMap(nameof(FSHelpDialogGetThisMessageMap), E(5, 0, 0, 3, (delegate*<CFSHelpDialog*, uint, int, int, void>)&FSHelpDialogOnSize));
+    internal static AFX_MSGMAP* HelpDialogGetThisMessageMap() => MessageMap(nameof(HelpDialogGetThisMessageMap), E(5, 0, 0, 3, (delegate*<CHelpDialog*, uint, int, int, void>)&HelpDialogOnSize));
+    internal static AFX_MSGMAP* ImportFromExistingDatasetGetThisMessageMap() => MessageMap(nameof(ImportFromExistingDatasetGetThisMessageMap), E(273, 0, 2044, 1, (delegate*<CImportFromExistingDataset*, void>)&ImportFromExistingDatasetOnBnClickedAll), E(273, 0, 2045, 1, (delegate*<CImportFromExistingDataset*, void>)&ImportFromExistingDatasetOnBnClickedNone));
+    internal static AFX_MSGMAP* ImportFromTemplateGetThisMessageMap() => MessageMap(nameof(ImportFromTemplateGetThisMessageMap));
+    internal static AFX_MSGMAP* ObjectSelectionPageGetThisMessageMap() => MessageMap(nameof(ObjectSelectionPageGetThisMessageMap));
+    internal static AFX_MSGMAP* ProfileInfoGetThisMessageMap() => MessageMap(nameof(ProfileInfoGetThisMessageMap));
     internal static AFX_MSGMAP* CreateTemplateGetThisMessageMap() => MessageMap(nameof(CreateTemplateGetThisMessageMap));
     internal static AFX_MSGMAP* CheckComboBoxGetThisMessageMap() => MessageMap(nameof(CheckComboBoxGetThisMessageMap),
         E(13, 0, 0, 5, (delegate*<CCheckComboBox*, uint, int, int>)&CheckComboBoxOnGetText), E(14, 0, 0, 5, (delegate*<CCheckComboBox*, uint, int, int>)&CheckComboBoxOnGetTextLength));

@@ -5,13 +5,13 @@ internal unsafe partial class Module1
 {
     /// <summary>
     /// Rotates [_First, _Last) so the element at _Mid comes first. The address arithmetic assumes
-    /// 4-byte elements. An empty left or right part needs no move, so djv is skipped.
+    /// 4-byte elements. An empty left or right part needs no move, so StringVectorRotateByCycles is skipped.
     /// </summary>
-    internal static aa* djr(aa* _First, aa* _Mid, aa* _Last)
+    internal static aa* StringVectorRotate(aa* _First, aa* _Mid, aa* _Last)
     {
         if (_First != _Mid && _Mid != _Last)
         {
-            djv(_First, _Mid, _Last, null, null);
+            StringVectorRotateByCycles(_First, _Mid, _Last, null, null);
         }
 
         // This is where the old first element ends up, at _First + (_Last - _Mid). For example,
@@ -19,23 +19,23 @@ internal unsafe partial class Module1
         return (aa*)(((nint)_Last - (nint)_Mid >> 2) * 4 + (nint)_First);
     }
 
-    internal static aa* djt(aa* _First, aa* _Last, aa* _Dest, hg* _Al)
+    internal static aa* StringVectorUninitializedMove(aa* _First, aa* _Last, aa* _Dest, hg* _Al)
     {
         _Nonscalar_ptr_iterator_tag _Unwrapped = default;
-        return djw(_First, _Last, _Dest, _Al, null, _Unwrapped);
+        return StringUninitMove(_First, _Last, _Dest, _Al, null, _Unwrapped);
     }
 
-    internal static aa* dju(aa* _First, aa* _Last, aa* _Dest, hg* _Al)
+    internal static aa* StringVectorUninitializedCopy(aa* _First, aa* _Last, aa* _Dest, hg* _Al)
     {
         _Nonscalar_ptr_iterator_tag _Unwrapped = default;
-        return djx(_First, _Last, _Dest, _Al, _Unwrapped);
+        return StringUninitCopy(_First, _Last, _Dest, _Al, _Unwrapped);
     }
 
     /// <summary>
     /// Rotates in place by following cycles. The number of cycles is gcd(total, left), and each
-    /// cycle moves every element once through djy.
+    /// cycle moves every element once through StringSwap.
     /// </summary>
-    internal static void djv(aa* _First, aa* _Mid, aa* _Last, int* _Unnamed_3, aa* _Unnamed_4)
+    internal static void StringVectorRotateByCycles(aa* _First, aa* _Mid, aa* _Last, int* _Unnamed_3, aa* _Unnamed_4)
     {
         int _Count;
         aa* _Next;
@@ -80,7 +80,7 @@ internal unsafe partial class Module1
                 aa* _Hop;
                 do
                 {
-                    djy(_Ptr, _Next);
+                    StringSwap(_Ptr, _Next);
                     _Ptr = _Next;
                     int _Diff = (int)((nint)_Last - (nint)_Next >> 2);
                     // Steps forward by left elements when that stays before _Last, and otherwise
@@ -106,53 +106,53 @@ internal unsafe partial class Module1
     /// <summary>
     /// 332 is CB_FINDSTRING. Passing -1 for nStartAfter searches from the start of the list.
     /// </summary>
-    internal static int djz(CComboBox* _This, int nStartAfter, char* lpszString)
+    internal static int ComboBoxFindString(CComboBox* _This, int nStartAfter, char* lpszString)
     {
         return SendMessageW(_This->m_hWnd, 332u, (uint)nStartAfter, lpszString);
     }
 
-    internal static CRuntimeClass* dka()
+    internal static CRuntimeClass* DlgScheduleWeeklyGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
 
-    internal static void dkf(CDlgScheduleWeekly* _This, CDataExchange* pDX)
+    internal static void DlgScheduleWeeklyDoDataExchange(CDlgScheduleWeekly* _This, CDataExchange* pDX)
     {
     }
 
-    internal static AFX_MSGMAP* dkg(CDlgScheduleWeekly* _This)
+    internal static AFX_MSGMAP* DlgScheduleWeeklyGetMessageMap(CDlgScheduleWeekly* _This)
     {
-        return dkh();
+        return DlgScheduleWeeklyGetThisMessageMap();
     }
 
-    internal static void dki(CDlgScheduleWeekly* _This)
-    {
-    }
-
-    internal static void dkj(CDlgScheduleWeekly* _This)
+    internal static void DlgScheduleWeeklyOnFirstNotify(CDlgScheduleWeekly* _This)
     {
     }
 
-    internal static void dkk(CDlgScheduleWeekly* _This)
+    internal static void DlgScheduleWeeklyOnSecondNotify(CDlgScheduleWeekly* _This)
     {
     }
 
-    internal static int dkl(CDlgScheduleWeekly* _This)
+    internal static void DlgScheduleWeeklyOnThirdNotify(CDlgScheduleWeekly* _This)
+    {
+    }
+
+    internal static int DlgScheduleWeeklyOnInitDialog(CDlgScheduleWeekly* _This)
     {
         BCGPDialogOnInitDialog((CBCGPDialog*)_This);
         return 1;
     }
 
-    internal static void dkr(ko* _This)
+    internal static void IntVectorDestroy(ko* _This)
     {
-        dks(_This);
+        IntVectorTidy(_This);
     }
 
     /// <summary>
     /// The three pointers are cleared after the buffer is freed. A second call then finds _Myfirst
     /// null and does nothing.
     /// </summary>
-    internal static void dks(ko* _This)
+    internal static void IntVectorTidy(ko* _This)
     {
         if (_This->_Myfirst != null)
         {
@@ -164,11 +164,11 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int* dku(int* _First, int* _Mid, int* _Last)
+    internal static int* IntVectorRotate(int* _First, int* _Mid, int* _Last)
     {
         if (_First != _Mid && _Mid != _Last)
         {
-            dkx(_First, _Mid, _Last, null, null);
+            IntVectorRotateByCycles(_First, _Mid, _Last, null, null);
         }
 
         return (int*)(((nint)_Last - (nint)_Mid >> 2) * 4 + (nint)_First);
@@ -178,23 +178,23 @@ internal unsafe partial class Module1
     /// memmove, not memcpy, so overlapping source and destination ranges are allowed. The result is
     /// one past the last element written. For example, 3 ints copy 12 bytes and return _Dest + 3.
     /// </summary>
-    internal static int* dkv(int* _First, int* _Last, int* _Dest, kp* _Al)
+    internal static int* IntVectorUninitializedMove(int* _First, int* _Last, int* _Dest, kp* _Al)
     {
         uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
         return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
     }
 
-    internal static int* dkw(int* _First, int* _Last, int* _Dest, kp* _Al)
+    internal static int* IntVectorUninitializedCopy(int* _First, int* _Last, int* _Dest, kp* _Al)
     {
         uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
         return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
     }
 
     /// <summary>
-    /// This is the int version of djv. It is the same cycle rotation, with the swap written out
+    /// This is the int version of StringVectorRotateByCycles. It is the same cycle rotation, with the swap written out
     /// inline.
     /// </summary>
-    internal static void dkx(int* _First, int* _Mid, int* _Last, int* _Unnamed_3, int* _Unnamed_4)
+    internal static void IntVectorRotateByCycles(int* _First, int* _Mid, int* _Last, int* _Unnamed_3, int* _Unnamed_4)
     {
         int _Count;
         int* _Next;
@@ -253,38 +253,38 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int* dky(int* _First, int* _Last, int* _Dest, kp* _Unnamed_3, int* _Unnamed_4, _Scalar_ptr_iterator_tag _Unnamed_5)
+    internal static int* IntVectorUninitializedMoveScalar(int* _First, int* _Last, int* _Dest, kp* _Unnamed_3, int* _Unnamed_4, _Scalar_ptr_iterator_tag _Unnamed_5)
     {
         uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
         return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
     }
 
-    internal static int* dkz(int* _First, int* _Last, int* _Dest, kp* _Unnamed_3, _Scalar_ptr_iterator_tag _Unnamed_4)
+    internal static int* IntVectorUninitializedCopyScalar(int* _First, int* _Last, int* _Dest, kp* _Unnamed_3, _Scalar_ptr_iterator_tag _Unnamed_4)
     {
         uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
         return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
     }
 
-    internal static void dlo(CBCGPEditListBoxEx* _This)
+    internal static void EditListBoxExBaseDestruct(CBCGPEditListBoxEx* _This)
     {
-        eqo((CBCGPEditListBase*)_This);
+        BCGPEditListBaseDestruct((CBCGPEditListBase*)_This);
     }
 
-    internal static CRuntimeClass* dlp()
+    internal static CRuntimeClass* FileMaskPageGetBaseClass()
     {
-        return enu();
+        return BCGPPropertyPageGetThisClass();
     }
 
-    internal static void dlt(CBCGPEditListBoxEx* _This)
+    internal static void EditListBoxExDestruct(CBCGPEditListBoxEx* _This)
     {
-        eqm((CBCGPEditListBox*)_This);
+        BCGPEditListBoxDestruct((CBCGPEditListBox*)_This);
     }
 
     /// <summary>
     /// Control 2040 is bound both as a control and as text. DDV_MaxChars caps the max-size entry at
     /// 9 characters.
     /// </summary>
-    internal static void dlw(CFileMaskPage* _This, CDataExchange* pDX)
+    internal static void FileMaskPageDoDataExchange(CFileMaskPage* _This, CDataExchange* pDX)
     {
         DDX_Control(pDX, 2054, (CWnd*)&_This->m_ckDateCreatedBefore);
         DDX_Control(pDX, 2055, (CWnd*)&_This->m_ckDateCreatedAfter);
@@ -302,9 +302,9 @@ internal unsafe partial class Module1
         DDX_Control(pDX, 2045, (CWnd*)&_This->m_ckFileNameBeforeCreationAndDelete);
     }
 
-    internal static AFX_MSGMAP* dlx(CFileMaskPage* _This)
+    internal static AFX_MSGMAP* FileMaskPageGetMessageMap(CFileMaskPage* _This)
     {
-        return dly();
+        return FileMaskPageGetThisMessageMap();
     }
 
     /// <summary>
@@ -312,7 +312,7 @@ internal unsafe partial class Module1
     /// hides "before", and passes 0 to WndEnableWindow for the four follow-up checkboxes. Any other result,
     /// including -1 for no selection, takes the else branch.
     /// </summary>
-    internal static void dmb(CFileMaskPage* _This)
+    internal static void FileMaskPageOnSelChangeDateCreated(CFileMaskPage* _This)
     {
         if (SendMessageW(_This->m_ckDateCreatedIncluded.m_hWnd, 327u, 0u, null) == 0)
         {
@@ -334,34 +334,34 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void dmd(CFileMaskPage* _This)
+    internal static void FileMaskPageOnFirstNotify(CFileMaskPage* _This)
     {
     }
 
     /// <summary>
-    /// When dmf returns 0, the parent sheet's epi is called with this page and 0 is returned. In
-    /// that case epj is never reached.
+    /// When FileMaskPageValidate returns 0, the parent sheet's PropertySheetSetActivePage is called with this page and 0 is returned. In
+    /// that case BCGPPropertyPageOnKillActive is never reached.
     /// </summary>
-    internal static int dme(CFileMaskPage* _This)
+    internal static int FileMaskPageOnKillActive(CFileMaskPage* _This)
     {
-        if (dmf(_This) == 0)
+        if (FileMaskPageValidate(_This) == 0)
         {
-            epi((CPropertySheet*)WndFromHandle(GetParent(_This->m_hWnd)), (CPropertyPage*)_This);
+            PropertySheetSetActivePage((CPropertySheet*)WndFromHandle(GetParent(_This->m_hWnd)), (CPropertyPage*)_This);
             return 0;
         }
 
-        return epj((CBCGPPropertyPage*)_This);
+        return BCGPPropertyPageOnKillActive((CBCGPPropertyPage*)_This);
     }
 
     /// <summary>
     /// A double-click (515 is WM_LBUTTONDBLCLK) is marked as handled, so it never reaches the base
-    /// page. Every other message goes through eqk.
+    /// page. Every other message goes through BCGPPropertyPagePreTranslateMessage.
     /// </summary>
-    internal static int dml(CFileMaskPage* _This, tagMSG* pMsg)
+    internal static int FileMaskPagePreTranslateMessage(CFileMaskPage* _This, tagMSG* pMsg)
     {
         if (pMsg->message != 515)
         {
-            return eqk((CBCGPPropertyPage*)_This, pMsg);
+            return BCGPPropertyPagePreTranslateMessage((CBCGPPropertyPage*)_This, pMsg);
         }
 
         return 1;
@@ -370,7 +370,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Appends *_Val. _Val may point into this same vector, so it is handled separately below.
     /// </summary>
-    internal static void dmm(ko* _This, int* _Val)
+    internal static void IntVectorPushBack(ko* _This, int* _Val)
     {
         uint last = (uint)_This->_Mylast;
         byte _Fits_in_range;
@@ -383,7 +383,7 @@ internal unsafe partial class Module1
             _Fits_in_range = 0;
         }
 
-        // Only the index is kept across dmn, not the pointer. The source is then read again from
+        // Only the index is kept across IntVectorReserve, not the pointer. The source is then read again from
         // _Myfirst, so the value still comes from the current buffer if growing moved it.
         if (_Fits_in_range != 0)
         {
@@ -391,7 +391,7 @@ internal unsafe partial class Module1
             // Grows by one only when the vector is full (_Mylast has reached _Myend).
             if (last == (uint)_This->_Myend)
             {
-                dmn(_This, 1u);
+                IntVectorReserve(_This, 1u);
             }
 
             int* source = (int*)(_Idx * 4 + (nint)_This->_Myfirst);
@@ -407,7 +407,7 @@ internal unsafe partial class Module1
         {
             if (last == (uint)_This->_Myend)
             {
-                dmn(_This, 1u);
+                IntVectorReserve(_This, 1u);
             }
 
             int* dest = _This->_Mylast;
@@ -420,56 +420,56 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static CRuntimeClass* dmp()
+    internal static CRuntimeClass* FSHelpDialogGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
 
-    internal static void dmu(CFSHelpDialog* _This, CDataExchange* pDX)
+    internal static void FSHelpDialogDoDataExchange(CFSHelpDialog* _This, CDataExchange* pDX)
     {
     }
 
-    internal static AFX_MSGMAP* dmv(CFSHelpDialog* _This)
+    internal static AFX_MSGMAP* FSHelpDialogGetMessageMap(CFSHelpDialog* _This)
     {
-        return dmw();
+        return FSHelpDialogGetThisMessageMap();
     }
 
-    internal static void dmx(CFSHelpDialog* _This, uint nType, int cx, int cy)
+    internal static void FSHelpDialogOnSize(CFSHelpDialog* _This, uint nType, int cx, int cy)
     {
         BCGPDialogOnSize((CBCGPDialog*)_This, nType, cx, cy);
     }
 
-    internal static int dmy(CFSHelpDialog* _This)
+    internal static int FSHelpDialogOnInitDialog(CFSHelpDialog* _This)
     {
         BCGPDialogOnInitDialog((CBCGPDialog*)_This);
         return 1;
     }
 
-    internal static CRuntimeClass* dna()
+    internal static CRuntimeClass* HelpDialogGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
 
-    internal static void dnf(CHelpDialog* _This, CDataExchange* pDX)
+    internal static void HelpDialogDoDataExchange(CHelpDialog* _This, CDataExchange* pDX)
     {
     }
 
-    internal static AFX_MSGMAP* dng(CHelpDialog* _This)
+    internal static AFX_MSGMAP* HelpDialogGetMessageMap(CHelpDialog* _This)
     {
-        return dnh();
+        return HelpDialogGetThisMessageMap();
     }
 
-    internal static void dni(CHelpDialog* _This, uint nType, int cx, int cy)
+    internal static void HelpDialogOnSize(CHelpDialog* _This, uint nType, int cx, int cy)
     {
         BCGPDialogOnSize((CBCGPDialog*)_This, nType, cx, cy);
     }
 
-    internal static CRuntimeClass* dnk()
+    internal static CRuntimeClass* ImportFromExistingDatasetGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
 
-    internal static void dnp(CImportFromExistingDataset* _This, CDataExchange* pDX)
+    internal static void ImportFromExistingDatasetDoDataExchange(CImportFromExistingDataset* _This, CDataExchange* pDX)
     {
         DDX_Control(pDX, 2054, (CWnd*)&_This->m_wndExcludedFiles);
         DDX_Control(pDX, 2053, (CWnd*)&_This->m_wndIncludedFiles);
@@ -478,9 +478,9 @@ internal unsafe partial class Module1
         DDX_Control(pDX, 2045, (CWnd*)&_This->m_btnNone);
     }
 
-    internal static AFX_MSGMAP* dnq(CImportFromExistingDataset* _This)
+    internal static AFX_MSGMAP* ImportFromExistingDatasetGetMessageMap(CImportFromExistingDataset* _This)
     {
-        return dnr();
+        return ImportFromExistingDatasetGetThisMessageMap();
     }
 
     /// <summary>
@@ -488,7 +488,7 @@ internal unsafe partial class Module1
     /// swallowed unless focus is on dialog item 1 or 2. Every other message is passed on to
     /// BCGPDialogPreTranslateMessage.
     /// </summary>
-    internal static int dob(CImportFromExistingDataset* _This, tagMSG* pMsg)
+    internal static int ImportFromExistingDatasetPreTranslateMessage(CImportFromExistingDataset* _This, tagMSG* pMsg)
     {
         uint _Key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (_Key == 0x1B || _Key == 0xD)
@@ -509,10 +509,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Calls eqq with 1 for every row of the excluded-files list. The item count (4100 is
+    /// Calls ListCtrlSetCheck with 1 for every row of the excluded-files list. The item count (4100 is
     /// LVM_GETITEMCOUNT) is read again on each pass. An empty list does nothing.
     /// </summary>
-    internal static void doc(CImportFromExistingDataset* _This)
+    internal static void ImportFromExistingDatasetOnBnClickedAll(CImportFromExistingDataset* _This)
     {
         int index = 0;
         HWND__* t = _This->m_wndExcludedFiles.m_hWnd;
@@ -521,7 +521,7 @@ internal unsafe partial class Module1
             CListCtrl* list = (CListCtrl*)&_This->m_wndExcludedFiles;
             do
             {
-                eqq(list, index, 1);
+                ListCtrlSetCheck(list, index, 1);
                 index += 1;
                 t = _This->m_wndExcludedFiles.m_hWnd;
             } while (index < SendMessageW(t, 4100u, 0u, null));
@@ -529,9 +529,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// This is the same loop as doc, but it passes 0 to eqq for every row.
+    /// This is the same loop as ImportFromExistingDatasetOnBnClickedAll, but it passes 0 to ListCtrlSetCheck for every row.
     /// </summary>
-    internal static void dod(CImportFromExistingDataset* _This)
+    internal static void ImportFromExistingDatasetOnBnClickedNone(CImportFromExistingDataset* _This)
     {
         int index = 0;
         HWND__* t = _This->m_wndExcludedFiles.m_hWnd;
@@ -540,7 +540,7 @@ internal unsafe partial class Module1
             CListCtrl* list = (CListCtrl*)&_This->m_wndExcludedFiles;
             do
             {
-                eqq(list, index, 0);
+                ListCtrlSetCheck(list, index, 0);
                 index += 1;
                 t = _This->m_wndExcludedFiles.m_hWnd;
             } while (index < SendMessageW(t, 4100u, 0u, null));
@@ -548,10 +548,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// This is the aa version of dmm, with the same self-reference handling. The new element is
-    /// built by ehl.
+    /// This is the aa version of IntVectorPushBack, with the same self-reference handling. The new element is
+    /// built by StringCopyConstruct.
     /// </summary>
-    internal static void dof(hb* _This, aa* _Val)
+    internal static void StringVectorPushBack(hb* _This, aa* _Val)
     {
         uint last = (uint)_This->_Mylast;
         byte _Fits_in_range;
@@ -569,14 +569,14 @@ internal unsafe partial class Module1
             nint _Idx = (nint)_Val - (nint)_This->_Myfirst >> 2;
             if (last == (uint)_This->_Myend)
             {
-                dog(_This, 1u);
+                StringVectorReserve(_This, 1u);
             }
 
             aa* source = (aa*)(_Idx * 4 + (nint)_This->_Myfirst);
             aa* dest = _This->_Mylast;
             if (dest != null)
             {
-                ehl(dest, source);
+                StringCopyConstruct(dest, source);
             }
 
             _This->_Mylast = (aa*)((nint)_This->_Mylast + 4);
@@ -585,13 +585,13 @@ internal unsafe partial class Module1
         {
             if (last == (uint)_This->_Myend)
             {
-                dog(_This, 1u);
+                StringVectorReserve(_This, 1u);
             }
 
             aa* dest = _This->_Mylast;
             if (dest != null)
             {
-                ehl(dest, _Val);
+                StringCopyConstruct(dest, _Val);
             }
 
             _This->_Mylast = (aa*)((nint)_This->_Mylast + 4);
@@ -601,32 +601,32 @@ internal unsafe partial class Module1
     /// <summary>
     /// 4105 is LVM_DELETEALLITEMS.
     /// </summary>
-    internal static int doq(CListCtrl* _This)
+    internal static int ListCtrlDeleteAllItems(CListCtrl* _This)
     {
         return SendMessageW(_This->m_hWnd, 4105u, 0u, null);
     }
 
-    internal static CMenu* dor(CWnd* _This, int bRevert)
+    internal static CMenu* WndGetSystemMenu(CWnd* _This, int bRevert)
     {
         return MenuFromHandle(GetSystemMenu(_This->m_hWnd, bRevert));
     }
 
-    internal static int dos(CBCGPGridCtrlEx3* _This)
+    internal static int GridCtrlEx3DefaultResult(CBCGPGridCtrlEx3* _This)
     {
         return 0;
     }
 
-    internal static CRuntimeClass* dot()
+    internal static CRuntimeClass* ImportFromTemplateGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
 
-    internal static void dox(CBCGPGridCtrlEx3* _This)
+    internal static void GridCtrlEx3Destruct(CBCGPGridCtrlEx3* _This)
     {
         BCGPGridCtrlDestruct((CBCGPGridCtrl*)_This);
     }
 
-    internal static void dpa(CImportFromTemplate* _This, CDataExchange* pDX)
+    internal static void ImportFromTemplateDoDataExchange(CImportFromTemplate* _This, CDataExchange* pDX)
     {
         DDX_Control(pDX, 2053, (CWnd*)&_This->m_wndIncluded);
         DDX_Control(pDX, 2062, (CWnd*)&_This->m_wndIncludeSubdirectories);
@@ -634,12 +634,12 @@ internal unsafe partial class Module1
         DDX_Control(pDX, 2044, (CWnd*)&_This->m_btnAdd);
     }
 
-    internal static AFX_MSGMAP* dpb(CImportFromTemplate* _This)
+    internal static AFX_MSGMAP* ImportFromTemplateGetMessageMap(CImportFromTemplate* _This)
     {
-        return dpc();
+        return ImportFromTemplateGetThisMessageMap();
     }
 
-    internal static int dpj(CImportFromTemplate* _This, tagMSG* pMsg)
+    internal static int ImportFromTemplatePreTranslateMessage(CImportFromTemplate* _This, tagMSG* pMsg)
     {
         uint _Key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (_Key == 0x1B || _Key == 0xD)
@@ -660,43 +660,43 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The extra drawing done by dpn happens only while the mouse is over the button.
+    /// The extra drawing done by CustomURLLinkButtonDrawHover happens only while the mouse is over the button.
     /// </summary>
-    internal static void dpo(CCustomURLLinkButton* _This, tagDRAWITEMSTRUCT* lpDIS)
+    internal static void CustomURLLinkButtonDrawItem(CCustomURLLinkButton* _This, tagDRAWITEMSTRUCT* lpDIS)
     {
-        CDC* pDC = esq(lpDIS->hDC);
-        egs(pDC, 1);
+        CDC* pDC = DCFromHandle(lpDIS->hDC);
+        DCSetBkMode(pDC, 1);
         if (_This->m_bbMouseIsOverButton != 0)
         {
-            dpn(_This, pDC);
+            CustomURLLinkButtonDrawHover(_This, pDC);
         }
     }
 
-    internal static void dpr(CBCGPOUGridCheckItem* _This)
+    internal static void OUGridCheckItemDestruct(CBCGPOUGridCheckItem* _This)
     {
-        esp((CBCGPGridCheckItem*)_This);
+        BCGPGridCheckItemDestruct((CBCGPGridCheckItem*)_This);
     }
 
-    internal static int dps(CBCGPGridCtrlWITHOUTLEFT* _This)
+    internal static int GridCtrlWithoutLeftFalseResult(CBCGPGridCtrlWITHOUTLEFT* _This)
     {
         return 0;
     }
 
-    internal static int dpt(CBCGPGridCtrlWITHOUTLEFT* _This)
+    internal static int GridCtrlWithoutLeftTrueResult(CBCGPGridCtrlWITHOUTLEFT* _This)
     {
         return 1;
     }
 
-    internal static void dpu(CBCGPGridCtrlWITHOUTLEFT* _This, int nColumn, int bAscending, int bAdd)
+    internal static void GridCtrlWithoutLeftSort(CBCGPGridCtrlWITHOUTLEFT* _This, int nColumn, int bAscending, int bAdd)
     {
     }
 
-    internal static int dpx(CBCGPGridCtrlWITHOUTLEFTD* _This)
+    internal static int GridCtrlWithoutLeftDFalseResult(CBCGPGridCtrlWITHOUTLEFTD* _This)
     {
         return 0;
     }
 
-    internal static int dpz(CBCGPGridCtrlWITHOUTLEFTD* _This)
+    internal static int GridCtrlWithoutLeftDTrueResult(CBCGPGridCtrlWITHOUTLEFTD* _This)
     {
         return 1;
     }
@@ -705,45 +705,45 @@ internal unsafe partial class Module1
     /// Sorting is skipped while m_bDisableSortAtRuntime is set, so clicks on column headers have no
     /// effect.
     /// </summary>
-    internal static void dqa(CBCGPGridCtrlWITHOUTLEFTD* _This, int nColumn, int bAscending, int bAdd)
+    internal static void GridCtrlWithoutLeftDSort(CBCGPGridCtrlWITHOUTLEFTD* _This, int nColumn, int bAscending, int bAdd)
     {
         if (_This->m_bDisableSortAtRuntime == 0)
         {
-            eso((CBCGPGridCtrl*)_This, nColumn, bAscending, bAdd);
+            BCGPGridCtrlSort((CBCGPGridCtrl*)_This, nColumn, bAscending, bAdd);
         }
     }
 
-    internal static void dqd(CBCGPGridCtrlWITHOUTLEFTD* _This, CDC* pDC)
+    internal static void GridCtrlWithoutLeftDOnDraw(CBCGPGridCtrlWITHOUTLEFTD* _This, CDC* pDC)
     {
-        esb((CBCGPGridCtrl*)_This, pDC);
+        BCGPGridCtrlOnDraw((CBCGPGridCtrl*)_This, pDC);
     }
 
-    internal static void dqe(CBCGPGridCtrlWITHOUTLEFTD* _This, int iColIndex, int iImageIndex)
+    internal static void GridCtrlWithoutLeftDSetColumnImage(CBCGPGridCtrlWITHOUTLEFTD* _This, int iColIndex, int iImageIndex)
     {
-        esi(&_This->m_imageInfo, iColIndex, iImageIndex);
+        MapIntToIntSetAt(&_This->m_imageInfo, iColIndex, iImageIndex);
     }
 
-    internal static CRuntimeClass* dqi()
+    internal static CRuntimeClass* ObjectSelectionPageGetBaseClass()
     {
-        return enu();
+        return BCGPPropertyPageGetThisClass();
     }
 
-    internal static void dqm(CBCGPGridCtrlWITHOUTLEFT* _This)
+    internal static void GridCtrlWithoutLeftDestruct(CBCGPGridCtrlWITHOUTLEFT* _This)
     {
-        eoo((CBCGPReportCtrl*)_This);
+        BCGPReportCtrlDestruct((CBCGPReportCtrl*)_This);
     }
 
-    internal static void dqn(CBCGPGridCtrlWITHOUTLEFTD* _This)
+    internal static void GridCtrlWithoutLeftDDestruct(CBCGPGridCtrlWITHOUTLEFTD* _This)
     {
         BCGPGridCtrlDestruct((CBCGPGridCtrl*)_This);
     }
 
-    internal static void dqo(CCustomURLLinkButton* _This)
+    internal static void CustomURLLinkButtonDestruct(CCustomURLLinkButton* _This)
     {
-        erx((CBCGPURLLinkButton*)_This);
+        BCGPURLLinkButtonDestruct((CBCGPURLLinkButton*)_This);
     }
 
-    internal static void dqt(CObjectSelectionPage* _This, CDataExchange* pDX)
+    internal static void ObjectSelectionPageDoDataExchange(CObjectSelectionPage* _This, CDataExchange* pDX)
     {
         DDX_Control(pDX, 2043, (CWnd*)&_This->m_btnOpenDLG);
         DDX_Control(pDX, 2055, (CWnd*)&_This->m_grpDateCreated);
@@ -766,16 +766,16 @@ internal unsafe partial class Module1
         DDX_Control(pDX, 2105, (CWnd*)&_This->m_edDB_AccountApplicationKey);
     }
 
-    internal static AFX_MSGMAP* dqu(CObjectSelectionPage* _This)
+    internal static AFX_MSGMAP* ObjectSelectionPageGetMessageMap(CObjectSelectionPage* _This)
     {
-        return dqv();
+        return ObjectSelectionPageGetThisMessageMap();
     }
 
-    internal static void dqy(CObjectSelectionPage* _This)
+    internal static void ObjectSelectionPageOnFirstNotify(CObjectSelectionPage* _This)
     {
     }
 
-    internal static void drm(lh* _This)
+    internal static void StringIntPairDestruct(lh* _This)
     {
         StringDestroy((aa*)_This);
     }
@@ -814,71 +814,71 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static void dse(CObjectSelectionPage* _This)
+    internal static void ObjectSelectionPageOnSecondNotify(CObjectSelectionPage* _This)
     {
     }
 
-    internal static void dsh(CObjectSelectionPage* _This)
+    internal static void ObjectSelectionPageOnThirdNotify(CObjectSelectionPage* _This)
     {
     }
 
-    internal static void dsi(CObjectSelectionPage* _This)
+    internal static void ObjectSelectionPageOnFourthNotify(CObjectSelectionPage* _This)
     {
     }
 
-    internal static void dsk(CObjectSelectionPage* _This)
+    internal static void ObjectSelectionPageOnFifthNotify(CObjectSelectionPage* _This)
     {
     }
 
-    internal static CRuntimeClass* dsp()
+    internal static CRuntimeClass* PAWizAppGetBaseClass()
     {
-        return erg();
+        return WinAppGetThisClass();
     }
 
-    internal static lk* dsz(lj* _This, lk* _Result)
+    internal static lk* StringIntMapIteratorCopy(lj* _This, lk* _Result)
     {
         _Result->_Ptr = _This->_Ptr;
         return _Result;
     }
 
-    internal static ll* dtb(lk* _This)
+    internal static ll* StringIntMapIteratorGetValue(lk* _This)
     {
         return &_This->_Ptr->_Myval;
     }
 
-    internal static lk* dtc(lk* _This)
+    internal static lk* StringIntMapIteratorIncrement(lk* _This)
     {
-        dtn((lt*)_This);
+        StringIntMapConstIteratorIncrement((lt*)_This);
         return _This;
     }
 
-    internal static bool dtd(lg* _This, lg* _Right)
+    internal static bool StringIntMapIteratorNotEquals(lg* _This, lg* _Right)
     {
         return _This->_Ptr != _Right->_Ptr;
     }
 
-    internal static void dte(lm* _This)
+    internal static void StringIntMapCompareBaseDestruct(lm* _This)
     {
         delete(_This->_Myhead);
     }
 
-    internal static lj* dtf(lj* _This, fq* _Parg, lo* _Al)
+    internal static lj* StringIntMapConstruct(lj* _This, fq* _Parg, lo* _Al)
     {
         _This->_Myhead = null;
         _This->_Mysize = 0;
-        _This->_Myhead = dtu((lr*)_This);
+        _This->_Myhead = StringIntMapBuyHeadNode((lr*)_This);
         return _This;
     }
 
-    internal static lm* dtl(lm* _This, fq* _Unnamed_0, lo* _Al)
+    internal static lm* StringIntMapCompareBaseConstruct(lm* _This, fq* _Unnamed_0, lo* _Al)
     {
         _This->_Myhead = null;
         _This->_Mysize = 0;
-        _This->_Myhead = dtu((lr*)_This);
+        _This->_Myhead = StringIntMapBuyHeadNode((lr*)_This);
         return _This;
     }
 
-    internal static void dtm(lr* _This, lq* _Pnode)
+    internal static void StringIntMapFreeNode(lr* _This, lq* _Pnode)
     {
         delete(_Pnode);
     }
@@ -887,7 +887,7 @@ internal unsafe partial class Module1
     /// Frees a subtree. The right side is handled by recursion and the left side by the loop, so
     /// recursion depth follows right links only. _Left is read before the node is deleted.
     /// </summary>
-    internal static void dto(lj* _This, lq* _Rootnode)
+    internal static void StringIntMapEraseSubtree(lj* _This, lq* _Rootnode)
     {
         lq* _Pnode;
         _Pnode = _Rootnode;
@@ -895,7 +895,7 @@ internal unsafe partial class Module1
         {
             do
             {
-                dto(_This, _Pnode->_Right);
+                StringIntMapEraseSubtree(_This, _Pnode->_Right);
                 _Pnode = _Pnode->_Left;
                 ll* _Pair = &_Rootnode->_Myval;
                 StringDestroy((aa*)_Pair);
@@ -905,25 +905,25 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static ln* dtp(ln* _This, lo* _Al)
+    internal static ln* StringIntMapAllocatorBaseConstruct(ln* _This, lo* _Al)
     {
         _This->_Myhead = null;
         _This->_Mysize = 0;
-        _This->_Myhead = dtu((lr*)_This);
+        _This->_Myhead = StringIntMapBuyHeadNode((lr*)_This);
         return _This;
     }
 
-    internal static lt* dtq(lt* _This, lq* _Pnode, ls* _Plist)
+    internal static lt* StringIntMapIteratorConstruct(lt* _This, lq* _Pnode, ls* _Plist)
     {
         _This->_Ptr = _Pnode;
         return _This;
     }
 
-    internal static lr* dtt(lr* _This, lo* _Unnamed_0)
+    internal static lr* StringIntMapDataConstruct(lr* _This, lo* _Unnamed_0)
     {
         _This->_Myhead = null;
         _This->_Mysize = 0;
-        _This->_Myhead = dtu(_This);
+        _This->_Myhead = StringIntMapBuyHeadNode(_This);
         return _This;
     }
 
@@ -931,7 +931,7 @@ internal unsafe partial class Module1
     /// Allocates raw storage for _Count nodes of 24 bytes each. A count of 0 returns null without
     /// allocating.
     /// </summary>
-    internal static lq* dtz(uint _Count, lq* _Unnamed_1)
+    internal static lq* StringIntMapAllocateNodes(uint _Count, lq* _Unnamed_1)
     {
         void* _Ptr = null;
         if (_Count != 0)
@@ -949,22 +949,22 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Passing a null element throws. The result is 1 when eiu returns 0, and 0 otherwise.
+    /// Passing a null element throws. The result is 1 when StringCompare returns 0, and 0 otherwise.
     /// </summary>
-    internal static int dua(aa* pElement1, aa* pElement2)
+    internal static int CompareStringElements(aa* pElement1, aa* pElement2)
     {
         if (pElement1 == null || pElement2 == null)
         {
             AfxThrowInvalidArgException();
         }
 
-        return (eiu(pElement1, SimpleStringGetString((bg*)pElement2)) == 0 ? 1 : 0);
+        return (StringCompare(pElement1, SimpleStringGetString((bg*)pElement2)) == 0 ? 1 : 0);
     }
 
     /// <summary>
     /// 331 is CB_RESETCONTENT, which empties the combo box.
     /// </summary>
-    internal static void dul(CComboBox* _This)
+    internal static void ComboBoxResetContent(CComboBox* _This)
     {
         SendMessageW(_This->m_hWnd, 331u, 0u, null);
     }
@@ -973,17 +973,17 @@ internal unsafe partial class Module1
     /// The resource ID is cut to 16 bits. Type 2 is RT_BITMAP, so the module that holds the bitmap
     /// is the one searched.
     /// </summary>
-    internal static int dum(CBitmap* _This, uint nIDResource)
+    internal static int BitmapLoad(CBitmap* _This, uint nIDResource)
     {
         ushort _Src = (ushort)nIDResource;
-        return egm((CGdiObject*)_This, LoadBitmapW(AfxFindResourceHandle(_Src, 2), _Src));
+        return GdiObjectAttach((CGdiObject*)_This, LoadBitmapW(AfxFindResourceHandle(_Src, 2), _Src));
     }
 
     /// <summary>
     /// After the walk, all list fields are reset and m_pBlocks is released through PlexFreeDataChain, which
     /// leaves the list empty.
     /// </summary>
-    internal static void dur(ed* _This)
+    internal static void ListRemoveAll(ed* _This)
     {
         ed.CNode* node;
         node = _This->m_pNodeHead;
@@ -1003,27 +1003,27 @@ internal unsafe partial class Module1
         _This->m_pBlocks = null;
     }
 
-    internal static void dvo(CPAWizApp* _This, CDC* pDCSheet, CRect rectSheetClient, uint refColor)
+    internal static void PAWizAppFillSheetBackground(CPAWizApp* _This, CDC* pDCSheet, CRect rectSheetClient, uint refColor)
     {
-        coi(pDCSheet, rectSheetClient, refColor);
+        DCFillSolidRect(pDCSheet, rectSheetClient, refColor);
     }
 
-    internal static void dwp(me* _This)
+    internal static void OwningPointerDestruct(me* _This)
     {
         delete(_This->_Myptr);
     }
 
-    internal static uint dwv(CWinApp* _This)
+    internal static uint WinAppGetApplicationRecoveryPingInterval(CWinApp* _This)
     {
         return 5000u;
     }
 
-    internal static void* dww(CWinApp* _This)
+    internal static void* WinAppGetApplicationRecoveryParameter(CWinApp* _This)
     {
         return null;
     }
 
-    internal static uint dwx(CWinApp* _This)
+    internal static uint WinAppGetApplicationRestartFlags(CWinApp* _This)
     {
         return 0;
     }
@@ -1032,32 +1032,32 @@ internal unsafe partial class Module1
     /// These flag tests return the masked bit itself, not 1. For example, this one returns 32 when
     /// the flag is set, so callers should test for nonzero.
     /// </summary>
-    internal static int dwy(CWinApp* _This)
+    internal static int WinAppRestoreAutosavedFilesAtRestart(CWinApp* _This)
     {
         return (int)(_This->m_dwDialogBoxFlags & 0x20u);
     }
 
-    internal static int dwz(CWinApp* _This)
+    internal static int WinAppReopenPreviousFilesAtRestart(CWinApp* _This)
     {
         return (int)(_This->m_dwDialogBoxFlags & 16u);
     }
 
-    internal static int dxa(CWinApp* _This)
+    internal static int WinAppSupportsAutosaveAtInterval(CWinApp* _This)
     {
         return (int)(_This->m_dwDialogBoxFlags & 8u);
     }
 
-    internal static int dxb(CWinApp* _This)
+    internal static int WinAppSupportsAutosaveAtRestart(CWinApp* _This)
     {
         return (int)(_This->m_dwDialogBoxFlags & 4u);
     }
 
-    internal static int dxc(CWinApp* _This)
+    internal static int WinAppSupportsApplicationRecovery(CWinApp* _This)
     {
         return (int)(_This->m_dwDialogBoxFlags & 2u);
     }
 
-    internal static int dxd(CWinApp* _This)
+    internal static int WinAppSupportsRestartManager(CWinApp* _This)
     {
         return (int)(_This->m_dwDialogBoxFlags & 1u);
     }
@@ -1071,7 +1071,7 @@ internal unsafe partial class Module1
     /// Subtracts two COleDateTime values and returns the span in days. Negative OLE dates keep the
     /// time of day as a positive fraction, so they are first mapped onto a continuous day line.
     /// </summary>
-    internal static COleDateTimeSpan* dxe(COleDateTime* _This, COleDateTimeSpan* _Result, COleDateTime* date)
+    internal static COleDateTimeSpan* DateTimeSubtract(COleDateTime* _This, COleDateTimeSpan* _Result, COleDateTime* date)
     {
         double leftValue = _This->m_dt;
         double _Left;
@@ -1117,7 +1117,7 @@ internal unsafe partial class Module1
     /// Reads or writes an array of 4-byte handles through the archive. A null array is accepted
     /// only when nCount is 0.
     /// </summary>
-    internal static void dxh(CArchive* ar, HWND__** pElements, int nCount)
+    internal static void SerializeHwndElements(CArchive* ar, HWND__** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -1186,21 +1186,21 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static CRuntimeClass* dxk()
+    internal static CRuntimeClass* ProfileInfoGetBaseClass()
     {
-        return enu();
+        return BCGPPropertyPageGetThisClass();
     }
 
-    internal static void dxp(CProfileInfo* _This, CDataExchange* pDX)
+    internal static void ProfileInfoDoDataExchange(CProfileInfo* _This, CDataExchange* pDX)
     {
     }
 
-    internal static AFX_MSGMAP* dxq(CProfileInfo* _This)
+    internal static AFX_MSGMAP* ProfileInfoGetMessageMap(CProfileInfo* _This)
     {
-        return dxr();
+        return ProfileInfoGetThisMessageMap();
     }
 
-    internal static CRegistryHandling* dxx(CRegistryHandling* _This)
+    internal static CRegistryHandling* RegistryHandlingConstruct(CRegistryHandling* _This)
     {
         _This->sForLog = null;
         _This->twoslashes = null;
@@ -1208,7 +1208,7 @@ internal unsafe partial class Module1
         return _This;
     }
 
-    internal static void dxy(CRegistryHandling* _This)
+    internal static void RegistryHandlingDestruct(CRegistryHandling* _This)
     {
     }
 }

@@ -2,21 +2,21 @@ using ATL;
 
 internal unsafe partial class Module1
 {
-    internal static CRuntimeClass* cli()
+    internal static CRuntimeClass* SysazoMessageBoxGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static AFX_MSGMAP* clp(CSysazoMessageBox* dialog)
+    internal static AFX_MSGMAP* SysazoMessageBoxGetMessageMap(CSysazoMessageBox* dialog)
     {
-        return clq();
+        return SysazoMessageBoxGetThisMessageMap();
     }
-    internal static void clr(CSysazoMessageBox* dialog)
+    internal static void SysazoMessageBoxRefreshStyle(CSysazoMessageBox* dialog)
     {
         int style = GetWindowLongW(((CWnd*)dialog)->m_hWnd, -16);
         SetWindowLongW(((CWnd*)dialog)->m_hWnd, -16, style);
-        ehi((CWnd*)dialog);
+        WndInvalidate((CWnd*)dialog);
     }
-    internal static CWnd** cmr(CTypedPtrArray_CObArray_CWnd* array, int nIndex)
+    internal static CWnd** WndArrayElementAt(CTypedPtrArray_CObArray_CWnd* array, int nIndex)
     {
         // Valid indexes are 0 to m_nSize - 1. Anything else, including negatives, throws an
         // invalid-argument exception.
@@ -27,34 +27,34 @@ internal unsafe partial class Module1
         AfxThrowInvalidArgException();
         return null;
     }
-    internal static void cms(CWnd* wnd)
+    internal static void WndEnable(CWnd* wnd)
     {
         EnableWindow(wnd->m_hWnd, 1);
     }
-    internal static void cmt(CWnd* wnd)
+    internal static void WndDisable(CWnd* wnd)
     {
         EnableWindow(wnd->m_hWnd, 0);
     }
-    internal static void cmu(CWnd* wnd, CDataExchange* pDX)
+    internal static void WndDoDataExchange(CWnd* wnd, CDataExchange* pDX)
     {
     }
     /// <summary>
-    /// Grows the rectangle outward by each side of lpRect. cnc below shrinks it by the same
+    /// Grows the rectangle outward by each side of lpRect. RectDeflateRect below shrinks it by the same
     /// amounts.
     /// </summary>
-    internal static void cmv(CRect* rect, tagRECT* lpRect)
+    internal static void RectInflateRect(CRect* rect, tagRECT* lpRect)
     {
         rect->left = rect->left - lpRect->left;
         rect->top = rect->top - lpRect->top;
         rect->right = rect->right + lpRect->right;
         rect->bottom = rect->bottom + lpRect->bottom;
     }
-    internal static void cmw(CButton* button, int nCheck)
+    internal static void ButtonSetCheck(CButton* button, int nCheck)
     {
         // 241 is BM_SETCHECK. nCheck is 0 for unchecked, 1 for checked or 2 for indeterminate.
         SendMessageW(((CWnd*)button)->m_hWnd, 241U, (uint)nCheck, 0);
     }
-    internal static void cmx(CWnd* wnd, CFont* pFont, int bRedraw)
+    internal static void WndSetFont(CWnd* wnd, CFont* pFont, int bRedraw)
     {
         void* hFont;
         if (pFont == null)
@@ -68,26 +68,26 @@ internal unsafe partial class Module1
         // 48 is WM_SETFONT. A null font sends a null handle.
         SendMessageW(wnd->m_hWnd, 48U, hFont, bRedraw);
     }
-    internal static int cmz(CRect* rect)
+    internal static int RectHeight(CRect* rect)
     {
         return rect->bottom - rect->top;
     }
-    internal static int cna(CRect* rect)
+    internal static int RectWidth(CRect* rect)
     {
         return rect->right - rect->left;
     }
-    internal static void cnc(CRect* rect, tagRECT* lpRect)
+    internal static void RectDeflateRect(CRect* rect, tagRECT* lpRect)
     {
         rect->left = rect->left + lpRect->left;
         rect->top = rect->top + lpRect->top;
         rect->right = rect->right - lpRect->right;
         rect->bottom = rect->bottom - lpRect->bottom;
     }
-    internal static void* cnd(uint nSize)
+    internal static void* ObjectOperatorNew(uint nSize)
     {
         return @new(nSize);
     }
-    internal static CRect* cne(CRect* rect, int l, int t, int r, int b)
+    internal static CRect* RectConstruct(CRect* rect, int l, int t, int r, int b)
     {
         rect->left = l;
         rect->top = t;
@@ -95,13 +95,13 @@ internal unsafe partial class Module1
         rect->bottom = b;
         return rect;
     }
-    internal static CSize* cnf(CSize* size, int initCX, int initCY)
+    internal static CSize* SizeConstruct(CSize* size, int initCX, int initCY)
     {
         size->cx = initCX;
         size->cy = initCY;
         return size;
     }
-    internal static void cni(CArchive* ar, CWnd** pElements, int nCount)
+    internal static void SerializeWndElements(CArchive* ar, CWnd** pElements, int nCount)
     {
         // A null buffer is accepted only for a zero count, which moves nothing.
         if (nCount != 0 && pElements == null)
@@ -145,10 +145,10 @@ internal unsafe partial class Module1
             }
         }
     }
-    internal static void cnj(CTypedPtrArray_CObArray_CWnd* array, CArchive* ar)
+    internal static void SerializeWndArray(CTypedPtrArray_CObArray_CWnd* array, CArchive* ar)
     {
-        // The element count must be written, or read and applied to the array, before cni runs,
-        // because cni transfers m_nSize elements starting at m_pData.
+        // The element count must be written, or read and applied to the array, before SerializeWndElements runs,
+        // because SerializeWndElements transfers m_nSize elements starting at m_pData.
         if ((ar->m_nMode & 1U) == 0U)
         {
             ArchiveWriteCount(ar, (uint)((CObArray*)array)->m_nSize);
@@ -157,31 +157,31 @@ internal unsafe partial class Module1
         {
             uint count;
             count = ArchiveReadCount(ar);
-            cnh(array, (int)count, -1);
+            ObArraySetSize(array, (int)count, -1);
         }
-        cni(ar, (CWnd**)((CObArray*)array)->m_pData, ((CObArray*)array)->m_nSize);
+        SerializeWndElements(ar, (CWnd**)((CObArray*)array)->m_pData, ((CObArray*)array)->m_nSize);
     }
-    internal static void cnn(CObject* obj)
+    internal static void ObjectDestruct(CObject* obj)
     {
     }
-    internal static void cnq(void* p)
+    internal static void ObjectOperatorDelete(void* p)
     {
         delete(p);
     }
-    internal static void cns(CObject* obj, CArchive* ar)
+    internal static void ObjectSerialize(CObject* obj, CArchive* ar)
     {
     }
-    internal static void cnt(CObject* obj)
+    internal static void ObjectAssertValid(CObject* obj)
     {
     }
-    internal static void cnu(CObject* obj, CDumpContext* dc)
+    internal static void ObjectDump(CObject* obj, CDumpContext* dc)
     {
     }
-    internal static uint cnw(CSysazoVisualManager* manager, int bActive)
+    internal static uint SysazoVisualManagerDefaultColor(CSysazoVisualManager* manager, int bActive)
     {
         return 0;
     }
-    internal static CObject* cnx()
+    internal static CObject* SysazoVisualManagerCreateObject()
     {
         CSysazoVisualManager* manager = (CSysazoVisualManager*)@new(1240U);
         bool constructed = false;
@@ -190,7 +190,7 @@ internal unsafe partial class Module1
         {
             if (manager != null)
             {
-                result = cof(manager);
+                result = SysazoVisualManagerConstruct(manager);
                 constructed = true;
             }
             else
@@ -205,46 +205,46 @@ internal unsafe partial class Module1
             // helper. A null allocation returns null instead.
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor(&cnq, manager);
+                ___CxxCallUnwindDelDtor(&ObjectOperatorDelete, manager);
             }
         }
         return (CObject*)result;
     }
-    internal static CRuntimeClass* cny()
+    internal static CRuntimeClass* SysazoVisualManagerGetBaseClass()
     {
-        return ekw();
+        return BCGPVisualManager2013GetThisClass();
     }
-    internal static int col(CSysazoVisualManager* manager, CBCGPToolTipParams* @params, uint nType)
+    internal static int SysazoVisualManagerGetToolTipParams(CSysazoVisualManager* manager, CBCGPToolTipParams* @params, uint nType)
     {
         ((CBCGPToolTipParams*)@params)->m_nClipMode = 0;
         return 1;
     }
-    internal static void cov(CSysazoVisualManager* manager, CBCGPHeaderCtrl* pCtrl, CDC* pDC, CRect* rect, int bIsPressed, int bIsHighlighted)
+    internal static void SysazoVisualManagerOnDrawHeaderCtrlBorder(CSysazoVisualManager* manager, CBCGPHeaderCtrl* pCtrl, CDC* pDC, CRect* rect, int bIsPressed, int bIsHighlighted)
     {
-        ejc((CBCGPVisualManagerVS2012*)manager, pCtrl, pDC, rect, bIsPressed, bIsHighlighted);
+        BCGPVisualManagerVS2012OnDrawHeaderCtrlBorder((CBCGPVisualManagerVS2012*)manager, pCtrl, pDC, rect, bIsPressed, bIsHighlighted);
     }
-    internal static int cow(CSysazoVisualManager* manager, CBCGPGridCtrl* pCtrl, CDC* pDC, CRect rect, int bPressed)
+    internal static int SysazoVisualManagerOnDrawGridHeaderItemBorder(CSysazoVisualManager* manager, CBCGPGridCtrl* pCtrl, CDC* pDC, CRect rect, int bPressed)
     {
-        return ejb((CBCGPVisualManager2013*)manager, pCtrl, pDC, rect, bPressed);
+        return BCGPVisualManager2013OnDrawGridHeaderItemBorder((CBCGPVisualManager2013*)manager, pCtrl, pDC, rect, bPressed);
     }
-    internal static int coy(CSysazoVisualManager* manager)
+    internal static int SysazoVisualManagerDefaultResult(CSysazoVisualManager* manager)
     {
         return 0;
     }
-    internal static bool cpb(aa* str1, char* psz2)
+    internal static bool StringNotEquals(aa* str1, char* psz2)
     {
-        return eiu(str1, psz2) != 0;
+        return StringCompare(str1, psz2) != 0;
     }
-    internal static int cpc(CComboBox* comboBox)
+    internal static int ComboBoxGetCurSel(CComboBox* comboBox)
     {
         // 327 is CB_GETCURSEL, which returns CB_ERR (-1) when nothing is selected.
         return SendMessageW(comboBox->m_hWnd, 327U, 0U, 0);
     }
-    internal static bool cpd(aa* str1, char* psz2)
+    internal static bool StringEquals(aa* str1, char* psz2)
     {
-        return eiu(str1, psz2) == 0;
+        return StringCompare(str1, psz2) == 0;
     }
-    internal static void cpj(CArchive* ar, CBCGPButton** pElements, int nCount)
+    internal static void SerializeBCGPButtonElements(CArchive* ar, CBCGPButton** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -282,7 +282,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    internal static void cpn(CTypedPtrList_CObList_CObject* list)
+    internal static void ObjectListRemoveAll(CTypedPtrList_CObList_CObject* list)
     {
         CObList.CNode* node;
         node = ((CObList*)list)->m_pNodeHead;
@@ -302,28 +302,28 @@ internal unsafe partial class Module1
         PlexFreeDataChain(((CObList*)list)->m_pBlocks);
         ((CObList*)list)->m_pBlocks = null;
     }
-    internal static void cpt(CException* exception)
+    internal static void ExceptionDestruct(CException* exception)
     {
     }
-    internal static CRuntimeClass* cpw()
+    internal static CRuntimeClass* AddExchangeGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void cqb(CAddExchange* dialog, CDataExchange* pDX)
+    internal static void AddExchangeDoDataExchange(CAddExchange* dialog, CDataExchange* pDX)
     {
     }
-    internal static AFX_MSGMAP* cqc(CAddExchange* dialog)
+    internal static AFX_MSGMAP* AddExchangeGetMessageMap(CAddExchange* dialog)
     {
-        return cqd();
+        return AddExchangeGetThisMessageMap();
     }
-    internal static void cqf(CAddExchange* dialog)
+    internal static void AddExchangeOnBnClickedOk(CAddExchange* dialog)
     {
-        if (cqg(dialog))
+        if (AddExchangeValidate(dialog))
         {
-            ell((CDialog*)dialog);
+            DialogOnOK((CDialog*)dialog);
         }
     }
-    internal static int cqh(CAddExchange* dialog, tagMSG* pMsg)
+    internal static int AddExchangePreTranslateMessage(CAddExchange* dialog, tagMSG* pMsg)
     {
         // 256 is WM_KEYDOWN, 27 VK_ESCAPE and 13 VK_RETURN; other messages keep their wParam out of
         // the test. Returning 1 marks the message handled, so Escape never reaches the dialog, and
@@ -344,7 +344,7 @@ internal unsafe partial class Module1
         }
         return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static _bstr_t* cqi(_bstr_t* bstr, sbyte* s)
+    internal static _bstr_t* BstrConstruct(_bstr_t* bstr, sbyte* s)
     {
         _bstr_t.Data_t* data = (_bstr_t.Data_t*)@new(12U);
         bool constructed = false;
@@ -354,7 +354,7 @@ internal unsafe partial class Module1
             {
                 data->m_str = null;
                 data->m_RefCount = 1;
-                data->m_wstr = eli(s);
+                data->m_wstr = ConvertStringToBSTR(s);
             }
             else
             {
@@ -380,7 +380,7 @@ internal unsafe partial class Module1
         }
         return bstr;
     }
-    internal static _bstr_t* cqi(_bstr_t* bstr, char* s)
+    internal static _bstr_t* BstrConstruct(_bstr_t* bstr, char* s)
     {
         _bstr_t.Data_t* data = (_bstr_t.Data_t*)@new(12U);
         bool constructed = false;
@@ -420,7 +420,7 @@ internal unsafe partial class Module1
         }
         return bstr;
     }
-    internal static _bstr_t* cqk(_bstr_t* bstr, _bstr_t* s)
+    internal static _bstr_t* BstrAppend(_bstr_t* bstr, _bstr_t* s)
     {
         _bstr_t.Data_t* newData;
         _bstr_t.Data_t* block = (_bstr_t.Data_t*)@new(12U);
@@ -431,7 +431,7 @@ internal unsafe partial class Module1
             {
                 // The new data is built from bstr and s before bstr's old data is released, so assigning
                 // a string to itself still reads live data.
-                newData = cqj(block, bstr, s);
+                newData = BstrDataConstruct(block, bstr, s);
             }
             else
             {
@@ -455,13 +455,13 @@ internal unsafe partial class Module1
         oldData = (uint)bstr->m_Data;
         if (oldData != 0U)
         {
-            cqm(oldData);
+            BstrDataRelease(oldData);
             bstr->m_Data = null;
         }
         bstr->m_Data = newData;
         return bstr;
     }
-    internal static void cql(_bstr_t.Data_t* data)
+    internal static void BstrDataFree(_bstr_t.Data_t* data)
     {
         uint str;
         uint wstr;
@@ -475,52 +475,52 @@ internal unsafe partial class Module1
         str = (uint)data->m_str;
         if (str != 0U)
         {
-            eie(str);
+            DeleteArray(str);
             data->m_str = null;
         }
     }
-    internal static void cqn(_bstr_t* bstr)
+    internal static void BstrFree(_bstr_t* bstr)
     {
         uint data;
         data = (uint)bstr->m_Data;
         if (data != 0U)
         {
-            cqm(data);
+            BstrDataRelease(data);
             bstr->m_Data = null;
         }
     }
-    internal static int cqp(CBCGPGridCtrlEx2* grid)
+    internal static int GridCtrlEx2DefaultResult(CBCGPGridCtrlEx2* grid)
     {
         return 0;
     }
-    internal static int cqq(CBCGPGridItemEx* item, tagPOINT* lptClick)
+    internal static int GridItemExOnEdit(CBCGPGridItemEx* item, tagPOINT* lptClick)
     {
         return 0;
     }
-    internal static CRuntimeClass* cqr()
+    internal static CRuntimeClass* AddPatternGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void cqv(CBCGPGridCtrlEx2* grid)
+    internal static void GridCtrlEx2Destruct(CBCGPGridCtrlEx2* grid)
     {
         BCGPGridCtrlDestruct((CBCGPGridCtrl*)grid);
     }
-    internal static void cqy(CAddPattern* dialog, CDataExchange* pDX)
+    internal static void AddPatternDoDataExchange(CAddPattern* dialog, CDataExchange* pDX)
     {
         DDX_Control(pDX, 2053, (CWnd*)((byte*)dialog + 600));
         DDX_Control(pDX, 2036, (CWnd*)((byte*)dialog + 7900));
         DDX_Control(pDX, 2043, (CWnd*)((byte*)dialog + 8016));
         DDX_Control(pDX, 2044, (CWnd*)((byte*)dialog + 9912));
     }
-    internal static AFX_MSGMAP* cqz(CAddPattern* dialog)
+    internal static AFX_MSGMAP* AddPatternGetMessageMap(CAddPattern* dialog)
     {
-        return cra();
+        return AddPatternGetThisMessageMap();
     }
-    internal static void crm(CBCGPGridItemEx* item)
+    internal static void GridItemExDestruct(CBCGPGridItemEx* item)
     {
-        elq((CBCGPGridItem*)item);
+        BCGPGridItemDestruct((CBCGPGridItem*)item);
     }
-    internal static int crn(CAddPattern* dialog, tagMSG* pMsg)
+    internal static int AddPatternPreTranslateMessage(CAddPattern* dialog, tagMSG* pMsg)
     {
         uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (key == 27U)
@@ -538,15 +538,15 @@ internal unsafe partial class Module1
         }
         return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static int crr(dv* list)
+    internal static int StringListGetCount(dv* list)
     {
         return list->m_nCount;
     }
-    internal static __POSITION* crt(dv* list)
+    internal static __POSITION* StringListGetHeadPosition(dv* list)
     {
         return (__POSITION*)list->m_pNodeHead;
     }
-    internal static aa* cru(dv* list, __POSITION** rPosition)
+    internal static aa* StringListGetNext(dv* list, __POSITION** rPosition)
     {
         dv.CNode* node;
         // Precondition: *rPosition is non-null. It advances to the next node, or to null after the
@@ -555,7 +555,7 @@ internal unsafe partial class Module1
         *(dv.CNode**)rPosition = node->pNext;
         return (aa*)((byte*)node + 8);
     }
-    internal static void crz(dv* list)
+    internal static void StringListRemoveAll(dv* list)
     {
         dv.CNode* node;
         node = list->m_pNodeHead;
@@ -571,17 +571,17 @@ internal unsafe partial class Module1
         PlexFreeDataChain(list->m_pBlocks);
         list->m_pBlocks = null;
     }
-    internal static void csc(COleVariant* variant)
+    internal static void OleVariantDestruct(COleVariant* variant)
     {
         VariantClear((tagVARIANT*)variant);
     }
-    internal static COleVariant* csd(COleVariant* variant, char* lpszSrc)
+    internal static COleVariant* OleVariantConstruct(COleVariant* variant, char* lpszSrc)
     {
         *(short*)variant = 0;
-        elt(variant, lpszSrc);
+        OleVariantAssign(variant, lpszSrc);
         return variant;
     }
-    internal static _variant_t* cse(_variant_t* variant, tagVARIANT* varSrc)
+    internal static _variant_t* VariantConstruct(_variant_t* variant, tagVARIANT* varSrc)
     {
         // VariantCopy clears its destination first, so the destination must be initialised. A
         // failing HRESULT is raised as a COM error.
@@ -594,41 +594,41 @@ internal unsafe partial class Module1
         }
         return variant;
     }
-    internal static bool cpd(aa* str1, aa* str2)
+    internal static bool StringEquals(aa* str1, aa* str2)
     {
-        return eiu(str1, SimpleStringGetString((bg*)str2)) == 0;
+        return StringCompare(str1, SimpleStringGetString((bg*)str2)) == 0;
     }
-    internal static int csf(CComboBox* comboBox)
+    internal static int ComboBoxGetCount(CComboBox* comboBox)
     {
         // 326 is CB_GETCOUNT.
         return SendMessageW(comboBox->m_hWnd, 326U, 0U, 0);
     }
-    internal static void csg(_variant_t* variant)
+    internal static void VariantDestruct(_variant_t* variant)
     {
         VariantClear((tagVARIANT*)variant);
     }
-    internal static int csi(CComboBox* comboBox, int nSelect)
+    internal static int ComboBoxSetCurSel(CComboBox* comboBox, int nSelect)
     {
         // 334 is CB_SETCURSEL. Passing -1 clears the selection.
         return SendMessageW(comboBox->m_hWnd, 334U, (uint)nSelect, 0);
     }
-    internal static int csj(CComboBox* comboBox, char* lpszString)
+    internal static int ComboBoxAddString(CComboBox* comboBox, char* lpszString)
     {
         // 323 is CB_ADDSTRING. The returned index depends on whether the combo box sorts.
         return SendMessageW(comboBox->m_hWnd, 323U, 0U, lpszString);
     }
-    internal static CRuntimeClass* csl()
+    internal static CRuntimeClass* BrowseUNCPathGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void csq(CBrowseUNCPath* dialog, CDataExchange* pDX)
+    internal static void BrowseUNCPathDoDataExchange(CBrowseUNCPath* dialog, CDataExchange* pDX)
     {
     }
-    internal static AFX_MSGMAP* csr(CBrowseUNCPath* dialog)
+    internal static AFX_MSGMAP* BrowseUNCPathGetMessageMap(CBrowseUNCPath* dialog)
     {
-        return css();
+        return BrowseUNCPathGetThisMessageMap();
     }
-    internal static int csw(CBrowseUNCPath* dialog, tagMSG* pMsg)
+    internal static int BrowseUNCPathPreTranslateMessage(CBrowseUNCPath* dialog, tagMSG* pMsg)
     {
         uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (key == 27U)
@@ -646,25 +646,25 @@ internal unsafe partial class Module1
         }
         return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static CRuntimeClass* cta()
+    internal static CRuntimeClass* IniFileGetBaseClass()
     {
-        return enr();
+        return StdioFileGetThisClass();
     }
-    internal static void ctf(CIniFile* iniFile)
+    internal static void IniFileDestruct(CIniFile* iniFile)
     {
-        ctj(iniFile);
+        IniFileRemoveAllSections(iniFile);
         // The file is closed only when the handle at offset 4 is not -1, which marks no open file.
         // Sections are freed first in either case.
         if (*(int*)((byte*)iniFile + 4) != -1)
         {
-            enk((CStdioFile*)iniFile);
+            StdioFileDestruct((CStdioFile*)iniFile);
         }
     }
     /// <summary>
     /// The next pointer is saved before the section is destroyed, because the node's memory can be
     /// reused afterwards.
     /// </summary>
-    internal static void ctj(CIniFile* iniFile)
+    internal static void IniFileRemoveAllSections(CIniFile* iniFile)
     {
         em* sections = (em*)((byte*)iniFile + 44);
         em.CNode* node;
@@ -678,18 +678,18 @@ internal unsafe partial class Module1
             section = *(CIniFile.CIniSection**)((byte*)current + 8);
             if (section != null)
             {
-                ctr(section);
+                IniSectionDestruct(section);
                 delete(section);
             }
         }
         // The list itself owns only nodes, so the sections are deleted above before it is reset.
-        cud(sections);
+        IniSectionListRemoveAll(sections);
     }
-    internal static void ctv(CIniFile.CIniSection* section, en* kl)
+    internal static void IniSectionGetKeys(CIniFile.CIniSection* section, en* kl)
     {
         // kl is emptied first, so after the call it holds exactly the pointers of this section's
         // key list, in the same order.
-        ctz(kl);
+        IniKeyListRemoveAll(kl);
         en.CNode* node;
         node = *(en.CNode**)((byte*)section + 12);
         while (node != null)
@@ -697,10 +697,10 @@ internal unsafe partial class Module1
             en.CNode* current;
             current = node;
             node = node->pNext;
-            cty(kl, *(CIniFile.CIniSection.CIniKey**)((byte*)current + 8));
+            IniKeyListAddTail(kl, *(CIniFile.CIniSection.CIniKey**)((byte*)current + 8));
         }
     }
-    internal static void ctz(en* list)
+    internal static void IniKeyListRemoveAll(en* list)
     {
         en.CNode* node;
         node = list->m_pNodeHead;
@@ -715,12 +715,12 @@ internal unsafe partial class Module1
         list->m_pNodeHead = null;
         list->m_pNodeTail = null;
         list->m_pNodeFree = null;
-        // Only the nodes go. The CIniKey objects stay alive, because ctv copies pointers into this
+        // Only the nodes go. The CIniKey objects stay alive, because IniSectionGetKeys copies pointers into this
         // list and the section still holds them.
         PlexFreeDataChain(list->m_pBlocks);
         list->m_pBlocks = null;
     }
-    internal static void cud(em* list)
+    internal static void IniSectionListRemoveAll(em* list)
     {
         em.CNode* node;
         node = list->m_pNodeHead;
@@ -738,7 +738,7 @@ internal unsafe partial class Module1
         PlexFreeDataChain(list->m_pBlocks);
         list->m_pBlocks = null;
     }
-    internal static void cug(CArchive* ar, CIniFile.CIniSection.CIniKey** pElements, int nCount)
+    internal static void SerializeIniKeyElements(CArchive* ar, CIniFile.CIniSection.CIniKey** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -775,28 +775,28 @@ internal unsafe partial class Module1
             }
         }
     }
-    internal static int cui(CStringArray* array)
+    internal static int StringArrayGetSize(CStringArray* array)
     {
         return ((CObArray*)array)->m_nSize;
     }
-    internal static int cuj(CStringArray* array, aa* newElement)
+    internal static int StringArrayAdd(CStringArray* array, aa* newElement)
     {
         int index;
         index = ((CObArray*)array)->m_nSize;
         // Appends at index m_nSize and returns that index: with 3 elements, the new one lands at
         // index 3 and 3 is returned.
-        eno(array, index, newElement);
+        StringArraySetAtGrow(array, index, newElement);
         return index;
     }
-    internal static int cuk(CDialog* dialog, uint nIDTemplate, CWnd* pParentWnd)
+    internal static int DialogCreate(CDialog* dialog, uint nIDTemplate, CWnd* pParentWnd)
     {
-        return cuk(dialog, (ushort)nIDTemplate, pParentWnd);
+        return DialogCreate(dialog, (ushort)nIDTemplate, pParentWnd);
     }
-    internal static CRuntimeClass* cul()
+    internal static CRuntimeClass* CreateNewPatternGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void cuq(CCreateNewPattern* dialog, CDataExchange* pDX)
+    internal static void CreateNewPatternDoDataExchange(CCreateNewPattern* dialog, CDataExchange* pDX)
     {
         DDX_Control(pDX, 2053, (CWnd*)((byte*)dialog + 488));
         DDX_Control(pDX, 2064, (CWnd*)((byte*)dialog + 1840));
@@ -822,16 +822,16 @@ internal unsafe partial class Module1
         DDX_Text(pDX, 2066, (aa*)((byte*)dialog + 12872));
         DDV_MaxChars(pDX, (aa*)((byte*)dialog + 12872), 9);
     }
-    internal static AFX_MSGMAP* cur(CCreateNewPattern* dialog)
+    internal static AFX_MSGMAP* CreateNewPatternGetMessageMap(CCreateNewPattern* dialog)
     {
-        return cus();
+        return CreateNewPatternGetThisMessageMap();
     }
     internal static int IsAlphaNumeric(aa* strNumber)
     {
         StringDestroy(strNumber);
         return 1;
     }
-    internal static int cva(CCreateNewPattern* dialog, tagMSG* pMsg)
+    internal static int CreateNewPatternPreTranslateMessage(CCreateNewPattern* dialog, tagMSG* pMsg)
     {
         uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (key == 27U)
@@ -855,7 +855,7 @@ internal unsafe partial class Module1
         }
         return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static void cvb(CCreateNewPattern* dialog)
+    internal static void CreateNewPatternOnBnClicked2085(CCreateNewPattern* dialog)
     {
         // 240 is BM_GETCHECK. Only a result of exactly 1 counts as checked, so the indeterminate
         // value 2 takes the else branch.
@@ -878,7 +878,7 @@ internal unsafe partial class Module1
             WndEnableWindow(WndGetDlgItem((CWnd*)dialog, 2044), 0);
         }
     }
-    internal static void cvc(CCreateNewPattern* dialog)
+    internal static void CreateNewPatternOnBnClicked2094(CCreateNewPattern* dialog)
     {
         if (dialog->m_bIsEmailExist == 0)
         {
@@ -894,45 +894,45 @@ internal unsafe partial class Module1
             }
         }
     }
-    internal static void cvd(CCreateNewPattern* dialog, uint nIDEvent)
+    internal static void CreateNewPatternOnTimer(CCreateNewPattern* dialog, uint nIDEvent)
     {
         // The timer is killed before the work runs, so each SetTimer gives exactly one call.
         KillTimer(((CWnd*)dialog)->m_hWnd, nIDEvent);
-        enx((CWnd*)dialog);
+        WndSetFocus((CWnd*)dialog);
     }
-    internal static void cvf(std.fo* _This)
+    internal static void StringSetDataDestroy(std.fo* _This)
     {
         delete(_This->fp);
     }
-    internal static std.fn* cvg(std.fn* _This, std.fq* _Parg, std.fr* _Al)
+    internal static std.fn* StringSetConstruct(std.fn* _This, std.fq* _Parg, std.fr* _Al)
     {
         *(std.fs**)_This = null;
         *(int*)((byte*)_This + 4) = 0;
-        *(std.fs**)_This = cvs((std.ft*)_This);
+        *(std.fs**)_This = TreeBuyHeadNode((std.ft*)_This);
         return _This;
     }
-    internal static bool cvi(std.fk* _This, std.fk* _Right)
+    internal static bool StringSetIteratorEquals(std.fk* _This, std.fk* _Right)
     {
         // Two iterators are equal only when they point at the same node.
         return _This->fm == _Right->fm;
     }
-    internal static std.fo* cvl(std.fo* _This, std.fq* __unnamed000, std.fr* _Al)
+    internal static std.fo* StringSetDataConstruct(std.fo* _This, std.fq* __unnamed000, std.fr* _Al)
     {
         _This->fp = null;
         _This->fq = 0;
-        _This->fp = cvs((std.ft*)_This);
+        _This->fp = TreeBuyHeadNode((std.ft*)_This);
         return _This;
     }
-    internal static void cvm(std.ft* _This, std.fs* _Pnode)
+    internal static void StringSetFreeNode(std.ft* _This, std.fs* _Pnode)
     {
         delete(_Pnode);
     }
-    internal static std.fv* cvn(std.fv* _This, std.fs* _Pnode, std.fu* _Plist)
+    internal static std.fv* StringSetIteratorConstruct(std.fv* _This, std.fs* _Pnode, std.fu* _Plist)
     {
         _This->fw = _Pnode;
         return _This;
     }
-    internal static void cvp(std.fn* _This, std.fs* _Rootnode)
+    internal static void StringSetErase(std.fn* _This, std.fs* _Rootnode)
     {
         std.fs* next;
         next = _Rootnode;
@@ -941,14 +941,14 @@ internal unsafe partial class Module1
         // Each node's string at offset 16 is destroyed before the node itself.
         while (*((byte*)next + 13) == 0)
         {
-            cvp(_This, *(std.fs**)((byte*)next + 8));
+            StringSetErase(_This, *(std.fs**)((byte*)next + 8));
             next = *(std.fs**)next;
             StringDestroy((aa*)((byte*)_Rootnode + 16));
             delete(_Rootnode);
             _Rootnode = next;
         }
     }
-    internal static std.fs* cvu(uint _Count, std.fs* __unnamed001)
+    internal static std.fs* StringSetAllocateNodes(uint _Count, std.fs* __unnamed001)
     {
         void* block;
         block = null;
@@ -972,22 +972,22 @@ internal unsafe partial class Module1
     internal static void delete(void* ptr, void* place)
     {
     }
-    internal static CRuntimeClass* cvz()
+    internal static CRuntimeClass* CreateTagGetBaseClass()
     {
         return BCGPDialogGetThisClass();
     }
-    internal static void cwe(CCreateTag* dialog, CDataExchange* pDX)
+    internal static void CreateTagDoDataExchange(CCreateTag* dialog, CDataExchange* pDX)
     {
         DDX_Control(pDX, 2043, (CWnd*)((byte*)dialog + 6472));
         DDX_Control(pDX, 2055, (CWnd*)((byte*)dialog + 8464));
         DDX_Control(pDX, 2068, (CWnd*)((byte*)dialog + 10464));
         DDX_Control(pDX, 2069, (CWnd*)((byte*)dialog + 10580));
     }
-    internal static AFX_MSGMAP* cwf(CCreateTag* dialog)
+    internal static AFX_MSGMAP* CreateTagGetMessageMap(CCreateTag* dialog)
     {
-        return cwg();
+        return CreateTagGetThisMessageMap();
     }
-    internal static int cwo(CCreateTag* dialog, tagMSG* pMsg)
+    internal static int CreateTagPreTranslateMessage(CCreateTag* dialog, tagMSG* pMsg)
     {
         uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
         if (key == 27U)
@@ -1006,7 +1006,7 @@ internal unsafe partial class Module1
         }
         return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static void cwr(dv* list, dv.CNode* pNode)
+    internal static void StringListFreeNode(dv* list, dv.CNode* pNode)
     {
         // The string is destroyed before the node is pushed onto the free list. When the last
         // element goes, the whole list is reset and its blocks are freed.
@@ -1016,7 +1016,7 @@ internal unsafe partial class Module1
         list->m_nCount = list->m_nCount - 1;
         if (list->m_nCount == 0)
         {
-            crz(list);
+            StringListRemoveAll(list);
         }
     }
 }

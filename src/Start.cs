@@ -16,7 +16,7 @@ internal unsafe partial class Module1
     /// <summary>Shows the wizard (the source page, then the file-mask page), or the dialog named; FALSE ends the program after it.</summary>
     internal static int PAWizAppInitInstance(CPAWizApp* app, string dialog)
     {
-        defaultVisualManager = cnx();
+        defaultVisualManager = SysazoVisualManagerCreateObject();
         focus = 0;
         if (dialog == null)
         {

@@ -19,10 +19,10 @@ internal unsafe partial class Module1
 
     internal static CRuntimeClass* BCGPDialogGetThisClass() => RuntimeClass("CBCGPDialog");
     internal static CRuntimeClass* BCGPGridCtrlGetThisClass() => RuntimeClass("CBCGPGridCtrl");
-    internal static CRuntimeClass* ekw() => RuntimeClass("CBCGPVisualManager2013");
-    internal static CRuntimeClass* enu() => RuntimeClass("CBCGPPropertyPage");
-    internal static CRuntimeClass* erg() => RuntimeClass("CBCGPPropertyPage");
-    internal static CRuntimeClass* enr() => RuntimeClass("CStdioFile");
+    internal static CRuntimeClass* BCGPVisualManager2013GetThisClass() => RuntimeClass("CBCGPVisualManager2013");
+    internal static CRuntimeClass* BCGPPropertyPageGetThisClass() => RuntimeClass("CBCGPPropertyPage");
+    internal static CRuntimeClass* WinAppGetThisClass() => RuntimeClass("CWinApp");
+    internal static CRuntimeClass* StdioFileGetThisClass() => RuntimeClass("CStdioFile");
     internal static CRuntimeClass* DistributedClassifierBaseGetThisClass() => RuntimeClass("CBCGPFormView");
 
     internal static int BCGPDialogPreTranslateMessage(CBCGPDialog* dlg, tagMSG* pMsg) => 0;
@@ -38,13 +38,13 @@ internal unsafe partial class Module1
 
     static readonly HBRUSH__* dialogBrush = (HBRUSH__*)++gdiHandles;
     internal static HBRUSH__* BCGPDialogOnCtlColor(CBCGPDialog* dlg, CDC* pDC, CWnd* pWnd, uint nCtlColor) => dialogBrush;
-    internal static void BCGPDialogOnOK(CBCGPDialog* dlg) => ell((CDialog*)dlg);
+    internal static void BCGPDialogOnOK(CBCGPDialog* dlg) => DialogOnOK((CDialog*)dlg);
 
     /// <summary>CPropertyPage::OnKillActive.</summary>
-    internal static int epj(CBCGPPropertyPage* page) => UpdateData((CWnd*)page, 1);
+    internal static int BCGPPropertyPageOnKillActive(CBCGPPropertyPage* page) => UpdateData((CWnd*)page, 1);
 
     /// <summary>CBCGPPropertyPage::PreTranslateMessage.</summary>
-    internal static int eqk(CBCGPPropertyPage* page, tagMSG* pMsg) => 0;
+    internal static int BCGPPropertyPagePreTranslateMessage(CBCGPPropertyPage* page, tagMSG* pMsg) => 0;
 
     // Window destructors: the window goes from the table with its object.
     static void WndDestroy(CWnd* w)
@@ -55,35 +55,35 @@ internal unsafe partial class Module1
     }
 
     internal static void BCGPGridCtrlDestruct(CBCGPGridCtrl* grid) => WndDestroy((CWnd*)grid);
-    internal static void eoo(CBCGPReportCtrl* grid) => WndDestroy((CWnd*)grid);
-    internal static void eqm(CBCGPEditListBox* list) => WndDestroy((CWnd*)list);
-    internal static void eqo(CBCGPEditListBase* list) => WndDestroy((CWnd*)list);
-    internal static void erx(CBCGPURLLinkButton* button) => WndDestroy((CWnd*)button);
+    internal static void BCGPReportCtrlDestruct(CBCGPReportCtrl* grid) => WndDestroy((CWnd*)grid);
+    internal static void BCGPEditListBoxDestruct(CBCGPEditListBox* list) => WndDestroy((CWnd*)list);
+    internal static void BCGPEditListBaseDestruct(CBCGPEditListBase* list) => WndDestroy((CWnd*)list);
+    internal static void BCGPURLLinkButtonDestruct(CBCGPURLLinkButton* button) => WndDestroy((CWnd*)button);
 
     // Grid items own nothing in the stand-in.
-    internal static void elq(CBCGPGridItem* item) { }
-    internal static void esp(CBCGPGridCheckItem* item) { }
+    internal static void BCGPGridItemDestruct(CBCGPGridItem* item) { }
+    internal static void BCGPGridCheckItemDestruct(CBCGPGridCheckItem* item) { }
 
     /// <summary>The grids' sort and header images, kept by grid.</summary>
     internal static readonly Dictionary<nint, (int Column, int Ascending, int Add)> GridSorts = new Dictionary<nint, (int, int, int)>();
     internal static readonly Dictionary<nint, Dictionary<int, int>> ImageMaps = new Dictionary<nint, Dictionary<int, int>>();
 
-    internal static void eso(CBCGPGridCtrl* grid, int nColumn, int bAscending, int bAdd) => GridSorts[(nint)grid] = (nColumn, bAscending, bAdd);
+    internal static void BCGPGridCtrlSort(CBCGPGridCtrl* grid, int nColumn, int bAscending, int bAdd) => GridSorts[(nint)grid] = (nColumn, bAscending, bAdd);
 
     /// <summary>CMap&lt;int, int&gt;::SetAt for the header images.</summary>
-    internal static void esi(CMap_int_int* map, int key, int value)
+    internal static void MapIntToIntSetAt(CMap_int_int* map, int key, int value)
     {
         if (!ImageMaps.ContainsKey((nint)map)) ImageMaps[(nint)map] = new Dictionary<int, int>();
         ImageMaps[(nint)map][key] = value;
     }
 
-    internal static void esb(CBCGPGridCtrl* grid, CDC* pDC) => DCRecord(pDC, "DrawGrid " + (int)((CWnd*)grid)->m_hWnd);
-    internal static int ejb(CBCGPVisualManager2013* manager, CBCGPGridCtrl* pCtrl, CDC* pDC, CRect rect, int bPressed)
+    internal static void BCGPGridCtrlOnDraw(CBCGPGridCtrl* grid, CDC* pDC) => DCRecord(pDC, "DrawGrid " + (int)((CWnd*)grid)->m_hWnd);
+    internal static int BCGPVisualManager2013OnDrawGridHeaderItemBorder(CBCGPVisualManager2013* manager, CBCGPGridCtrl* pCtrl, CDC* pDC, CRect rect, int bPressed)
     {
         DCRecord(pDC, $"DrawGridHeader2013 {rect.left},{rect.top},{rect.right},{rect.bottom} pressed={bPressed}");
         return 1;
     }
 
-    internal static void ejc(CBCGPVisualManagerVS2012* manager, CBCGPHeaderCtrl* pCtrl, CDC* pDC, CRect* rect, int bIsPressed, int bIsHighlighted) =>
+    internal static void BCGPVisualManagerVS2012OnDrawHeaderCtrlBorder(CBCGPVisualManagerVS2012* manager, CBCGPHeaderCtrl* pCtrl, CDC* pDC, CRect* rect, int bIsPressed, int bIsHighlighted) =>
         DCRecord(pDC, $"DrawHeaderVS2012 {rect->left},{rect->top},{rect->right},{rect->bottom} pressed={bIsPressed} highlighted={bIsHighlighted}");
 }

@@ -75,7 +75,7 @@ internal unsafe partial class Module1
                         case 1: ((delegate*<CWnd*, void>)e->pfn)(w); break;
                         case 2: ((delegate*<CWnd*, uint, void>)e->pfn)(w, wParam); break;
                         case 3: ((delegate*<CWnd*, uint, int, int, void>)e->pfn)(w, wParam, lParam & 0xFFFF, lParam >> 16); break;
-                        case 4: result = (int)((delegate*<CWnd*, CDC*, CWnd*, uint, HBRUSH__*>)e->pfn)(w, esq((void*)wParam), WndFromHandle((HWND__*)lParam), 0); break;
+                        case 4: result = (int)((delegate*<CWnd*, CDC*, CWnd*, uint, HBRUSH__*>)e->pfn)(w, DCFromHandle((void*)wParam), WndFromHandle((HWND__*)lParam), 0); break;
                         case 5: result = ((delegate*<CWnd*, uint, int, int>)e->pfn)(w, wParam, lParam); break;
                     }
                     return true;
@@ -197,10 +197,10 @@ internal unsafe partial class Module1
     internal static void WndGetWindowText(CWnd* w, aa* text) => SetStr(text, Row(w->m_hWnd).Text);
 
     /// <summary>A CWnd call after a style change: the window is marked for redrawing.</summary>
-    internal static void ehi(CWnd* w) => Row(w->m_hWnd).Invalid = true;
+    internal static void WndInvalidate(CWnd* w) => Row(w->m_hWnd).Invalid = true;
 
     /// <summary>CWnd::SetFocus, the work CCreateNewPattern's timer runs once.</summary>
-    internal static void enx(CWnd* w) => focus = (int)w->m_hWnd;
+    internal static void WndSetFocus(CWnd* w) => focus = (int)w->m_hWnd;
 
     /// <summary>Makes the dialog's window and the controls of its template, then sends WM_SIZE and runs OnInitDialog.</summary>
     internal static int CreateDialogWindow(CWnd* dlg, int idd, int parent)
@@ -222,7 +222,7 @@ internal unsafe partial class Module1
     internal static int DialogDoModal(CWnd* dlg) => RunModal(CreateDialogWindow(dlg, *(int*)((byte*)dlg + 36), 0));
 
     /// <summary>CDialog::Create(template id, parent): a modeless child dialog.</summary>
-    internal static int cuk(CDialog* dlg, ushort nIDTemplate, CWnd* parent)
+    internal static int DialogCreate(CDialog* dlg, ushort nIDTemplate, CWnd* parent)
     {
         CreateDialogWindow((CWnd*)dlg, nIDTemplate, parent == null ? 0 : (int)parent->m_hWnd);
         return 1;
@@ -322,14 +322,14 @@ internal unsafe partial class Module1
             {
                 r.Pending = -1;
                 void* kill = Slot(page, VtOnKillActive), next = Slot(page, VtOnWizardNext);
-                if ((kill != null ? ((delegate*<CWnd*, int>)kill)(page) : epj((CBCGPPropertyPage*)page)) == 0) return;
+                if ((kill != null ? ((delegate*<CWnd*, int>)kill)(page) : BCGPPropertyPageOnKillActive((CBCGPPropertyPage*)page)) == 0) return;
                 if (last) EndDialog(w, 12325);
                 else if ((next != null ? ((delegate*<CWnd*, int>)next)(page) : 0) != -1) Activate(r, r.Pending >= 0 ? r.Pending : r.Active + 1);
             }
             return;
         }
         void* ok = Slot(w, VtOnOK), cancel = Slot(w, VtOnCancel);
-        if (id == 1) { if (ok != null) ((delegate*<CWnd*, void>)ok)(w); else ell((CDialog*)w); }
+        if (id == 1) { if (ok != null) ((delegate*<CWnd*, void>)ok)(w); else DialogOnOK((CDialog*)w); }
         if (id == 2) { if (cancel != null) ((delegate*<CWnd*, void>)cancel)(w); else EndDialog(w, 2); }
     }
 
@@ -384,7 +384,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CPropertySheet::SetActivePage; during Next the chosen page wins over the default move.</summary>
-    internal static int epi(CPropertySheet* sheet, CPropertyPage* page)
+    internal static int PropertySheetSetActivePage(CPropertySheet* sheet, CPropertyPage* page)
     {
         Wnd r = Row(((CWnd*)sheet)->m_hWnd);
         Activate(r, r.Pending = r.Pages.IndexOf((nint)page));

@@ -29,7 +29,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>operator delete[].</summary>
-    internal static void eie(uint p) => delete((void*)p);
+    internal static void DeleteArray(uint p) => delete((void*)p);
 
     internal static void ___CxxCallUnwindDelDtor(delegate*<void*, void> dtor, void* p) => dtor(p);
 
@@ -76,7 +76,7 @@ internal unsafe partial class Module1
     internal static aa* StringAssign(aa* s, aa* source) => StringAssign(s, source->m_pszData);
 
     /// <summary>CStringW copy constructor: the target holds no string yet.</summary>
-    internal static aa* ehl(aa* s, aa* source)
+    internal static aa* StringCopyConstruct(aa* s, aa* source)
     {
         s->m_pszData = null;
         return StringAssign(s, source);
@@ -88,7 +88,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CStringW::Compare: ordinal, 0 when equal.</summary>
-    internal static int eiu(aa* s, char* text) => Math.Sign(string.CompareOrdinal(Str(s), new string(text)));
+    internal static int StringCompare(aa* s, char* text) => Math.Sign(string.CompareOrdinal(Str(s), new string(text)));
 
     internal static void AfxThrowInvalidArgException() => throw new MfcException("CInvalidArgException", 0);
     internal static void AfxThrowMemoryException() => throw new MfcException("CMemoryException", 0);
@@ -114,14 +114,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_com_util::ConvertStringToBSTR from an ANSI string.</summary>
-    internal static char* eli(sbyte* s)
+    internal static char* ConvertStringToBSTR(sbyte* s)
     {
         if (s == null) return null;
         fixed (char* p = new string(s)) return SysAllocString(p);
     }
 
     /// <summary>_bstr_t::Data_t(s1, s2): a new string that is s1 followed by s2.</summary>
-    internal static _bstr_t.Data_t* cqj(_bstr_t.Data_t* d, _bstr_t* s1, _bstr_t* s2)
+    internal static _bstr_t.Data_t* BstrDataConstruct(_bstr_t.Data_t* d, _bstr_t* s1, _bstr_t* s2)
     {
         string s = (s1->m_Data == null || s1->m_Data->m_wstr == null ? "" : new string(s1->m_Data->m_wstr)) + (s2->m_Data == null || s2->m_Data->m_wstr == null ? "" : new string(s2->m_Data->m_wstr));
         fixed (char* p = s) d->m_wstr = SysAllocString(p);
@@ -131,12 +131,12 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_bstr_t::Data_t::Release: the last reference frees the strings and the data.</summary>
-    internal static void cqm(uint data)
+    internal static void BstrDataRelease(uint data)
     {
         _bstr_t.Data_t* d = (_bstr_t.Data_t*)data;
         if (--d->m_RefCount == 0)
         {
-            cql(d);
+            BstrDataFree(d);
             delete(d);
         }
     }
@@ -160,7 +160,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>COleVariant = string: a BSTR variant.</summary>
-    internal static void elt(COleVariant* v, char* s)
+    internal static void OleVariantAssign(COleVariant* v, char* s)
     {
         VariantClear((tagVARIANT*)v);
         ((tagVARIANT*)v)->vt = 8;
@@ -178,7 +178,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CList::AddTail for a list of 4-byte elements: nodes come from CPlex blocks of m_nBlockSize.</summary>
-    internal static __POSITION* cty(en* list, CIniFile.CIniSection.CIniKey* element)
+    internal static __POSITION* IniKeyListAddTail(en* list, CIniFile.CIniSection.CIniKey* element)
     {
         CObList* l = (CObList*)list;
         if (l->m_pNodeFree == null)
@@ -224,10 +224,10 @@ internal unsafe partial class Module1
     }
 
     internal static void IntArraySetSize(CIntArray* a, int size, int growBy) => ArraySetSize((CObArray*)a, size, growBy);
-    internal static void cnh(CTypedPtrArray_CObArray_CWnd* a, int size, int growBy) => ArraySetSize((CObArray*)a, size, growBy);
+    internal static void ObArraySetSize(CTypedPtrArray_CObArray_CWnd* a, int size, int growBy) => ArraySetSize((CObArray*)a, size, growBy);
 
     /// <summary>CStringArray::SetAtGrow.</summary>
-    internal static void eno(CStringArray* a, int index, aa* s)
+    internal static void StringArraySetAtGrow(CStringArray* a, int index, aa* s)
     {
         if (index >= ((CObArray*)a)->m_nSize) ArraySetSize((CObArray*)a, index + 1, -1);
         StringAssign((aa*)&((CObArray*)a)->m_pData[index], s);
@@ -321,7 +321,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CDialog::OnOK.</summary>
-    internal static void ell(CDialog* dlg)
+    internal static void DialogOnOK(CDialog* dlg)
     {
         if (UpdateData((CWnd*)dlg, 1) != 0) EndDialog((CWnd*)dlg, 1);
     }
@@ -348,7 +348,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CListCtrl::SetCheck.</summary>
-    internal static int eqq(CListCtrl* list, int index, int check)
+    internal static int ListCtrlSetCheck(CListCtrl* list, int index, int check)
     {
         List<Item> items = Row(list->m_hWnd).Items;
         if (index < 0 || index >= items.Count) return 0;
@@ -373,7 +373,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CStdioFile destructor: closes the file when one is open, then frees its path.</summary>
-    internal static void enk(CStdioFile* file)
+    internal static void StdioFileDestruct(CStdioFile* file)
     {
         ((CFile*)file)->m_hFile = (void*)-1;
         StringDestroy(&((CFile*)file)->m_strFileName);
@@ -424,14 +424,14 @@ internal unsafe partial class Module1
     internal static HBITMAP__* LoadBitmapW(void* instance, ushort id) => (HBITMAP__*)++gdiHandles;
 
     /// <summary>CGdiObject::Attach.</summary>
-    internal static int egm(CGdiObject* o, void* h)
+    internal static int GdiObjectAttach(CGdiObject* o, void* h)
     {
         o->m_hObject = h;
         return h != null ? 1 : 0;
     }
 
     /// <summary>CDC::FromHandle: one CDC for each device context.</summary>
-    internal static CDC* esq(void* hDC)
+    internal static CDC* DCFromHandle(void* hDC)
     {
         if (!dcs.TryGetValue((nint)hDC, out nint dc))
         {
@@ -448,14 +448,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CDC::SetBkMode.</summary>
-    internal static int egs(CDC* dc, int mode)
+    internal static int DCSetBkMode(CDC* dc, int mode)
     {
         DCRecord(dc, "SetBkMode " + mode);
         return 2;
     }
 
     /// <summary>CDC::FillSolidRect.</summary>
-    internal static void coi(CDC* dc, CRect rect, uint color) => DCRecord(dc, $"FillSolidRect {rect.left},{rect.top},{rect.right},{rect.bottom} {color:X6}");
+    internal static void DCFillSolidRect(CDC* dc, CRect rect, uint color) => DCRecord(dc, $"FillSolidRect {rect.left},{rect.top},{rect.right},{rect.bottom} {color:X6}");
     internal static void DCSetTextColor(CDC* dc, uint color) => DCRecord(dc, $"SetTextColor {color:X6}");
     internal static void DCTextOut(CDC* dc, int x, int y, aa* text) => DCRecord(dc, $"TextOut {x},{y} {Str(text)}");
 

@@ -34,11 +34,11 @@ internal unsafe partial class Module1
     }
 
     internal static ih* MapBuyHeadNode(ie* map) => (ih*)TreeHeadNode(MapAllocateNodes(1, null));
-    internal static fs* cvs(ft* tree) => (fs*)TreeHeadNode(cvu(1, null));
-    internal static lq* dtu(lr* tree) => (lq*)TreeHeadNode(MapAllocateNodes(1, null));
+    internal static fs* TreeBuyHeadNode(ft* tree) => (fs*)TreeHeadNode(StringSetAllocateNodes(1, null));
+    internal static lq* StringIntMapBuyHeadNode(lr* tree) => (lq*)TreeHeadNode(MapAllocateNodes(1, null));
 
     /// <summary>Tree iterator ++: the leftmost node of the right subtree, else the first ancestor reached from the left.</summary>
-    internal static lt* dtn(lt* it)
+    internal static lt* StringIntMapConstIteratorIncrement(lt* it)
     {
         lq* p = it->_Ptr;
         if (p->_Isnil != 0) return it;
@@ -64,7 +64,7 @@ internal unsafe partial class Module1
         while (p->_Isnil == 0)
         {
             parent = p;
-            c = eiu(value, SimpleStringGetString((bg*)&p->_Myval));
+            c = StringCompare(value, SimpleStringGetString((bg*)&p->_Myval));
             if (c == 0)
             {
                 result->_Ptr = p;
@@ -73,10 +73,10 @@ internal unsafe partial class Module1
             }
             p = c < 0 ? p->_Left : p->_Right;
         }
-        fs* node = cvu(1, null);
+        fs* node = StringSetAllocateNodes(1, null);
         node->_Left = node->_Right = head;
         node->_Parent = parent;
-        ehl(&node->_Myval, value);
+        StringCopyConstruct(&node->_Myval, value);
         if (parent == head) head->_Parent = head->_Left = head->_Right = node;
         else if (c < 0) { parent->_Left = node; if (parent == head->_Left) head->_Left = node; }
         else { parent->_Right = node; if (parent == head->_Right) head->_Right = node; }
@@ -104,14 +104,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Uninitialized copy of a CStringW range.</summary>
-    internal static aa* djx(aa* first, aa* last, aa* dest, hg* al, _Nonscalar_ptr_iterator_tag tag)
+    internal static aa* StringUninitCopy(aa* first, aa* last, aa* dest, hg* al, _Nonscalar_ptr_iterator_tag tag)
     {
-        for (; first != last; first++, dest++) ehl(dest, first);
+        for (; first != last; first++, dest++) StringCopyConstruct(dest, first);
         return dest;
     }
 
     /// <summary>Uninitialized move of a CStringW range: the characters pass to the destination.</summary>
-    internal static aa* djw(aa* first, aa* last, aa* dest, hg* al, aa* unused, _Nonscalar_ptr_iterator_tag tag)
+    internal static aa* StringUninitMove(aa* first, aa* last, aa* dest, hg* al, aa* unused, _Nonscalar_ptr_iterator_tag tag)
     {
         for (; first != last; first++, dest++)
         {
@@ -121,7 +121,7 @@ internal unsafe partial class Module1
         return dest;
     }
 
-    internal static void djy(aa* left, aa* right)
+    internal static void StringSwap(aa* left, aa* right)
     {
         char* t = left->m_pszData;
         left->m_pszData = right->m_pszData;
@@ -143,8 +143,8 @@ internal unsafe partial class Module1
         v[2] = block + grown * 4;
     }
 
-    internal static void dmn(ko* v, uint n) => VectorReserve((void**)v, n);
-    internal static void dog(hb* v, uint n) => VectorReserve((void**)v, n);
+    internal static void IntVectorReserve(ko* v, uint n) => VectorReserve((void**)v, n);
+    internal static void StringVectorReserve(hb* v, uint n) => VectorReserve((void**)v, n);
 
     internal static void RaiseOutOfMemory() => throw new System.OutOfMemoryException("bad allocation");
 }

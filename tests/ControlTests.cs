@@ -21,7 +21,7 @@ public unsafe class ControlTests
         Module1.CheckComboBoxCreate(combo, 0x40u, null, (CWnd*)parent, 3000u);
         HWND__* h = ((CWnd*)combo)->m_hWnd;
         Assert.Equal(0x223u, (uint)Module1.GetWindowLongW(h, -16) & 0x22Fu);
-        foreach (string item in new[] { "Mail", "Files", "Sites" }) fixed (char* p = item) Module1.csj((CComboBox*)combo, p);
+        foreach (string item in new[] { "Mail", "Files", "Sites" }) fixed (char* p = item) Module1.ComboBoxAddString((CComboBox*)combo, p);
         Module1.CheckComboBoxSetCheck(combo, 0, 1);
         Module1.CheckComboBoxSetCheck(combo, 2, 1);
         Assert.Equal("Mail, Sites", WindowText(h));
@@ -41,10 +41,10 @@ public unsafe class ControlTests
         CCustomURLLinkButton* button = Module1.New<CCustomURLLinkButton>();
         Module1.Windows[Module1.NewWnd(0, 2080, (CWnd*)button)].Text = "Open help";
         tagDRAWITEMSTRUCT draw = new tagDRAWITEMSTRUCT { hDC = (void*)0x7001 };
-        Module1.dpo(button, &draw);
+        Module1.CustomURLLinkButtonDrawItem(button, &draw);
         Assert.Equal(new[] { "SetBkMode 1" }, Module1.Drawn[0x7001]);
         button->m_bbMouseIsOverButton = 1;
-        Module1.dpo(button, &draw);
+        Module1.CustomURLLinkButtonDrawItem(button, &draw);
         Assert.Equal(new[] { "SetBkMode 1", "SetBkMode 1", "SetTextColor FF0000", "TextOut 0,0 Open help" }, Module1.Drawn[0x7001]);
     }
 
@@ -53,23 +53,23 @@ public unsafe class ControlTests
     {
         CBCGPGridCtrlWITHOUTLEFTD* grid = Module1.New<CBCGPGridCtrlWITHOUTLEFTD>();
         grid->m_bDisableSortAtRuntime = 1;
-        Module1.dqa(grid, 2, 1, 0);
+        Module1.GridCtrlWithoutLeftDSort(grid, 2, 1, 0);
         Assert.False(Module1.GridSorts.ContainsKey((nint)grid));
         grid->m_bDisableSortAtRuntime = 0;
-        Module1.dqa(grid, 3, 0, 1);
+        Module1.GridCtrlWithoutLeftDSort(grid, 3, 0, 1);
         Assert.Equal((3, 0, 1), Module1.GridSorts[(nint)grid]);
-        Module1.dqe(grid, 4, 9);
+        Module1.GridCtrlWithoutLeftDSetColumnImage(grid, 4, 9);
         Assert.Equal(9, Module1.ImageMaps[(nint)(&grid->m_imageInfo)][4]);
     }
 
     [Fact]
     public void VisualManagerIsCreatedWithItsVirtualsAndHandsDrawingOn()
     {
-        CSysazoVisualManager* manager = (CSysazoVisualManager*)Module1.cnx();
+        CSysazoVisualManager* manager = (CSysazoVisualManager*)Module1.SysazoVisualManagerCreateObject();
         CBCGPToolTipParams tip = new CBCGPToolTipParams { m_nClipMode = 3 };
         Assert.Equal(1, ((delegate*<CSysazoVisualManager*, CBCGPToolTipParams*, uint, int>)manager->vptr[1])(manager, &tip, 0u));
         Assert.Equal(0, tip.m_nClipMode);
-        CDC* dc = Module1.esq((void*)0x7002);
+        CDC* dc = Module1.DCFromHandle((void*)0x7002);
         CRect rect = new CRect { right = 80, bottom = 20 };
         ((delegate*<CSysazoVisualManager*, CBCGPHeaderCtrl*, CDC*, CRect*, int, int, void>)manager->vptr[2])(manager, null, dc, &rect, 1, 0);
         Assert.Equal(1, ((delegate*<CSysazoVisualManager*, CBCGPGridCtrl*, CDC*, CRect, int, int>)manager->vptr[3])(manager, null, dc, rect, 0));

@@ -14,16 +14,16 @@ public unsafe class DataTests
     delegate void Serialize(CArchive* a, void* p, int n);
     static readonly (Serialize F, int Size)[] Serializers =
     {
-        ((a, p, n) => Module1.SerializeIntElements(a, (int*)p, n), 4), ((a, p, n) => Module1.cni(a, (CWnd**)p, n), 4),
-        ((a, p, n) => Module1.cpj(a, (CBCGPButton**)p, n), 4), ((a, p, n) => Module1.cug(a, (Key**)p, n), 4),
-        ((a, p, n) => Module1.SerializeIniSectionElements(a, (Section**)p, n), 4), ((a, p, n) => Module1.dxh(a, (HWND__**)p, n), 4),
+        ((a, p, n) => Module1.SerializeIntElements(a, (int*)p, n), 4), ((a, p, n) => Module1.SerializeWndElements(a, (CWnd**)p, n), 4),
+        ((a, p, n) => Module1.SerializeBCGPButtonElements(a, (CBCGPButton**)p, n), 4), ((a, p, n) => Module1.SerializeIniKeyElements(a, (Key**)p, n), 4),
+        ((a, p, n) => Module1.SerializeIniSectionElements(a, (Section**)p, n), 4), ((a, p, n) => Module1.SerializeHwndElements(a, (HWND__**)p, n), 4),
         ((a, p, n) => Module1.SerializeAgentServerInfoElements(a, (AgentServerInfo*)p, n), 28),
     };
     static CStringW NewString(string t) { CStringW s = default; Module1.SetStr(&s, t); return s; }
     static string Text(CStringW s) => Module1.Str(&s);
     static void ThrowsInvalidArg(Action a) => Assert.Equal("CInvalidArgException", Assert.Throws<MfcException>(a).Kind);
-    static void AddTail(void* list, void* e) => Module1.cty((en*)list, (Key*)e);
-    static CObArray* NewArray(int n) { CObArray* a = (CObArray*)Module1.@new(20); Module1.cnh((WndArray*)a, n, -1); return a; }
+    static void AddTail(void* list, void* e) => Module1.IniKeyListAddTail((en*)list, (Key*)e);
+    static CObArray* NewArray(int n) { CObArray* a = (CObArray*)Module1.@new(20); Module1.ObArraySetSize((WndArray*)a, n, -1); return a; }
     static string Join(int n, Func<int, object> f) => string.Concat(Enumerable.Range(0, n).Select(f));
     static string Elements(CObArray* a) => Join(a->m_nSize, i => (int)a->m_pData[i]);
     static void Empty(void* list) => Assert.Equal("00000", Join(5, i => ((int*)list)[i + 1]));
@@ -51,10 +51,10 @@ public unsafe class DataTests
         for (int i = 0; i < 3; i++) ints->m_pData[i] = ptrs->m_pData[i % 2] = (void*)(i + 5);
         CArchive* x = Module1.New<CArchive>();
         Module1.SerializeIntArray((CIntArray*)ints, x);
-        Module1.cnj((WndArray*)ptrs, x);
+        Module1.SerializeWndArray((WndArray*)ptrs, x);
         x->m_nMode = 1;
         Module1.SerializeIntArray((CIntArray*)back, x);
-        Module1.cnj((WndArray*)back2, x);
+        Module1.SerializeWndArray((WndArray*)back2, x);
         Assert.Equal((2 + 12 + 2 + 8, "567", "76"), (x->m_nLen, Elements(back), Elements(back2)));
         ThrowsEndOfFile(() => Module1.SerializeIntArray((CIntArray*)back, x));
     }
@@ -71,11 +71,11 @@ public unsafe class DataTests
         Section* a = NewSection("k1", "k2", "k3"), b = NewSection("x");
         en kl = default;
         string K(en.CNode* n) => Text(((Key*)n->data)->m_strKey);
-        Module1.ctv(a, &kl);
+        Module1.IniSectionGetKeys(a, &kl);
         Assert.Equal(("k1", "k2", "k3", 3), (K(kl.m_pNodeHead), K(kl.m_pNodeHead->pNext), K(kl.m_pNodeTail), kl.m_nCount));
-        Module1.ctv(b, &kl);
+        Module1.IniSectionGetKeys(b, &kl);
         Assert.True(kl.m_nCount == 1 && kl.m_pNodeHead->data == b->m_keys.m_pNodeHead->data);
-        Module1.ctr(a);
+        Module1.IniSectionDestruct(a);
         Empty(&a->m_keys);
         Assert.True(a->m_strName.m_pszData == null);
         CFile* f = (CFile*)Module1.@new(72);
@@ -83,7 +83,7 @@ public unsafe class DataTests
         f->m_strFileName = NewString("x.ini");
         AddTail((byte*)f + 44, b);
         AddTail((byte*)f + 44, NewSection("y", "z"));
-        Module1.ctf((CIniFile*)f);
+        Module1.IniFileDestruct((CIniFile*)f);
         Empty((byte*)f + 44);
         Assert.True(f->m_hFile == (void*)-1 && f->m_strFileName.m_pszData == null);
     }
@@ -121,11 +121,11 @@ public unsafe class DataTests
     {
         OleDate a = Date(-1.25), b = Date(-1.75), c = Date(0.5), far = Date(3e6), past = Date(-700000.5);
         OleSpan s, ok = new OleSpan { m_span = -3615897 }, bad = new OleSpan { m_span = 3615897.5 };
-        Module1.dxe(&b, &s, &a);
+        Module1.DateTimeSubtract(&b, &s, &a);
         Assert.Equal(0.5, s.m_span);
-        Module1.dxe(&a, &s, &c);
+        Module1.DateTimeSubtract(&a, &s, &c);
         Assert.Equal((-1.25, 0), (s.m_span, (int)s.m_status));
-        Module1.dxe(&far, &s, &past);
+        Module1.DateTimeSubtract(&far, &s, &past);
         Assert.Equal((3699999.5, 1), (s.m_span, (int)s.m_status));
         Assert.Equal((-0.75, -0.000001), (Module1.DoubleFromDate(-1.25), Module1.DoubleFromDate(-0.000001)));
         Assert.True(Module1.DateTimeLessThan(&a, &b) && !Module1.DateTimeLessThan(&b, &a) && Module1.DateTimeLessThan(&a, &c));
@@ -141,34 +141,34 @@ public unsafe class DataTests
     {
         _bstr_t a, c, n;
         sbyte* ab = stackalloc sbyte[] { 97, 98, 0 };
-        Module1.cqi(&a, ab);
-        fixed (char* p = "cd") Module1.cqi(&c, p);
-        Module1.cqi(&n, (char*)null);
+        Module1.BstrConstruct(&a, ab);
+        fixed (char* p = "cd") Module1.BstrConstruct(&c, p);
+        Module1.BstrConstruct(&n, (char*)null);
         Assert.True(BstrText(a) == "ab" && BstrText(c) == "cd" && a.m_Data->m_RefCount == 1 && a.m_Data->m_str == null && BstrText(n) == null);
-        Module1.cqk(&a, &c);
-        Module1.cqk(&a, &a);
+        Module1.BstrAppend(&a, &c);
+        Module1.BstrAppend(&a, &a);
         Assert.Equal(("abcdabcd", "cd", 1), (BstrText(a), BstrText(c), a.m_Data->m_RefCount));
         _bstr_t d = c;
         c.m_Data->m_RefCount++;
-        Module1.cqn(&c);
+        Module1.BstrFree(&c);
         Assert.True(c.m_Data == null && d.m_Data->m_RefCount == 1 && BstrText(d) == "cd");
         _bstr_t.Data_t* dd = d.m_Data;
         dd->m_str = (sbyte*)Module1.@new(4);
-        Module1.cql(dd);
-        Module1.cql(dd);
+        Module1.BstrDataFree(dd);
+        Module1.BstrDataFree(dd);
         Assert.True(dd->m_wstr == null && dd->m_str == null);
-        Module1.cqn(&d);
-        Module1.cqn(&d);
+        Module1.BstrFree(&d);
+        Module1.BstrFree(&d);
         Assert.True(d.m_Data == null);
         COleVariant v;
         _variant_t w;
-        fixed (char* p = "hi") Module1.csd(&v, p);
+        fixed (char* p = "hi") Module1.OleVariantConstruct(&v, p);
         tagVARIANT* tv = (tagVARIANT*)&v, tw = (tagVARIANT*)&w;
         Assert.Equal((8, "hi", 4), ((int)tv->vt, new string(tv->bstrVal), ((int*)tv->bstrVal)[-1]));
-        Module1.cse(&w, tv);
-        Module1.csc(&v);
+        Module1.VariantConstruct(&w, tv);
+        Module1.OleVariantDestruct(&v);
         Assert.True(tv->vt == 0 && tw->vt == 8 && new string(tw->bstrVal) == "hi");
-        Module1.csg(&w);
+        Module1.VariantDestruct(&w);
         Assert.Equal(0, tw->vt);
     }
     [Fact]
@@ -180,7 +180,7 @@ public unsafe class DataTests
                 int* p = stackalloc int[n];
                 CStringW* s = (CStringW*)Module1.@new((uint)n * 4);
                 for (int i = 0; i < n; i++) { p[i] = i; s[i] = NewString(i + ""); }
-                Assert.True(Module1.dku(p, p + m, p + n) == p + n - m && Module1.djr(s, s + m, s + n) == s + n - m);
+                Assert.True(Module1.IntVectorRotate(p, p + m, p + n) == p + n - m && Module1.StringVectorRotate(s, s + m, s + n) == s + n - m);
                 string want = string.Concat(Enumerable.Range(m, n - m).Concat(Enumerable.Range(0, m)));
                 Assert.Equal((want, want), (Join(n, i => p[i]), Join(n, i => Text(s[i]))));
             }
@@ -190,12 +190,12 @@ public unsafe class DataTests
     {
         std.ko* v = Module1.New<std.ko>();
         std.hb* h = Module1.New<std.hb>();
-        for (int i = 1; i <= 2; i++) { int x = i; CStringW s = NewString("s" + i); Module1.dmm(v, &x); Module1.dof(h, &s); }
+        for (int i = 1; i <= 2; i++) { int x = i; CStringW s = NewString("s" + i); Module1.IntVectorPushBack(v, &x); Module1.StringVectorPushBack(h, &s); }
         for (int i = 0; i < 2; i++)
         {
             Assert.True(v->_Mylast == v->_Myend && h->_Mylast == h->_Myend);
-            Module1.dmm(v, v->_Myfirst + i);
-            Module1.dof(h, h->_Myfirst + i);
+            Module1.IntVectorPushBack(v, v->_Myfirst + i);
+            Module1.StringVectorPushBack(h, h->_Myfirst + i);
         }
         Assert.Equal(("1212", "s1s2s1s2"), (Join((int)(v->_Mylast - v->_Myfirst), i => v->_Myfirst[i]), Join((int)(h->_Mylast - h->_Myfirst), i => Text(h->_Myfirst[i]))));
         Assert.True(h->_Myfirst[0].m_pszData != h->_Myfirst[2].m_pszData);
@@ -244,24 +244,24 @@ public unsafe class DataTests
     {
         std.fn t;
         std.fm r;
-        std.fs* fh = Module1.cvg(&t, null, null)->_Myhead;
+        std.fs* fh = Module1.StringSetConstruct(&t, null, null)->_Myhead;
         foreach (char v in "dbface") { CStringW s = NewString(v + ""); Module1.TreeInsert(&t, &r, &s); }
-        Module1.cvp(&t, fh->_Parent);
-        Module1.cvp(&t, fh);
+        Module1.StringSetErase(&t, fh->_Parent);
+        Module1.StringSetErase(&t, fh);
         Assert.True(fh->_Isnil == 1 && fh->_Left != fh && t._Mysize == 6);
         std.lj l;
-        std.lq* h = Module1.dtf(&l, null, null)->_Myhead;
-        std.lq* N(std.lq* a, std.lq* b) { std.lq* q = Module1.dtz(1, null); q->_Left = a != null ? a : h; q->_Right = b != null ? b : h; q->_Myval.first = NewString("v"); return q; }
+        std.lq* h = Module1.StringIntMapConstruct(&l, null, null)->_Myhead;
+        std.lq* N(std.lq* a, std.lq* b) { std.lq* q = Module1.StringIntMapAllocateNodes(1, null); q->_Left = a != null ? a : h; q->_Right = b != null ? b : h; q->_Myval.first = NewString("v"); return q; }
         h->_Parent = N(N(null, N(null, null)), N(N(null, null), null));
-        Module1.dto(&l, h->_Parent);
-        Module1.dto(&l, h);
+        Module1.StringIntMapEraseSubtree(&l, h->_Parent);
+        Module1.StringIntMapEraseSubtree(&l, h);
         Assert.True(h->_Isnil == 1 && h->_Left == h && h->_Right == h);
     }
     [Fact]
     public void NodeAllocationLimits()
     {
-        Assert.True(Module1.cvu(0, null) == null && Module1.dtz(0, null) == null && Module1.MapAllocateNodes(0, null) == null && Module1.MapAllocateNodes(2, null) != null);
-        Action[] big = { () => Module1.cvu(214748365, null), () => Module1.dtz(178956971, null), () => Module1.MapAllocateNodes(178956971, null) };
+        Assert.True(Module1.StringSetAllocateNodes(0, null) == null && Module1.StringIntMapAllocateNodes(0, null) == null && Module1.MapAllocateNodes(0, null) == null && Module1.MapAllocateNodes(2, null) != null);
+        Action[] big = { () => Module1.StringSetAllocateNodes(214748365, null), () => Module1.StringIntMapAllocateNodes(178956971, null), () => Module1.MapAllocateNodes(178956971, null) };
         Assert.All(big, f => Assert.Throws<OutOfMemoryException>(f));
     }
     [Fact]
@@ -269,11 +269,11 @@ public unsafe class DataTests
     {
         CStringArray* a = (CStringArray*)Module1.@new(20);
         CStringW x = NewString("x"), y = NewString("y");
-        Assert.Equal((0, 1), (Module1.cuj(a, &x), Module1.cuj(a, &y)));
+        Assert.Equal((0, 1), (Module1.StringArrayAdd(a, &x), Module1.StringArrayAdd(a, &y)));
         Assert.Equal(("x", "y"), (Text(*Module1.StringArrayElementAt(a, 0)), Text(*Module1.StringArrayElementAt(a, 1))));
         CObArray* w = NewArray(2);
-        Assert.True(Module1.cmr((WndArray*)w, 1) == (CWnd**)w->m_pData + 1);
-        foreach (int i in new[] { 2, -1 }) { ThrowsInvalidArg(() => Module1.StringArrayElementAt(a, i)); ThrowsInvalidArg(() => Module1.cmr((WndArray*)w, i)); }
+        Assert.True(Module1.WndArrayElementAt((WndArray*)w, 1) == (CWnd**)w->m_pData + 1);
+        foreach (int i in new[] { 2, -1 }) { ThrowsInvalidArg(() => Module1.StringArrayElementAt(a, i)); ThrowsInvalidArg(() => Module1.WndArrayElementAt((WndArray*)w, i)); }
     }
     [Fact]
     public void StringListWalkAndFree()
@@ -281,19 +281,19 @@ public unsafe class DataTests
         dv* l = Module1.New<dv>();
         foreach (char s in "abc") AddTail(l, NewString(s + "").m_pszData);
         string seen = "";
-        for (__POSITION* pos = Module1.crt(l); pos != null;) seen += Text(*Module1.cru(l, &pos));
-        Assert.Equal((3, "abc"), (Module1.crr(l), seen));
+        for (__POSITION* pos = Module1.StringListGetHeadPosition(l); pos != null;) seen += Text(*Module1.StringListGetNext(l, &pos));
+        Assert.Equal((3, "abc"), (Module1.StringListGetCount(l), seen));
         dv.CNode* tail = l->m_pNodeTail;
         l->m_pNodeTail = tail->pPrev;
         tail->pPrev->pNext = null;
-        Module1.cwr(l, tail);
-        Assert.True(Module1.crr(l) == 2 && l->m_pNodeFree == tail && tail->data.m_pszData == null);
-        Module1.crz(l);
+        Module1.StringListFreeNode(l, tail);
+        Assert.True(Module1.StringListGetCount(l) == 2 && l->m_pNodeFree == tail && tail->data.m_pszData == null);
+        Module1.StringListRemoveAll(l);
         Empty(l);
         AddTail(l, NewString("z").m_pszData);
         dv.CNode* one = l->m_pNodeHead;
         l->m_pNodeHead = l->m_pNodeTail = null;
-        Module1.cwr(l, one);
+        Module1.StringListFreeNode(l, one);
         Empty(l);
     }
     [Fact]
@@ -301,11 +301,11 @@ public unsafe class DataTests
     {
         CStringW a = NewString("abc"), b = NewString("abc"), c = NewString("abC"), e = default;
         CStringW* pa = &a;
-        Assert.Equal((1, 0), (Module1.dua(&a, &b), Module1.dua(&a, &c)));
-        ThrowsInvalidArg(() => Module1.dua(null, pa));
-        ThrowsInvalidArg(() => Module1.dua(pa, null));
+        Assert.Equal((1, 0), (Module1.CompareStringElements(&a, &b), Module1.CompareStringElements(&a, &c)));
+        ThrowsInvalidArg(() => Module1.CompareStringElements(null, pa));
+        ThrowsInvalidArg(() => Module1.CompareStringElements(pa, null));
         fixed (char* abc = "abc", empty = "")
-            Assert.True(Module1.cpd(&a, abc) && !Module1.cpd(&c, abc) && Module1.cpd(&e, empty) && Module1.cpd(&a, &b) && !Module1.cpd(&a, &c) && Module1.cpb(&c, abc) && !Module1.cpb(&a, abc));
+            Assert.True(Module1.StringEquals(&a, abc) && !Module1.StringEquals(&c, abc) && Module1.StringEquals(&e, empty) && Module1.StringEquals(&a, &b) && !Module1.StringEquals(&a, &c) && Module1.StringNotEquals(&c, abc) && !Module1.StringNotEquals(&a, abc));
     }
     [Fact]
     public void HwndListHeadAndRemoveAll()
@@ -322,11 +322,11 @@ public unsafe class DataTests
     public void RectInflateDeflateMeasure()
     {
         CRect r, d;
-        Module1.cne(&r, 10, 20, 110, 70);
-        Module1.cne(&d, 1, 2, 3, 4);
-        Module1.cmv(&r, (tagRECT*)&d);
-        Assert.Equal((9, 18, 113, 74, 104, 56), (r.left, r.top, r.right, r.bottom, Module1.cna(&r), Module1.cmz(&r)));
-        Module1.cnc(&r, (tagRECT*)&d);
+        Module1.RectConstruct(&r, 10, 20, 110, 70);
+        Module1.RectConstruct(&d, 1, 2, 3, 4);
+        Module1.RectInflateRect(&r, (tagRECT*)&d);
+        Assert.Equal((9, 18, 113, 74, 104, 56), (r.left, r.top, r.right, r.bottom, Module1.RectWidth(&r), Module1.RectHeight(&r)));
+        Module1.RectDeflateRect(&r, (tagRECT*)&d);
         Assert.Equal((10, 20, 110, 70), (r.left, r.top, r.right, r.bottom));
     }
     static Wnd NewWindow(void* o) => Module1.Windows[Module1.NewWnd(0, 1000, (CWnd*)o)];
@@ -337,12 +337,12 @@ public unsafe class DataTests
         NewWindow(c);
         fixed (char* b = "Beta", al = "alpha", ab = "Alphabet", alp = "ALP", z = "zz")
         {
-            Assert.Equal((0, 1, 2, 3, -1), (Module1.csj(c, b), Module1.csj(c, al), Module1.csj(c, ab), Module1.csf(c), Module1.cpc(c)));
-            Assert.Equal((1, 1), (Module1.csi(c, 1), Module1.cpc(c)));
-            Assert.Equal((1, 2, 1, -1), (Module1.djz(c, -1, alp), Module1.djz(c, 1, alp), Module1.djz(c, 2, alp), Module1.djz(c, -1, z)));
+            Assert.Equal((0, 1, 2, 3, -1), (Module1.ComboBoxAddString(c, b), Module1.ComboBoxAddString(c, al), Module1.ComboBoxAddString(c, ab), Module1.ComboBoxGetCount(c), Module1.ComboBoxGetCurSel(c)));
+            Assert.Equal((1, 1), (Module1.ComboBoxSetCurSel(c, 1), Module1.ComboBoxGetCurSel(c)));
+            Assert.Equal((1, 2, 1, -1), (Module1.ComboBoxFindString(c, -1, alp), Module1.ComboBoxFindString(c, 1, alp), Module1.ComboBoxFindString(c, 2, alp), Module1.ComboBoxFindString(c, -1, z)));
         }
-        Module1.dul(c);
-        Assert.Equal((0, -1), (Module1.csf(c), Module1.cpc(c)));
+        Module1.ComboBoxResetContent(c);
+        Assert.Equal((0, -1), (Module1.ComboBoxGetCount(c), Module1.ComboBoxGetCurSel(c)));
     }
     [Fact]
     public void ListCtrlHelpers()
@@ -356,7 +356,7 @@ public unsafe class DataTests
         __POSITION* pos = (__POSITION*)1;
         Assert.Equal((0, 3), (Module1.ListCtrlGetNextSelectedItem(l, &pos), (int)pos));
         Assert.Equal((2, 0), (Module1.ListCtrlGetNextSelectedItem(l, &pos), (int)pos));
-        Module1.doq(l);
+        Module1.ListCtrlDeleteAllItems(l);
         Assert.Empty(w.Items);
     }
     [Fact]
@@ -365,12 +365,12 @@ public unsafe class DataTests
         CWnd* b = Module1.New<CWnd>();
         Wnd w = NewWindow(b);
         CFont f = new CFont { m_hObject = (void*)0x77 };
-        Module1.cmw((CButton*)b, 2);
-        Module1.cmx(b, &f, 1);
+        Module1.ButtonSetCheck((CButton*)b, 2);
+        Module1.WndSetFont(b, &f, 1);
         Assert.True(w.Check == 2 && w.Font == (void*)0x77);
-        Module1.cmx(b, null, 0);
+        Module1.WndSetFont(b, null, 0);
         CGdiObject g1, g2;
-        Assert.Equal((1, 1), (Module1.dum((CBitmap*)&g1, 0x10130), Module1.dum((CBitmap*)&g2, 130)));
+        Assert.Equal((1, 1), (Module1.BitmapLoad((CBitmap*)&g1, 0x10130), Module1.BitmapLoad((CBitmap*)&g2, 130)));
         Assert.True(w.Font == null && g1.m_hObject != null && g1.m_hObject != g2.m_hObject);
     }
     [Fact]
@@ -384,7 +384,7 @@ public unsafe class DataTests
         Assert.True(s->m_hMenu == (HMENU__*)(Module1.Menus.Count - 1) && Module1.MenuGetSubMenu(m, 0) == s && Module1.MenuGetSubMenu(m, 1) == null);
         CWnd* wnd = Module1.New<CWnd>();
         NewWindow(wnd);
-        CMenu* sys = Module1.dor(wnd, 0);
-        Assert.True(sys != null && Module1.dor(wnd, 0) == sys && sys != m && Module1.dor(wnd, 1) == null);
+        CMenu* sys = Module1.WndGetSystemMenu(wnd, 0);
+        Assert.True(sys != null && Module1.WndGetSystemMenu(wnd, 0) == sys && sys != m && Module1.WndGetSystemMenu(wnd, 1) == null);
     }
 }
