@@ -12,7 +12,7 @@ internal unsafe partial class Module1
 
     static string WindowText(CWnd* w)
     {
-        aa text = default;
+        CStringW text = default;
         WndGetWindowText(w, &text);
         string s = Str(&text);
         StringDestroy(&text);
@@ -53,7 +53,7 @@ internal unsafe partial class Module1
     /// <summary>While the mouse is over the link its caption is drawn again in the hover colour, blue.</summary>
     internal static void CustomURLLinkButtonDrawHover(CCustomURLLinkButton* b, CDC* pDC)
     {
-        aa text = default;
+        CStringW text = default;
         WndGetWindowText((CWnd*)b, &text);
         DCSetTextColor(pDC, 0xFF0000u);
         DCTextOut(pDC, 0, 0, &text);
@@ -63,7 +63,7 @@ internal unsafe partial class Module1
     /// <summary>CIniSection destructor: each key's strings and the key, the key list, then the name.</summary>
     internal static void IniSectionDestruct(CIniFile.CIniSection* b)
     {
-        for (en.CNode* n = b->m_keys.m_pNodeHead; n != null; n = n->pNext)
+        for (CList_CIniKey.CNode* n = b->m_keys.m_pNodeHead; n != null; n = n->pNext)
         {
             CIniFile.CIniSection.CIniKey* key = (CIniFile.CIniSection.CIniKey*)n->data;
             StringDestroy(&key->m_strKey);
@@ -77,7 +77,7 @@ internal unsafe partial class Module1
     /// <summary>ST_AgentServerInfo destructor: the six strings around the int at 16.</summary>
     internal static void AgentServerInfoDestroy(CDistributedClassifier.ST_AgentServerInfo* info)
     {
-        foreach (int offset in new[] { 0, 4, 8, 12, 20, 24 }) StringDestroy((aa*)((byte*)info + offset));
+        foreach (int offset in new[] { 0, 4, 8, 12, 20, 24 }) StringDestroy((CStringW*)((byte*)info + offset));
     }
 
     /// <summary>Rebuilds the text at 1352 from the checked items, joined by ", ", when the flag at 1356 is 0.</summary>
@@ -86,7 +86,7 @@ internal unsafe partial class Module1
         if (*(int*)((byte*)comboBox + 1356) != 0) return;
         HWND__* h = *(HWND__**)((byte*)comboBox + 32);
         List<string> items = new List<string>();
-        aa item = default;
+        CStringW item = default;
         for (int i = 0, n = SendMessageW(h, 326u, 0u, 0); i < n; i++)
             if (SendMessageW(h, 336u, (uint)i, 0) != 0)
             {
@@ -94,12 +94,12 @@ internal unsafe partial class Module1
                 items.Add(Str(&item));
             }
         StringDestroy(&item);
-        SetStr((aa*)((byte*)comboBox + 1352), string.Join(", ", items));
+        SetStr((CStringW*)((byte*)comboBox + 1352), string.Join(", ", items));
         *(int*)((byte*)comboBox + 1356) = 1;
     }
 
     /// <summary>The daily page: days between updates (2028), 1 to 365.</summary>
-    internal static int DlgScheduleDailyValidate(CDlgScheduleDaily* page, aa* rstrValidationMsg)
+    internal static int DlgScheduleDailyValidate(CDlgScheduleDaily* page, CStringW* rstrValidationMsg)
     {
         if (IsWholeNumber(WindowText(WndGetDlgItem((CWnd*)page, 2028)), 1, 365)) return 1;
         SetStr(rstrValidationMsg, "Enter the days between updates as a whole number from 1 to 365.");
@@ -107,7 +107,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The weekly page: weeks between updates (2029), 1 to 52, and at least one day (2031 Sunday to 2037 Saturday).</summary>
-    internal static int DlgScheduleWeeklyValidate(CDlgScheduleWeekly* page, aa* rstrValidationMsg)
+    internal static int DlgScheduleWeeklyValidate(CDlgScheduleWeekly* page, CStringW* rstrValidationMsg)
     {
         if (!IsWholeNumber(WindowText(WndGetDlgItem((CWnd*)page, 2029)), 1, 52))
             SetStr(rstrValidationMsg, "Enter the weeks between updates as a whole number from 1 to 52.");
@@ -120,15 +120,15 @@ internal unsafe partial class Module1
 
     static string ScheduleTime(CDBUpdateInfo* info) => DateTime.FromOADate(info->m_dtTime.m_dt).ToString("HH:mm", CultureInfo.InvariantCulture);
 
-    internal static void DBUpdateInfoGetDailySummary(CDBUpdateInfo* info, aa* rstrScheduleSummary) =>
+    internal static void DBUpdateInfoGetDailySummary(CDBUpdateInfo* info, CStringW* rstrScheduleSummary) =>
         SetStr(rstrScheduleSummary, $"Every {info->m_nEvery} day(s) at {ScheduleTime(info)}");
 
     /// <summary>m_nDays holds the days as bits, Sunday first.</summary>
-    internal static void DBUpdateInfoGetWeeklySummary(CDBUpdateInfo* info, aa* rstrScheduleSummary) =>
+    internal static void DBUpdateInfoGetWeeklySummary(CDBUpdateInfo* info, CStringW* rstrScheduleSummary) =>
         SetStr(rstrScheduleSummary, $"Every {info->m_nEvery} week(s) on {string.Join(", ", Enumerable.Range(0, 7).Where(d => (info->m_nDays >> d & 1) != 0).Select(d => weekDays[d]))} at {ScheduleTime(info)}");
 
     /// <summary>m_nDays holds the day of the month.</summary>
-    internal static void DBUpdateInfoGetMonthlySummary(CDBUpdateInfo* info, aa* rstrScheduleSummary) =>
+    internal static void DBUpdateInfoGetMonthlySummary(CDBUpdateInfo* info, CStringW* rstrScheduleSummary) =>
         SetStr(rstrScheduleSummary, $"Day {info->m_nDays} of every {(info->m_nEvery > 1 ? info->m_nEvery + " months" : "month")} at {ScheduleTime(info)}");
 
     /// <summary>Next on the source page checks the chosen source on a worker thread (NextWizardThread).</summary>

@@ -28,7 +28,7 @@ unsafe struct CFileMaskPage
     public void** vptr; fixed byte _wnd[28]; public HWND__* m_hWnd; fixed byte _page[448];
     public CWnd m_ckDateCreatedBefore, m_ckDateCreatedAfter, m_ckDateCreatedIncluded, m_ckMaxFileSizeKB, m_ckFileNameNot, m_ckFileNameContains,
         m_ckFileNameEquals, m_ckOpenDLGUpFile, m_ckFileNameContainsAndDelete, m_ckFileNameAfterCreationAndDelete, m_ckFileNameBeforeCreationAndDelete;
-    public aa m_strMaxFileSizeKB;
+    public CStringW m_strMaxFileSizeKB;
 }
 
 [StructLayout(LayoutKind.Sequential, Pack = 4)]
@@ -72,13 +72,13 @@ unsafe struct CRegistryHandling { public char* sForLog, twoslashes, sReg; }
 [StructLayout(LayoutKind.Sequential, Size = 72)]
 struct CIniFile
 {
-    public unsafe struct CIniSection { public void* vptr; public aa m_strName; public en m_keys; public struct CIniKey { public aa m_strKey, m_strValue; } }
+    public unsafe struct CIniSection { public void* vptr; public CStringW m_strName; public CList_CIniKey m_keys; public struct CIniKey { public CStringW m_strKey, m_strValue; } }
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 36)]
 struct CDBUpdateInfo { [FieldOffset(12)] public int m_nScheduleType; [FieldOffset(16)] public ATL.COleDateTime m_dtTime; [FieldOffset(28)] public int m_nEvery; [FieldOffset(32)] public int m_nDays; }
-struct CServerDetailsIn { public aa m_strServerName, m_strUserName, m_strPwd; }
-struct CAuditFolderInfo { public aa m_strFolder; }
+struct CServerDetailsIn { public CStringW m_strServerName, m_strUserName, m_strPwd; }
+struct CAuditFolderInfo { public CStringW m_strFolder; }
 [StructLayout(LayoutKind.Sequential, Size = 20)] struct CFileDatasetInfo { }
 [StructLayout(LayoutKind.Sequential, Size = 20)] struct CIntArray { }
 [StructLayout(LayoutKind.Sequential, Size = 28)] struct CHwndList { }

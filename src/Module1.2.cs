@@ -217,22 +217,22 @@ internal unsafe partial class Module1
 		StringDestroy((ATL.CStringW*)info);
 	}
 
-	internal unsafe static std.gp* StringListConstruct(std.gp* list)
+	internal unsafe static std.list_StringListItem* StringListConstruct(std.list_StringListItem* list)
 	{
 		*(int*)list = 0;
 		*(int*)((nint)list + 4) = 0;
-		*(int*)list = (int)StringListBuyHeadNode((std.gs*)list, null, null);
+		*(int*)list = (int)StringListBuyHeadNode((std._List_alloc_StringListItem*)list, null, null);
 		return list;
 	}
 
-	internal unsafe static void StringListNodeHolderDestroy(std.gq* holder)
+	internal unsafe static void StringListNodeHolderDestroy(std._List_buy_StringListItem* holder)
 	{
 		delete(*(void**)holder);
 	}
 
-	internal unsafe static std.gv* StringListIteratorConstruct(std.gv* iterator, std.gt* _Pnode, std.gu* _Plist)
+	internal unsafe static std._List_const_iterator_StringListItem* StringListIteratorConstruct(std._List_const_iterator_StringListItem* iterator, std._List_node_StringListItem* _Pnode, std._List_val_StringListItem* _Plist)
 	{
-		*(std.gt**)iterator = _Pnode;
+		*(std._List_node_StringListItem**)iterator = _Pnode;
 		return iterator;
 	}
 
@@ -256,26 +256,26 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal unsafe static void StringVectorDestroy(std.hb* vector)
+	internal unsafe static void StringVectorDestroy(std.vector_CStringW* vector)
 	{
 		StringVectorTidy(vector);
 	}
 
-	internal unsafe static void StringNodeListNodeHolderDestroy(std.hc* holder)
+	internal unsafe static void StringNodeListNodeHolderDestroy(std._List_buy_CStringW* holder)
 	{
 		delete(*(void**)holder);
 	}
 
-	internal unsafe static std.hc* StringNodeListConstruct(std.hc* list, std.fr* _Al)
+	internal unsafe static std._List_buy_CStringW* StringNodeListConstruct(std._List_buy_CStringW* list, std.allocator_CStringW* _Al)
 	{
 		*(int*)list = 0;
 		*(int*)((nint)list + 4) = 0;
-		*(int*)list = (int)StringNodeListBuyHeadNode((std.he*)list, null, null);
+		*(int*)list = (int)StringNodeListBuyHeadNode((std._List_alloc_CStringW*)list, null, null);
 		return list;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringNodeListIteratorEquals(std.ha* left, std.ha* _Right)
+	internal unsafe static bool StringNodeListIteratorEquals(std._List_unchecked_const_iterator_CStringW* left, std._List_unchecked_const_iterator_CStringW* _Right)
 	{
 		if (*(int*)left == *(int*)_Right)
 		{
@@ -288,7 +288,7 @@ internal unsafe partial class Module1
 	/// Every element is destroyed before the block is freed. The three pointers are then nulled, so
 	/// a second call does nothing.
 	/// </summary>
-	internal unsafe static void StringVectorTidy(std.hb* vector)
+	internal unsafe static void StringVectorTidy(std.vector_CStringW* vector)
 	{
 		if (*(int*)vector != 0)
 		{
@@ -301,12 +301,12 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal unsafe static void StringNodeListFreeNode(std.he* list, std.hd* _Pnode)
+	internal unsafe static void StringNodeListFreeNode(std._List_alloc_CStringW* list, std._List_node_CStringW* _Pnode)
 	{
 		delete(_Pnode);
 	}
 
-	internal unsafe static void StringVectorDestroyRange(std.hb* vector, ATL.CStringW* _First, ATL.CStringW* _Last)
+	internal unsafe static void StringVectorDestroyRange(std.vector_CStringW* vector, ATL.CStringW* _First, ATL.CStringW* _Last)
 	{
 		ATL.CStringW* current = _First;
 		if (current != _Last)
@@ -321,9 +321,9 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal unsafe static std.hh* StringNodeListIteratorConstruct(std.hh* iterator, std.hd* _Pnode, std.hf* _Plist)
+	internal unsafe static std._List_const_iterator_CStringW* StringNodeListIteratorConstruct(std._List_const_iterator_CStringW* iterator, std._List_node_CStringW* _Pnode, std._List_val_CStringW* _Plist)
 	{
-		*(std.hd**)iterator = _Pnode;
+		*(std._List_node_CStringW**)iterator = _Pnode;
 		return iterator;
 	}
 
@@ -373,14 +373,14 @@ internal unsafe partial class Module1
 		return info;
 	}
 
-	internal unsafe static std.ho* TreeIteratorCopy(std.hl* source, std.ho* result)
+	internal unsafe static std._Tree_unchecked_iterator_TreeItem* TreeIteratorCopy(std._Tree_iterator_TreeItem* source, std._Tree_unchecked_iterator_TreeItem* result)
 	{
 		*(int*)result = *(int*)source;
 		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool TreeIteratorEquals(std.go* left, std.go* _Right)
+	internal unsafe static bool TreeIteratorEquals(std._Tree_unchecked_const_iterator_TreeItem* left, std._Tree_unchecked_const_iterator_TreeItem* _Right)
 	{
 		if (*(int*)left == *(int*)_Right)
 		{
@@ -389,13 +389,13 @@ internal unsafe partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.hk* TreeIteratorConstruct(std.hk* iterator, std.hq* _Pnode, std.hp* _Plist)
+	internal unsafe static std._Tree_const_iterator_TreeItem* TreeIteratorConstruct(std._Tree_const_iterator_TreeItem* iterator, std._Tree_node_TreeItem* _Pnode, std._Tree_val_TreeItem* _Plist)
 	{
-		*(std.hq**)iterator = _Pnode;
+		*(std._Tree_node_TreeItem**)iterator = _Pnode;
 		return iterator;
 	}
 
-	internal unsafe static void TreeNodeHolderDestroy(std.ht* holder)
+	internal unsafe static void TreeNodeHolderDestroy(std._Tree_comp_TreeItem* holder)
 	{
 		delete(*(void**)holder);
 	}
@@ -470,21 +470,21 @@ internal unsafe partial class Module1
 		return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
 	}
 
-	internal unsafe static void MapNodeHolderDestroy(std.ia* holder)
+	internal unsafe static void MapNodeHolderDestroy(std._Tree_comp_CStringW_MapValue* holder)
 	{
 		delete(*(void**)holder);
 	}
 
-	internal unsafe static std.hz* MapConstruct(std.hz* map, std.fq* _Parg, std.ic* _Al)
+	internal unsafe static std._Tree_CStringW_MapValue* MapConstruct(std._Tree_CStringW_MapValue* map, std.less_CStringW* _Parg, std.allocator_pair_const_CStringW_MapValue* _Al)
 	{
 		*(int*)map = 0;
 		*(int*)((nint)map + 4) = 0;
-		*(int*)map = (int)MapBuyHeadNode((std.ie*)map);
+		*(int*)map = (int)MapBuyHeadNode((std._Tree_alloc_CStringW_MapValue*)map);
 		return map;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool MapIteratorEquals(std.hx* left, std.hx* _Right)
+	internal unsafe static bool MapIteratorEquals(std._Tree_unchecked_const_iterator_CStringW_MapValue* left, std._Tree_unchecked_const_iterator_CStringW_MapValue* _Right)
 	{
 		if (*(int*)left == *(int*)_Right)
 		{
@@ -493,13 +493,13 @@ internal unsafe partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.ik* MapIteratorConstruct(std.ik* iterator, std.ih* _Pnode, std.ii* _Plist)
+	internal unsafe static std._Tree_const_iterator_CStringW_MapValue* MapIteratorConstruct(std._Tree_const_iterator_CStringW_MapValue* iterator, std._Tree_node_CStringW_MapValue* _Pnode, std._Tree_val_CStringW_MapValue* _Plist)
 	{
-		*(std.ih**)iterator = _Pnode;
+		*(std._Tree_node_CStringW_MapValue**)iterator = _Pnode;
 		return iterator;
 	}
 
-	internal unsafe static std.ih* MapAllocateNodes(uint _Count, std.ih* hint)
+	internal unsafe static std._Tree_node_CStringW_MapValue* MapAllocateNodes(uint _Count, std._Tree_node_CStringW_MapValue* hint)
 	{
 		void* memory = null;
 		if (_Count != 0u)
@@ -518,7 +518,7 @@ internal unsafe partial class Module1
 				return null;
 			}
 		}
-		return (std.ih*)memory;
+		return (std._Tree_node_CStringW_MapValue*)memory;
 	}
 
 	internal unsafe static ATL.CStringW* StringArrayElementAt(CStringArray* array, int nIndex)
@@ -882,11 +882,11 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal unsafe static std.jq* LinkedListConstruct(std.jq* list)
+	internal unsafe static std.list_int* LinkedListConstruct(std.list_int* list)
 	{
 		*(int*)list = 0;
 		*(int*)((nint)list + 4) = 0;
-		*(int*)list = (int)LinkedListBuyHeadNode((std.jw*)list, null, null);
+		*(int*)list = (int)LinkedListBuyHeadNode((std._List_alloc_int*)list, null, null);
 		return list;
 	}
 
@@ -894,32 +894,32 @@ internal unsafe partial class Module1
 	/// This swaps next and prev in every node, including the head sentinel, which reverses the
 	/// circular list in place. An empty list only swaps the sentinel's own links.
 	/// </summary>
-	internal unsafe static void LinkedListReverse(std.jq* list)
+	internal unsafe static void LinkedListReverse(std.list_int* list)
 	{
-		std.jx* head = *(std.jx**)list;
-		std.jx* node = *(std.jx**)head;
-		*(std.jx**)head = *(std.jx**)((nint)head + 4);
-		*(std.jx**)((nint)head + 4) = node;
+		std._List_node_int* head = *(std._List_node_int**)list;
+		std._List_node_int* node = *(std._List_node_int**)head;
+		*(std._List_node_int**)head = *(std._List_node_int**)((nint)head + 4);
+		*(std._List_node_int**)((nint)head + 4) = node;
 		if (node != head)
 		{
 			do
 			{
-				std.jx* current = node;
-				node = *(std.jx**)node;
-				*(std.jx**)current = *(std.jx**)((nint)current + 4);
-				*(std.jx**)((nint)current + 4) = node;
+				std._List_node_int* current = node;
+				node = *(std._List_node_int**)node;
+				*(std._List_node_int**)current = *(std._List_node_int**)((nint)current + 4);
+				*(std._List_node_int**)((nint)current + 4) = node;
 			}
 			while (node != head);
 		}
 	}
 
-	internal unsafe static void LinkedListNodeHolderDestroy(std.js* holder)
+	internal unsafe static void LinkedListNodeHolderDestroy(std._List_buy_int* holder)
 	{
 		delete(*(void**)holder);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool LinkedListIteratorEquals(std.jp* left, std.jp* _Right)
+	internal unsafe static bool LinkedListIteratorEquals(std._List_unchecked_const_iterator_int* left, std._List_unchecked_const_iterator_int* _Right)
 	{
 		if (*(int*)left == *(int*)_Right)
 		{
@@ -928,7 +928,7 @@ internal unsafe partial class Module1
 		return false;
 	}
 
-	internal unsafe static std.jw* LinkedListDataConstruct(std.jw* data, std.jv* allocator)
+	internal unsafe static std._List_alloc_int* LinkedListDataConstruct(std._List_alloc_int* data, std.allocator_int* allocator)
 	{
 		*(int*)data = 0;
 		*(int*)((nint)data + 4) = 0;
@@ -936,14 +936,14 @@ internal unsafe partial class Module1
 		return data;
 	}
 
-	internal unsafe static void LinkedListFreeNode(std.jw* data, std.jx* _Pnode)
+	internal unsafe static void LinkedListFreeNode(std._List_alloc_int* data, std._List_node_int* _Pnode)
 	{
 		delete(_Pnode);
 	}
 
-	internal unsafe static std.jy* LinkedListIteratorConstruct(std.jy* iterator, std.ju* _Pnode, std.jt* _Plist)
+	internal unsafe static std._List_const_iterator_LinkedListItem* LinkedListIteratorConstruct(std._List_const_iterator_LinkedListItem* iterator, std._List_node_LinkedListItem* _Pnode, std._List_val_LinkedListItem* _Plist)
 	{
-		*(std.ju**)iterator = _Pnode;
+		*(std._List_node_LinkedListItem**)iterator = _Pnode;
 		return iterator;
 	}
 
@@ -951,21 +951,21 @@ internal unsafe partial class Module1
 	/// Only the head pointer and size are exchanged. Nodes stay where they are, so iterators keep
 	/// pointing at the same elements, now in the other list.
 	/// </summary>
-	internal unsafe static void LinkedListSwap(std.jq* list, std.jq* _Right)
+	internal unsafe static void LinkedListSwap(std.list_int* list, std.list_int* _Right)
 	{
 		if (list != _Right)
 		{
 			ContainerSwap((std._Container_base0*)list, (std._Container_base0*)_Right);
-			std.jx* head = *(std.jx**)list;
-			*(std.jx**)list = *(std.jx**)_Right;
-			*(std.jx**)_Right = head;
+			std._List_node_int* head = *(std._List_node_int**)list;
+			*(std._List_node_int**)list = *(std._List_node_int**)_Right;
+			*(std._List_node_int**)_Right = head;
 			uint size = (uint)(*(int*)((nint)list + 4));
 			*(int*)((nint)list + 4) = *(int*)((nint)_Right + 4);
 			*(int*)((nint)_Right + 4) = (int)size;
 		}
 	}
 
-	internal unsafe static void LinkedListSplice(std.jq* list, std.jm _Where, std.jq* _Right, std.jm _First, std.jm _Last, uint _Count)
+	internal unsafe static void LinkedListSplice(std.list_int* list, std._List_const_iterator_int _Where, std.list_int* _Right, std._List_const_iterator_int _First, std._List_const_iterator_int _Last, uint _Count)
 	{
 		LinkedListSpliceRange(list, _Where, _Right, _First, _Last, _Count);
 	}
@@ -1109,7 +1109,7 @@ internal unsafe partial class Module1
 	{
 	}
 
-	internal unsafe static std.fm* TreeInsert(std.fn* tree, std.fm* result, ATL.CStringW* _Val)
+	internal unsafe static std._Pairib_CStringW* TreeInsert(std._Tree_CStringW* tree, std._Pairib_CStringW* result, ATL.CStringW* _Val)
 	{
 		// The nil tag means no insertion hint; the position is found from the root.
 		TreeInsertNoHint(tree, result, false, _Val, treeNilTag);

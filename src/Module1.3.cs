@@ -7,7 +7,7 @@ internal unsafe partial class Module1
     /// Rotates [_First, _Last) so the element at _Mid comes first. The address arithmetic assumes
     /// 4-byte elements. An empty left or right part needs no move, so StringVectorRotateByCycles is skipped.
     /// </summary>
-    internal static aa* StringVectorRotate(aa* _First, aa* _Mid, aa* _Last)
+    internal static CStringW* StringVectorRotate(CStringW* _First, CStringW* _Mid, CStringW* _Last)
     {
         if (_First != _Mid && _Mid != _Last)
         {
@@ -16,16 +16,16 @@ internal unsafe partial class Module1
 
         // This is where the old first element ends up, at _First + (_Last - _Mid). For example,
         // with 6 elements and _Mid at index 4, the result is _First + 2.
-        return (aa*)(((nint)_Last - (nint)_Mid >> 2) * 4 + (nint)_First);
+        return (CStringW*)(((nint)_Last - (nint)_Mid >> 2) * 4 + (nint)_First);
     }
 
-    internal static aa* StringVectorUninitializedMove(aa* _First, aa* _Last, aa* _Dest, hg* _Al)
+    internal static CStringW* StringVectorUninitializedMove(CStringW* _First, CStringW* _Last, CStringW* _Dest, _Wrap_alloc_CStringW* _Al)
     {
         _Nonscalar_ptr_iterator_tag _Unwrapped = default;
         return StringUninitMove(_First, _Last, _Dest, _Al, null, _Unwrapped);
     }
 
-    internal static aa* StringVectorUninitializedCopy(aa* _First, aa* _Last, aa* _Dest, hg* _Al)
+    internal static CStringW* StringVectorUninitializedCopy(CStringW* _First, CStringW* _Last, CStringW* _Dest, _Wrap_alloc_CStringW* _Al)
     {
         _Nonscalar_ptr_iterator_tag _Unwrapped = default;
         return StringUninitCopy(_First, _Last, _Dest, _Al, _Unwrapped);
@@ -35,12 +35,12 @@ internal unsafe partial class Module1
     /// Rotates in place by following cycles. The number of cycles is gcd(total, left), and each
     /// cycle moves every element once through StringSwap.
     /// </summary>
-    internal static void StringVectorRotateByCycles(aa* _First, aa* _Mid, aa* _Last, int* _Unnamed_3, aa* _Unnamed_4)
+    internal static void StringVectorRotateByCycles(CStringW* _First, CStringW* _Mid, CStringW* _Last, int* _Unnamed_3, CStringW* _Unnamed_4)
     {
         int _Count;
-        aa* _Next;
-        aa* _Ptr;
-        aa* _Res;
+        CStringW* _Next;
+        CStringW* _Ptr;
+        CStringW* _Res;
         int _Left_div_counter = (int)((nint)_Mid - (nint)_First >> 2);
         int _Right_div_counter = (int)((nint)_Last - (nint)_First >> 2);
         int _Temp;
@@ -68,16 +68,16 @@ internal unsafe partial class Module1
         {
             // The cycles start at indices gcd, gcd-1, ..., 1. These hit each residue modulo gcd
             // once, so every element lies on exactly one cycle.
-            _Res = (aa*)(_Count * 4 + (nint)_First);
+            _Res = (CStringW*)(_Count * 4 + (nint)_First);
             do
             {
                 _Ptr = _Res;
-                _Next = (aa*)(_Left_div_counter * 4 + (nint)_Res);
+                _Next = (CStringW*)(_Left_div_counter * 4 + (nint)_Res);
                 // The gcd is at most total - left, so _Res + left never passes _Last. Landing
                 // exactly on _Last wraps to _First.
-                aa* _Start = _Next != _Last ? _Next : _First;
+                CStringW* _Start = _Next != _Last ? _Next : _First;
                 _Next = _Start;
-                aa* _Hop;
+                CStringW* _Hop;
                 do
                 {
                     StringSwap(_Ptr, _Next);
@@ -88,17 +88,17 @@ internal unsafe partial class Module1
                     // 3, _Diff is 3 and the hop goes to index 1.
                     if (_Left_div_counter < _Diff)
                     {
-                        _Hop = (aa*)((nint)_Next + _Left_div_counter * 4);
+                        _Hop = (CStringW*)((nint)_Next + _Left_div_counter * 4);
                     }
                     else
                     {
-                        _Hop = (aa*)((_Left_div_counter - _Diff) * 4 + (nint)_First);
+                        _Hop = (CStringW*)((_Left_div_counter - _Diff) * 4 + (nint)_First);
                     }
                     _Next = _Hop;
                 } while (_Hop != _Res);
 
                 _Count -= 1;
-                _Res = (aa*)((nint)_Res - 4);
+                _Res = (CStringW*)((nint)_Res - 4);
             } while (_Count > 0);
         }
     }
@@ -143,7 +143,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static void IntVectorDestroy(ko* _This)
+    internal static void IntVectorDestroy(vector_int* _This)
     {
         IntVectorTidy(_This);
     }
@@ -152,7 +152,7 @@ internal unsafe partial class Module1
     /// The three pointers are cleared after the buffer is freed. A second call then finds _Myfirst
     /// null and does nothing.
     /// </summary>
-    internal static void IntVectorTidy(ko* _This)
+    internal static void IntVectorTidy(vector_int* _This)
     {
         if (_This->_Myfirst != null)
         {
@@ -178,13 +178,13 @@ internal unsafe partial class Module1
     /// memmove, not memcpy, so overlapping source and destination ranges are allowed. The result is
     /// one past the last element written. For example, 3 ints copy 12 bytes and return _Dest + 3.
     /// </summary>
-    internal static int* IntVectorUninitializedMove(int* _First, int* _Last, int* _Dest, kp* _Al)
+    internal static int* IntVectorUninitializedMove(int* _First, int* _Last, int* _Dest, _Wrap_alloc_int* _Al)
     {
         uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
         return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
     }
 
-    internal static int* IntVectorUninitializedCopy(int* _First, int* _Last, int* _Dest, kp* _Al)
+    internal static int* IntVectorUninitializedCopy(int* _First, int* _Last, int* _Dest, _Wrap_alloc_int* _Al)
     {
         uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
         return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
@@ -253,13 +253,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int* IntVectorUninitializedMoveScalar(int* _First, int* _Last, int* _Dest, kp* _Unnamed_3, int* _Unnamed_4, _Scalar_ptr_iterator_tag _Unnamed_5)
+    internal static int* IntVectorUninitializedMoveScalar(int* _First, int* _Last, int* _Dest, _Wrap_alloc_int* _Unnamed_3, int* _Unnamed_4, _Scalar_ptr_iterator_tag _Unnamed_5)
     {
         uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
         return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
     }
 
-    internal static int* IntVectorUninitializedCopyScalar(int* _First, int* _Last, int* _Dest, kp* _Unnamed_3, _Scalar_ptr_iterator_tag _Unnamed_4)
+    internal static int* IntVectorUninitializedCopyScalar(int* _First, int* _Last, int* _Dest, _Wrap_alloc_int* _Unnamed_3, _Scalar_ptr_iterator_tag _Unnamed_4)
     {
         uint _Count = (uint)((int)((nint)_Last - (nint)_First >> 2) * 4);
         return (int*)((sbyte*)memmove(_Dest, _First, _Count) + (int)_Count);
@@ -290,7 +290,7 @@ internal unsafe partial class Module1
         DDX_Control(pDX, 2055, (CWnd*)&_This->m_ckDateCreatedAfter);
         DDX_Control(pDX, 2053, (CWnd*)&_This->m_ckDateCreatedIncluded);
         DDX_Control(pDX, 2040, (CWnd*)&_This->m_ckMaxFileSizeKB);
-        aa* maxFileSizeKB = (aa*)&_This->m_strMaxFileSizeKB;
+        CStringW* maxFileSizeKB = (CStringW*)&_This->m_strMaxFileSizeKB;
         DDX_Text(pDX, 2040, maxFileSizeKB);
         DDV_MaxChars(pDX, maxFileSizeKB, 9);
         DDX_Control(pDX, 2066, (CWnd*)&_This->m_ckFileNameNot);
@@ -370,7 +370,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Appends *_Val. _Val may point into this same vector, so it is handled separately below.
     /// </summary>
-    internal static void IntVectorPushBack(ko* _This, int* _Val)
+    internal static void IntVectorPushBack(vector_int* _This, int* _Val)
     {
         uint last = (uint)_This->_Mylast;
         byte _Fits_in_range;
@@ -548,14 +548,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// This is the aa version of IntVectorPushBack, with the same self-reference handling. The new element is
+    /// This is the CStringW version of IntVectorPushBack, with the same self-reference handling. The new element is
     /// built by StringCopyConstruct.
     /// </summary>
-    internal static void StringVectorPushBack(hb* _This, aa* _Val)
+    internal static void StringVectorPushBack(vector_CStringW* _This, CStringW* _Val)
     {
         uint last = (uint)_This->_Mylast;
         byte _Fits_in_range;
-        if (_This->_Myfirst <= _Val && _Val < (aa*)last)
+        if (_This->_Myfirst <= _Val && _Val < (CStringW*)last)
         {
             _Fits_in_range = 1;
         }
@@ -572,14 +572,14 @@ internal unsafe partial class Module1
                 StringVectorReserve(_This, 1u);
             }
 
-            aa* source = (aa*)(_Idx * 4 + (nint)_This->_Myfirst);
-            aa* dest = _This->_Mylast;
+            CStringW* source = (CStringW*)(_Idx * 4 + (nint)_This->_Myfirst);
+            CStringW* dest = _This->_Mylast;
             if (dest != null)
             {
                 StringCopyConstruct(dest, source);
             }
 
-            _This->_Mylast = (aa*)((nint)_This->_Mylast + 4);
+            _This->_Mylast = (CStringW*)((nint)_This->_Mylast + 4);
         }
         else
         {
@@ -588,13 +588,13 @@ internal unsafe partial class Module1
                 StringVectorReserve(_This, 1u);
             }
 
-            aa* dest = _This->_Mylast;
+            CStringW* dest = _This->_Mylast;
             if (dest != null)
             {
                 StringCopyConstruct(dest, _Val);
             }
 
-            _This->_Mylast = (aa*)((nint)_This->_Mylast + 4);
+            _This->_Mylast = (CStringW*)((nint)_This->_Mylast + 4);
         }
     }
 
@@ -775,9 +775,9 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static void StringIntPairDestruct(lh* _This)
+    internal static void StringIntPairDestruct(pair_CStringW_int* _This)
     {
-        StringDestroy((aa*)_This);
+        StringDestroy((CStringW*)_This);
     }
 
     /// <summary>
@@ -835,50 +835,50 @@ internal unsafe partial class Module1
         return WinAppGetThisClass();
     }
 
-    internal static lk* StringIntMapIteratorCopy(lj* _This, lk* _Result)
+    internal static _Tree_iterator_CStringW_int* StringIntMapIteratorCopy(_Tree_CStringW_int* _This, _Tree_iterator_CStringW_int* _Result)
     {
         _Result->_Ptr = _This->_Ptr;
         return _Result;
     }
 
-    internal static ll* StringIntMapIteratorGetValue(lk* _This)
+    internal static pair_const_CStringW_int* StringIntMapIteratorGetValue(_Tree_iterator_CStringW_int* _This)
     {
         return &_This->_Ptr->_Myval;
     }
 
-    internal static lk* StringIntMapIteratorIncrement(lk* _This)
+    internal static _Tree_iterator_CStringW_int* StringIntMapIteratorIncrement(_Tree_iterator_CStringW_int* _This)
     {
-        StringIntMapConstIteratorIncrement((lt*)_This);
+        StringIntMapConstIteratorIncrement((_Tree_const_iterator_CStringW_int*)_This);
         return _This;
     }
 
-    internal static bool StringIntMapIteratorNotEquals(lg* _This, lg* _Right)
+    internal static bool StringIntMapIteratorNotEquals(_Tree_unchecked_const_iterator_CStringW_int* _This, _Tree_unchecked_const_iterator_CStringW_int* _Right)
     {
         return _This->_Ptr != _Right->_Ptr;
     }
 
-    internal static void StringIntMapCompareBaseDestruct(lm* _This)
+    internal static void StringIntMapCompareBaseDestruct(_Tree_comp_CStringW_int* _This)
     {
         delete(_This->_Myhead);
     }
 
-    internal static lj* StringIntMapConstruct(lj* _This, fq* _Parg, lo* _Al)
+    internal static _Tree_CStringW_int* StringIntMapConstruct(_Tree_CStringW_int* _This, less_CStringW* _Parg, allocator_pair_const_CStringW_int* _Al)
     {
         _This->_Myhead = null;
         _This->_Mysize = 0;
-        _This->_Myhead = StringIntMapBuyHeadNode((lr*)_This);
+        _This->_Myhead = StringIntMapBuyHeadNode((_Tree_alloc_CStringW_int*)_This);
         return _This;
     }
 
-    internal static lm* StringIntMapCompareBaseConstruct(lm* _This, fq* _Unnamed_0, lo* _Al)
+    internal static _Tree_comp_CStringW_int* StringIntMapCompareBaseConstruct(_Tree_comp_CStringW_int* _This, less_CStringW* _Unnamed_0, allocator_pair_const_CStringW_int* _Al)
     {
         _This->_Myhead = null;
         _This->_Mysize = 0;
-        _This->_Myhead = StringIntMapBuyHeadNode((lr*)_This);
+        _This->_Myhead = StringIntMapBuyHeadNode((_Tree_alloc_CStringW_int*)_This);
         return _This;
     }
 
-    internal static void StringIntMapFreeNode(lr* _This, lq* _Pnode)
+    internal static void StringIntMapFreeNode(_Tree_alloc_CStringW_int* _This, _Tree_node_CStringW_int* _Pnode)
     {
         delete(_Pnode);
     }
@@ -887,9 +887,9 @@ internal unsafe partial class Module1
     /// Frees a subtree. The right side is handled by recursion and the left side by the loop, so
     /// recursion depth follows right links only. _Left is read before the node is deleted.
     /// </summary>
-    internal static void StringIntMapEraseSubtree(lj* _This, lq* _Rootnode)
+    internal static void StringIntMapEraseSubtree(_Tree_CStringW_int* _This, _Tree_node_CStringW_int* _Rootnode)
     {
-        lq* _Pnode;
+        _Tree_node_CStringW_int* _Pnode;
         _Pnode = _Rootnode;
         if (_Rootnode->_Isnil == 0)
         {
@@ -897,29 +897,29 @@ internal unsafe partial class Module1
             {
                 StringIntMapEraseSubtree(_This, _Pnode->_Right);
                 _Pnode = _Pnode->_Left;
-                ll* _Pair = &_Rootnode->_Myval;
-                StringDestroy((aa*)_Pair);
+                pair_const_CStringW_int* _Pair = &_Rootnode->_Myval;
+                StringDestroy((CStringW*)_Pair);
                 delete(_Rootnode);
                 _Rootnode = _Pnode;
             } while (_Pnode->_Isnil == 0);
         }
     }
 
-    internal static ln* StringIntMapAllocatorBaseConstruct(ln* _This, lo* _Al)
+    internal static _Tree_buy_CStringW_int* StringIntMapAllocatorBaseConstruct(_Tree_buy_CStringW_int* _This, allocator_pair_const_CStringW_int* _Al)
     {
         _This->_Myhead = null;
         _This->_Mysize = 0;
-        _This->_Myhead = StringIntMapBuyHeadNode((lr*)_This);
+        _This->_Myhead = StringIntMapBuyHeadNode((_Tree_alloc_CStringW_int*)_This);
         return _This;
     }
 
-    internal static lt* StringIntMapIteratorConstruct(lt* _This, lq* _Pnode, ls* _Plist)
+    internal static _Tree_const_iterator_CStringW_int* StringIntMapIteratorConstruct(_Tree_const_iterator_CStringW_int* _This, _Tree_node_CStringW_int* _Pnode, _Tree_val_CStringW_int* _Plist)
     {
         _This->_Ptr = _Pnode;
         return _This;
     }
 
-    internal static lr* StringIntMapDataConstruct(lr* _This, lo* _Unnamed_0)
+    internal static _Tree_alloc_CStringW_int* StringIntMapDataConstruct(_Tree_alloc_CStringW_int* _This, allocator_pair_const_CStringW_int* _Unnamed_0)
     {
         _This->_Myhead = null;
         _This->_Mysize = 0;
@@ -931,7 +931,7 @@ internal unsafe partial class Module1
     /// Allocates raw storage for _Count nodes of 24 bytes each. A count of 0 returns null without
     /// allocating.
     /// </summary>
-    internal static lq* StringIntMapAllocateNodes(uint _Count, lq* _Unnamed_1)
+    internal static _Tree_node_CStringW_int* StringIntMapAllocateNodes(uint _Count, _Tree_node_CStringW_int* _Unnamed_1)
     {
         void* _Ptr = null;
         if (_Count != 0)
@@ -945,20 +945,20 @@ internal unsafe partial class Module1
             }
         }
 
-        return (lq*)_Ptr;
+        return (_Tree_node_CStringW_int*)_Ptr;
     }
 
     /// <summary>
     /// Passing a null element throws. The result is 1 when StringCompare returns 0, and 0 otherwise.
     /// </summary>
-    internal static int CompareStringElements(aa* pElement1, aa* pElement2)
+    internal static int CompareStringElements(CStringW* pElement1, CStringW* pElement2)
     {
         if (pElement1 == null || pElement2 == null)
         {
             AfxThrowInvalidArgException();
         }
 
-        return (StringCompare(pElement1, SimpleStringGetString((bg*)pElement2)) == 0 ? 1 : 0);
+        return (StringCompare(pElement1, SimpleStringGetString((CSimpleStringW*)pElement2)) == 0 ? 1 : 0);
     }
 
     /// <summary>
@@ -983,9 +983,9 @@ internal unsafe partial class Module1
     /// After the walk, all list fields are reset and m_pBlocks is released through PlexFreeDataChain, which
     /// leaves the list empty.
     /// </summary>
-    internal static void ListRemoveAll(ed* _This)
+    internal static void ListRemoveAll(CList_HWND* _This)
     {
-        ed.CNode* node;
+        CList_HWND.CNode* node;
         node = _This->m_pNodeHead;
         if (node != null)
         {
@@ -1008,7 +1008,7 @@ internal unsafe partial class Module1
         DCFillSolidRect(pDCSheet, rectSheetClient, refColor);
     }
 
-    internal static void OwningPointerDestruct(me* _This)
+    internal static void OwningPointerDestruct(auto_ptr_void* _This)
     {
         delete(_This->_Myptr);
     }

@@ -231,7 +231,7 @@ internal unsafe partial class Module1
     {
         return 0;
     }
-    internal static bool StringNotEquals(aa* str1, char* psz2)
+    internal static bool StringNotEquals(CStringW* str1, char* psz2)
     {
         return StringCompare(str1, psz2) != 0;
     }
@@ -240,7 +240,7 @@ internal unsafe partial class Module1
         // 327 is CB_GETCURSEL, which returns CB_ERR (-1) when nothing is selected.
         return SendMessageW(comboBox->m_hWnd, 327U, 0U, 0);
     }
-    internal static bool StringEquals(aa* str1, char* psz2)
+    internal static bool StringEquals(CStringW* str1, char* psz2)
     {
         return StringCompare(str1, psz2) == 0;
     }
@@ -538,30 +538,30 @@ internal unsafe partial class Module1
         }
         return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static int StringListGetCount(dv* list)
+    internal static int StringListGetCount(CList_CStringW* list)
     {
         return list->m_nCount;
     }
-    internal static __POSITION* StringListGetHeadPosition(dv* list)
+    internal static __POSITION* StringListGetHeadPosition(CList_CStringW* list)
     {
         return (__POSITION*)list->m_pNodeHead;
     }
-    internal static aa* StringListGetNext(dv* list, __POSITION** rPosition)
+    internal static CStringW* StringListGetNext(CList_CStringW* list, __POSITION** rPosition)
     {
-        dv.CNode* node;
+        CList_CStringW.CNode* node;
         // Precondition: *rPosition is non-null. It advances to the next node, or to null after the
         // tail. The element sits 8 bytes into the node.
-        node = *(dv.CNode**)rPosition;
-        *(dv.CNode**)rPosition = node->pNext;
-        return (aa*)((byte*)node + 8);
+        node = *(CList_CStringW.CNode**)rPosition;
+        *(CList_CStringW.CNode**)rPosition = node->pNext;
+        return (CStringW*)((byte*)node + 8);
     }
-    internal static void StringListRemoveAll(dv* list)
+    internal static void StringListRemoveAll(CList_CStringW* list)
     {
-        dv.CNode* node;
+        CList_CStringW.CNode* node;
         node = list->m_pNodeHead;
         while (node != null)
         {
-            StringDestroy((aa*)((byte*)node + 8));
+            StringDestroy((CStringW*)((byte*)node + 8));
             node = node->pNext;
         }
         list->m_nCount = 0;
@@ -594,9 +594,9 @@ internal unsafe partial class Module1
         }
         return variant;
     }
-    internal static bool StringEquals(aa* str1, aa* str2)
+    internal static bool StringEquals(CStringW* str1, CStringW* str2)
     {
-        return StringCompare(str1, SimpleStringGetString((bg*)str2)) == 0;
+        return StringCompare(str1, SimpleStringGetString((CSimpleStringW*)str2)) == 0;
     }
     internal static int ComboBoxGetCount(CComboBox* comboBox)
     {
@@ -666,12 +666,12 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void IniFileRemoveAllSections(CIniFile* iniFile)
     {
-        em* sections = (em*)((byte*)iniFile + 44);
-        em.CNode* node;
+        CList_CIniSection* sections = (CList_CIniSection*)((byte*)iniFile + 44);
+        CList_CIniSection.CNode* node;
         node = sections->m_pNodeHead;
         while (node != null)
         {
-            em.CNode* current;
+            CList_CIniSection.CNode* current;
             CIniFile.CIniSection* section;
             current = node;
             node = node->pNext;
@@ -685,24 +685,24 @@ internal unsafe partial class Module1
         // The list itself owns only nodes, so the sections are deleted above before it is reset.
         IniSectionListRemoveAll(sections);
     }
-    internal static void IniSectionGetKeys(CIniFile.CIniSection* section, en* kl)
+    internal static void IniSectionGetKeys(CIniFile.CIniSection* section, CList_CIniKey* kl)
     {
         // kl is emptied first, so after the call it holds exactly the pointers of this section's
         // key list, in the same order.
         IniKeyListRemoveAll(kl);
-        en.CNode* node;
-        node = *(en.CNode**)((byte*)section + 12);
+        CList_CIniKey.CNode* node;
+        node = *(CList_CIniKey.CNode**)((byte*)section + 12);
         while (node != null)
         {
-            en.CNode* current;
+            CList_CIniKey.CNode* current;
             current = node;
             node = node->pNext;
             IniKeyListAddTail(kl, *(CIniFile.CIniSection.CIniKey**)((byte*)current + 8));
         }
     }
-    internal static void IniKeyListRemoveAll(en* list)
+    internal static void IniKeyListRemoveAll(CList_CIniKey* list)
     {
-        en.CNode* node;
+        CList_CIniKey.CNode* node;
         node = list->m_pNodeHead;
         if (node != null)
         {
@@ -720,9 +720,9 @@ internal unsafe partial class Module1
         PlexFreeDataChain(list->m_pBlocks);
         list->m_pBlocks = null;
     }
-    internal static void IniSectionListRemoveAll(em* list)
+    internal static void IniSectionListRemoveAll(CList_CIniSection* list)
     {
-        em.CNode* node;
+        CList_CIniSection.CNode* node;
         node = list->m_pNodeHead;
         if (node != null)
         {
@@ -779,7 +779,7 @@ internal unsafe partial class Module1
     {
         return ((CObArray*)array)->m_nSize;
     }
-    internal static int StringArrayAdd(CStringArray* array, aa* newElement)
+    internal static int StringArrayAdd(CStringArray* array, CStringW* newElement)
     {
         int index;
         index = ((CObArray*)array)->m_nSize;
@@ -802,8 +802,8 @@ internal unsafe partial class Module1
         DDX_Control(pDX, 2064, (CWnd*)((byte*)dialog + 1840));
         // Each DDV_MaxChars must directly follow the DDX_Text for the same string, or MFC does not
         // tie the failure message to the right control. The limits are 4, 5 and 9 characters.
-        DDX_Text(pDX, 2064, (aa*)((byte*)dialog + 1832));
-        DDV_MaxChars(pDX, (aa*)((byte*)dialog + 1832), 4);
+        DDX_Text(pDX, 2064, (CStringW*)((byte*)dialog + 1832));
+        DDV_MaxChars(pDX, (CStringW*)((byte*)dialog + 1832), 4);
         DDX_Control(pDX, 2068, (CWnd*)((byte*)dialog + 3032));
         DDX_Control(pDX, 2069, (CWnd*)((byte*)dialog + 3148));
         DDX_Control(pDX, 2070, (CWnd*)((byte*)dialog + 3264));
@@ -814,19 +814,19 @@ internal unsafe partial class Module1
         DDX_Control(pDX, 2086, (CWnd*)((byte*)dialog + 6736));
         DDX_Control(pDX, 2044, (CWnd*)((byte*)dialog + 7904));
         DDX_Control(pDX, 2045, (CWnd*)((byte*)dialog + 9072));
-        DDX_Text(pDX, 2086, (aa*)((byte*)dialog + 1836));
-        DDV_MaxChars(pDX, (aa*)((byte*)dialog + 1836), 5);
+        DDX_Text(pDX, 2086, (CStringW*)((byte*)dialog + 1836));
+        DDV_MaxChars(pDX, (CStringW*)((byte*)dialog + 1836), 5);
         DDX_Control(pDX, 2095, (CWnd*)((byte*)dialog + 10240));
         DDX_Control(pDX, 2074, (CWnd*)((byte*)dialog + 11584));
         DDX_Control(pDX, 2066, (CWnd*)((byte*)dialog + 11704));
-        DDX_Text(pDX, 2066, (aa*)((byte*)dialog + 12872));
-        DDV_MaxChars(pDX, (aa*)((byte*)dialog + 12872), 9);
+        DDX_Text(pDX, 2066, (CStringW*)((byte*)dialog + 12872));
+        DDV_MaxChars(pDX, (CStringW*)((byte*)dialog + 12872), 9);
     }
     internal static AFX_MSGMAP* CreateNewPatternGetMessageMap(CCreateNewPattern* dialog)
     {
         return CreateNewPatternGetThisMessageMap();
     }
-    internal static int IsAlphaNumeric(aa* strNumber)
+    internal static int IsAlphaNumeric(CStringW* strNumber)
     {
         StringDestroy(strNumber);
         return 1;
@@ -900,55 +900,55 @@ internal unsafe partial class Module1
         KillTimer(((CWnd*)dialog)->m_hWnd, nIDEvent);
         WndSetFocus((CWnd*)dialog);
     }
-    internal static void StringSetDataDestroy(std.fo* _This)
+    internal static void StringSetDataDestroy(std._Tree_comp_CStringW* _This)
     {
-        delete(_This->fp);
+        delete(_This->_Myhead);
     }
-    internal static std.fn* StringSetConstruct(std.fn* _This, std.fq* _Parg, std.fr* _Al)
+    internal static std._Tree_CStringW* StringSetConstruct(std._Tree_CStringW* _This, std.less_CStringW* _Parg, std.allocator_CStringW* _Al)
     {
-        *(std.fs**)_This = null;
+        *(std._Tree_node_CStringW**)_This = null;
         *(int*)((byte*)_This + 4) = 0;
-        *(std.fs**)_This = TreeBuyHeadNode((std.ft*)_This);
+        *(std._Tree_node_CStringW**)_This = TreeBuyHeadNode((std._Tree_alloc_CStringW*)_This);
         return _This;
     }
-    internal static bool StringSetIteratorEquals(std.fk* _This, std.fk* _Right)
+    internal static bool StringSetIteratorEquals(std._Tree_unchecked_const_iterator_CStringW* _This, std._Tree_unchecked_const_iterator_CStringW* _Right)
     {
         // Two iterators are equal only when they point at the same node.
-        return _This->fm == _Right->fm;
+        return _This->_Ptr == _Right->_Ptr;
     }
-    internal static std.fo* StringSetDataConstruct(std.fo* _This, std.fq* __unnamed000, std.fr* _Al)
+    internal static std._Tree_comp_CStringW* StringSetDataConstruct(std._Tree_comp_CStringW* _This, std.less_CStringW* __unnamed000, std.allocator_CStringW* _Al)
     {
-        _This->fp = null;
-        _This->fq = 0;
-        _This->fp = TreeBuyHeadNode((std.ft*)_This);
+        _This->_Myhead = null;
+        _This->_Mysize = 0;
+        _This->_Myhead = TreeBuyHeadNode((std._Tree_alloc_CStringW*)_This);
         return _This;
     }
-    internal static void StringSetFreeNode(std.ft* _This, std.fs* _Pnode)
+    internal static void StringSetFreeNode(std._Tree_alloc_CStringW* _This, std._Tree_node_CStringW* _Pnode)
     {
         delete(_Pnode);
     }
-    internal static std.fv* StringSetIteratorConstruct(std.fv* _This, std.fs* _Pnode, std.fu* _Plist)
+    internal static std._Tree_const_iterator_CStringW* StringSetIteratorConstruct(std._Tree_const_iterator_CStringW* _This, std._Tree_node_CStringW* _Pnode, std._Tree_val_CStringW* _Plist)
     {
-        _This->fw = _Pnode;
+        _This->_Ptr = _Pnode;
         return _This;
     }
-    internal static void StringSetErase(std.fn* _This, std.fs* _Rootnode)
+    internal static void StringSetErase(std._Tree_CStringW* _This, std._Tree_node_CStringW* _Rootnode)
     {
-        std.fs* next;
+        std._Tree_node_CStringW* next;
         next = _Rootnode;
         // A nonzero byte at offset 13 marks the sentinel node, which is never freed. The subtree
         // at offset 8 is erased recursively, then the loop continues down the pointer at offset 0.
         // Each node's string at offset 16 is destroyed before the node itself.
         while (*((byte*)next + 13) == 0)
         {
-            StringSetErase(_This, *(std.fs**)((byte*)next + 8));
-            next = *(std.fs**)next;
-            StringDestroy((aa*)((byte*)_Rootnode + 16));
+            StringSetErase(_This, *(std._Tree_node_CStringW**)((byte*)next + 8));
+            next = *(std._Tree_node_CStringW**)next;
+            StringDestroy((CStringW*)((byte*)_Rootnode + 16));
             delete(_Rootnode);
             _Rootnode = next;
         }
     }
-    internal static std.fs* StringSetAllocateNodes(uint _Count, std.fs* __unnamed001)
+    internal static std._Tree_node_CStringW* StringSetAllocateNodes(uint _Count, std._Tree_node_CStringW* __unnamed001)
     {
         void* block;
         block = null;
@@ -967,7 +967,7 @@ internal unsafe partial class Module1
                 return null;
             }
         }
-        return (std.fs*)block;
+        return (std._Tree_node_CStringW*)block;
     }
     internal static void delete(void* ptr, void* place)
     {
@@ -1006,12 +1006,12 @@ internal unsafe partial class Module1
         }
         return BCGPDialogPreTranslateMessage((CBCGPDialog*)dialog, pMsg);
     }
-    internal static void StringListFreeNode(dv* list, dv.CNode* pNode)
+    internal static void StringListFreeNode(CList_CStringW* list, CList_CStringW.CNode* pNode)
     {
         // The string is destroyed before the node is pushed onto the free list. When the last
         // element goes, the whole list is reset and its blocks are freed.
-        StringDestroy((aa*)((byte*)pNode + 8));
-        *(dv.CNode**)pNode = list->m_pNodeFree;
+        StringDestroy((CStringW*)((byte*)pNode + 8));
+        *(CList_CStringW.CNode**)pNode = list->m_pNodeFree;
         list->m_pNodeFree = pNode;
         list->m_nCount = list->m_nCount - 1;
         if (list->m_nCount == 0)

@@ -92,9 +92,9 @@ internal unsafe partial class Module1
 
     static Wnd Row(void* hWnd) => (int)hWnd > 0 && (int)hWnd < Windows.Count ? Windows[(int)hWnd] : null;
 
-    internal static string Str(aa* s) => new string(SimpleStringGetString((bg*)s));
+    internal static string Str(CStringW* s) => new string(SimpleStringGetString((CSimpleStringW*)s));
 
-    internal static void SetStr(aa* s, string text)
+    internal static void SetStr(CStringW* s, string text)
     {
         fixed (char* p = text) StringAssign(s, p);
     }
@@ -194,7 +194,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CWnd::GetWindowText(CString&amp;).</summary>
-    internal static void WndGetWindowText(CWnd* w, aa* text) => SetStr(text, Row(w->m_hWnd).Text);
+    internal static void WndGetWindowText(CWnd* w, CStringW* text) => SetStr(text, Row(w->m_hWnd).Text);
 
     /// <summary>A CWnd call after a style change: the window is marked for redrawing.</summary>
     internal static void WndInvalidate(CWnd* w) => Row(w->m_hWnd).Invalid = true;

@@ -53,17 +53,17 @@ internal unsafe partial class Module1
     static readonly char* emptyString = (char*)@new(2);
 
     // CStringW: one pointer to its own zero-ended characters; null is the empty string.
-    internal static char* SimpleStringGetString(bg* s) => s->m_pszData != null ? s->m_pszData : emptyString;
-    internal static int SimpleStringGetLength(bg* s) => new string(SimpleStringGetString(s)).Length;
-    internal static bool SimpleStringIsEmpty(bg* s) => SimpleStringGetLength(s) == 0;
+    internal static char* SimpleStringGetString(CSimpleStringW* s) => s->m_pszData != null ? s->m_pszData : emptyString;
+    internal static int SimpleStringGetLength(CSimpleStringW* s) => new string(SimpleStringGetString(s)).Length;
+    internal static bool SimpleStringIsEmpty(CSimpleStringW* s) => SimpleStringGetLength(s) == 0;
 
-    internal static void StringDestroy(aa* s)
+    internal static void StringDestroy(CStringW* s)
     {
         delete(s->m_pszData);
         s->m_pszData = null;
     }
 
-    internal static aa* StringAssign(aa* s, char* text)
+    internal static CStringW* StringAssign(CStringW* s, char* text)
     {
         int n = text == null ? 0 : new string(text).Length;
         char* p = n == 0 ? null : (char*)@new((uint)(n + 1) * 2);
@@ -73,22 +73,22 @@ internal unsafe partial class Module1
         return s;
     }
 
-    internal static aa* StringAssign(aa* s, aa* source) => StringAssign(s, source->m_pszData);
+    internal static CStringW* StringAssign(CStringW* s, CStringW* source) => StringAssign(s, source->m_pszData);
 
     /// <summary>CStringW copy constructor: the target holds no string yet.</summary>
-    internal static aa* StringCopyConstruct(aa* s, aa* source)
+    internal static CStringW* StringCopyConstruct(CStringW* s, CStringW* source)
     {
         s->m_pszData = null;
         return StringAssign(s, source);
     }
 
-    internal static aa* StringTrim(bg* s)
+    internal static CStringW* StringTrim(CSimpleStringW* s)
     {
-        fixed (char* p = new string(SimpleStringGetString(s)).Trim()) return StringAssign((aa*)s, p);
+        fixed (char* p = new string(SimpleStringGetString(s)).Trim()) return StringAssign((CStringW*)s, p);
     }
 
     /// <summary>CStringW::Compare: ordinal, 0 when equal.</summary>
-    internal static int StringCompare(aa* s, char* text) => Math.Sign(string.CompareOrdinal(Str(s), new string(text)));
+    internal static int StringCompare(CStringW* s, char* text) => Math.Sign(string.CompareOrdinal(Str(s), new string(text)));
 
     internal static void AfxThrowInvalidArgException() => throw new MfcException("CInvalidArgException", 0);
     internal static void AfxThrowMemoryException() => throw new MfcException("CMemoryException", 0);
@@ -178,7 +178,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CList::AddTail for a list of 4-byte elements: nodes come from CPlex blocks of m_nBlockSize.</summary>
-    internal static __POSITION* IniKeyListAddTail(en* list, CIniFile.CIniSection.CIniKey* element)
+    internal static __POSITION* IniKeyListAddTail(CList_CIniKey* list, CIniFile.CIniSection.CIniKey* element)
     {
         CObList* l = (CObList*)list;
         if (l->m_pNodeFree == null)
@@ -227,10 +227,10 @@ internal unsafe partial class Module1
     internal static void ObArraySetSize(CTypedPtrArray_CObArray_CWnd* a, int size, int growBy) => ArraySetSize((CObArray*)a, size, growBy);
 
     /// <summary>CStringArray::SetAtGrow.</summary>
-    internal static void StringArraySetAtGrow(CStringArray* a, int index, aa* s)
+    internal static void StringArraySetAtGrow(CStringArray* a, int index, CStringW* s)
     {
         if (index >= ((CObArray*)a)->m_nSize) ArraySetSize((CObArray*)a, index + 1, -1);
-        StringAssign((aa*)&((CObArray*)a)->m_pData[index], s);
+        StringAssign((CStringW*)&((CObArray*)a)->m_pData[index], s);
     }
 
     // CArchive over a memory buffer: stores append to it, loads read from m_nPos.
@@ -290,7 +290,7 @@ internal unsafe partial class Module1
         w->m_hWnd = h;
     }
 
-    internal static void DDX_Text(CDataExchange* pDX, int id, aa* s)
+    internal static void DDX_Text(CDataExchange* pDX, int id, CStringW* s)
     {
         CWnd* c = WndGetDlgItem(pDX->m_pDlgWnd, id);
         pDX->m_idLastControl = id;
@@ -298,9 +298,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>On save, a longer text is refused: a message, the focus on the control, and the exchange fails.</summary>
-    internal static void DDV_MaxChars(CDataExchange* pDX, aa* s, int max)
+    internal static void DDV_MaxChars(CDataExchange* pDX, CStringW* s, int max)
     {
-        if (pDX->m_bSaveAndValidate == 0 || SimpleStringGetLength((bg*)s) <= max) return;
+        if (pDX->m_bSaveAndValidate == 0 || SimpleStringGetLength((CSimpleStringW*)s) <= max) return;
         fixed (char* m = "Enter no more than " + max + " characters.") AfxMessageBox(m);
         focus = (int)WndGetDlgItem(pDX->m_pDlgWnd, pDX->m_idLastControl)->m_hWnd;
         throw new MfcException("CUserException", 0);
@@ -340,7 +340,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static void ComboBoxGetLBText(CComboBox* combo, int index, aa* s)
+    internal static void ComboBoxGetLBText(CComboBox* combo, int index, CStringW* s)
     {
         Wnd r = Row(combo->m_hWnd);
         if (index < 0 || index >= r.Items.Count) AfxThrowInvalidArgException();
@@ -457,7 +457,7 @@ internal unsafe partial class Module1
     /// <summary>CDC::FillSolidRect.</summary>
     internal static void DCFillSolidRect(CDC* dc, CRect rect, uint color) => DCRecord(dc, $"FillSolidRect {rect.left},{rect.top},{rect.right},{rect.bottom} {color:X6}");
     internal static void DCSetTextColor(CDC* dc, uint color) => DCRecord(dc, $"SetTextColor {color:X6}");
-    internal static void DCTextOut(CDC* dc, int x, int y, aa* text) => DCRecord(dc, $"TextOut {x},{y} {Str(text)}");
+    internal static void DCTextOut(CDC* dc, int x, int y, CStringW* text) => DCRecord(dc, $"TextOut {x},{y} {Str(text)}");
 
     /// <summary>AfxBeginThread: the worker runs on its own thread; the one message loop of the host waits for it.</summary>
     internal static void AfxBeginThread(delegate*<void*, uint> proc, void* param)

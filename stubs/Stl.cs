@@ -19,9 +19,9 @@ internal unsafe partial class Module1
         return node;
     }
 
-    internal static jx* LinkedListBuyHeadNode(jw* list, jx* next, jx* prev) => (jx*)ListHeadNode(next, prev);
-    internal static gt* StringListBuyHeadNode(gs* list, gt* next, gt* prev) => (gt*)ListHeadNode(next, prev);
-    internal static hd* StringNodeListBuyHeadNode(he* list, hd* next, hd* prev) => (hd*)ListHeadNode(next, prev);
+    internal static _List_node_int* LinkedListBuyHeadNode(_List_alloc_int* list, _List_node_int* next, _List_node_int* prev) => (_List_node_int*)ListHeadNode(next, prev);
+    internal static _List_node_StringListItem* StringListBuyHeadNode(_List_alloc_StringListItem* list, _List_node_StringListItem* next, _List_node_StringListItem* prev) => (_List_node_StringListItem*)ListHeadNode(next, prev);
+    internal static _List_node_CStringW* StringNodeListBuyHeadNode(_List_alloc_CStringW* list, _List_node_CStringW* next, _List_node_CStringW* prev) => (_List_node_CStringW*)ListHeadNode(next, prev);
 
     /// <summary>A tree head node: it is its own left, parent and right, black, and the nil node.</summary>
     static void* TreeHeadNode(void* node)
@@ -33,14 +33,14 @@ internal unsafe partial class Module1
         return n;
     }
 
-    internal static ih* MapBuyHeadNode(ie* map) => (ih*)TreeHeadNode(MapAllocateNodes(1, null));
-    internal static fs* TreeBuyHeadNode(ft* tree) => (fs*)TreeHeadNode(StringSetAllocateNodes(1, null));
-    internal static lq* StringIntMapBuyHeadNode(lr* tree) => (lq*)TreeHeadNode(MapAllocateNodes(1, null));
+    internal static _Tree_node_CStringW_MapValue* MapBuyHeadNode(_Tree_alloc_CStringW_MapValue* map) => (_Tree_node_CStringW_MapValue*)TreeHeadNode(MapAllocateNodes(1, null));
+    internal static _Tree_node_CStringW* TreeBuyHeadNode(_Tree_alloc_CStringW* tree) => (_Tree_node_CStringW*)TreeHeadNode(StringSetAllocateNodes(1, null));
+    internal static _Tree_node_CStringW_int* StringIntMapBuyHeadNode(_Tree_alloc_CStringW_int* tree) => (_Tree_node_CStringW_int*)TreeHeadNode(MapAllocateNodes(1, null));
 
     /// <summary>Tree iterator ++: the leftmost node of the right subtree, else the first ancestor reached from the left.</summary>
-    internal static lt* StringIntMapConstIteratorIncrement(lt* it)
+    internal static _Tree_const_iterator_CStringW_int* StringIntMapConstIteratorIncrement(_Tree_const_iterator_CStringW_int* it)
     {
-        lq* p = it->_Ptr;
+        _Tree_node_CStringW_int* p = it->_Ptr;
         if (p->_Isnil != 0) return it;
         if (p->_Right->_Isnil == 0)
         {
@@ -48,7 +48,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            lq* q;
+            _Tree_node_CStringW_int* q;
             while ((q = p->_Parent)->_Isnil == 0 && p == q->_Right) p = q;
             p = q;
         }
@@ -57,14 +57,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>set&lt;CStringW&gt;::insert: an unbalanced search-tree insert; an equal key gives the node found and false.</summary>
-    internal static fm* TreeInsertNoHint(fn* tree, fm* result, bool leftish, aa* value, _Nil nil)
+    internal static _Pairib_CStringW* TreeInsertNoHint(_Tree_CStringW* tree, _Pairib_CStringW* result, bool leftish, CStringW* value, _Nil nil)
     {
-        fs* head = tree->_Myhead, parent = head, p = head->_Parent;
+        _Tree_node_CStringW* head = tree->_Myhead, parent = head, p = head->_Parent;
         int c = -1;
         while (p->_Isnil == 0)
         {
             parent = p;
-            c = StringCompare(value, SimpleStringGetString((bg*)&p->_Myval));
+            c = StringCompare(value, SimpleStringGetString((CSimpleStringW*)&p->_Myval));
             if (c == 0)
             {
                 result->_Ptr = p;
@@ -73,7 +73,7 @@ internal unsafe partial class Module1
             }
             p = c < 0 ? p->_Left : p->_Right;
         }
-        fs* node = StringSetAllocateNodes(1, null);
+        _Tree_node_CStringW* node = StringSetAllocateNodes(1, null);
         node->_Left = node->_Right = head;
         node->_Parent = parent;
         StringCopyConstruct(&node->_Myval, value);
@@ -87,14 +87,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>list::_Splice: moves [first, last) of right, count nodes, before where.</summary>
-    internal static void LinkedListSpliceRange(jq* list, jm where, jq* right, jm first, jm last, uint count)
+    internal static void LinkedListSpliceRange(list_int* list, _List_const_iterator_int where, list_int* right, _List_const_iterator_int first, _List_const_iterator_int last, uint count)
     {
         if (list != right)
         {
             ((int*)list)[1] += (int)count;
             ((int*)right)[1] -= (int)count;
         }
-        jx* f = first._Ptr, l = last._Ptr->_Prev, w = where._Ptr;
+        _List_node_int* f = first._Ptr, l = last._Ptr->_Prev, w = where._Ptr;
         f->_Prev->_Next = last._Ptr;
         last._Ptr->_Prev = f->_Prev;
         f->_Prev = w->_Prev;
@@ -104,14 +104,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Uninitialized copy of a CStringW range.</summary>
-    internal static aa* StringUninitCopy(aa* first, aa* last, aa* dest, hg* al, _Nonscalar_ptr_iterator_tag tag)
+    internal static CStringW* StringUninitCopy(CStringW* first, CStringW* last, CStringW* dest, _Wrap_alloc_CStringW* al, _Nonscalar_ptr_iterator_tag tag)
     {
         for (; first != last; first++, dest++) StringCopyConstruct(dest, first);
         return dest;
     }
 
     /// <summary>Uninitialized move of a CStringW range: the characters pass to the destination.</summary>
-    internal static aa* StringUninitMove(aa* first, aa* last, aa* dest, hg* al, aa* unused, _Nonscalar_ptr_iterator_tag tag)
+    internal static CStringW* StringUninitMove(CStringW* first, CStringW* last, CStringW* dest, _Wrap_alloc_CStringW* al, CStringW* unused, _Nonscalar_ptr_iterator_tag tag)
     {
         for (; first != last; first++, dest++)
         {
@@ -121,7 +121,7 @@ internal unsafe partial class Module1
         return dest;
     }
 
-    internal static void StringSwap(aa* left, aa* right)
+    internal static void StringSwap(CStringW* left, CStringW* right)
     {
         char* t = left->m_pszData;
         left->m_pszData = right->m_pszData;
@@ -143,8 +143,8 @@ internal unsafe partial class Module1
         v[2] = block + grown * 4;
     }
 
-    internal static void IntVectorReserve(ko* v, uint n) => VectorReserve((void**)v, n);
-    internal static void StringVectorReserve(hb* v, uint n) => VectorReserve((void**)v, n);
+    internal static void IntVectorReserve(vector_int* v, uint n) => VectorReserve((void**)v, n);
+    internal static void StringVectorReserve(vector_CStringW* v, uint n) => VectorReserve((void**)v, n);
 
     internal static void RaiseOutOfMemory() => throw new System.OutOfMemoryException("bad allocation");
 }

@@ -22,7 +22,7 @@ public unsafe class DataTests
     static CStringW NewString(string t) { CStringW s = default; Module1.SetStr(&s, t); return s; }
     static string Text(CStringW s) => Module1.Str(&s);
     static void ThrowsInvalidArg(Action a) => Assert.Equal("CInvalidArgException", Assert.Throws<MfcException>(a).Kind);
-    static void AddTail(void* list, void* e) => Module1.IniKeyListAddTail((en*)list, (Key*)e);
+    static void AddTail(void* list, void* e) => Module1.IniKeyListAddTail((CList_CIniKey*)list, (Key*)e);
     static CObArray* NewArray(int n) { CObArray* a = (CObArray*)Module1.@new(20); Module1.ObArraySetSize((WndArray*)a, n, -1); return a; }
     static string Join(int n, Func<int, object> f) => string.Concat(Enumerable.Range(0, n).Select(f));
     static string Elements(CObArray* a) => Join(a->m_nSize, i => (int)a->m_pData[i]);
@@ -69,8 +69,8 @@ public unsafe class DataTests
     public void IniFileListsAndFreesKeys()
     {
         Section* a = NewSection("k1", "k2", "k3"), b = NewSection("x");
-        en kl = default;
-        string K(en.CNode* n) => Text(((Key*)n->data)->m_strKey);
+        CList_CIniKey kl = default;
+        string K(CList_CIniKey.CNode* n) => Text(((Key*)n->data)->m_strKey);
         Module1.IniSectionGetKeys(a, &kl);
         Assert.Equal(("k1", "k2", "k3", 3), (K(kl.m_pNodeHead), K(kl.m_pNodeHead->pNext), K(kl.m_pNodeTail), kl.m_nCount));
         Module1.IniSectionGetKeys(b, &kl);
@@ -188,8 +188,8 @@ public unsafe class DataTests
     [Fact]
     public void PushBackOwnElementWhileGrowing()
     {
-        std.ko* v = Module1.New<std.ko>();
-        std.hb* h = Module1.New<std.hb>();
+        std.vector_int* v = Module1.New<std.vector_int>();
+        std.vector_CStringW* h = Module1.New<std.vector_CStringW>();
         for (int i = 1; i <= 2; i++) { int x = i; CStringW s = NewString("s" + i); Module1.IntVectorPushBack(v, &x); Module1.StringVectorPushBack(h, &s); }
         for (int i = 0; i < 2; i++)
         {
@@ -203,55 +203,55 @@ public unsafe class DataTests
         Module1.StringVectorTidy(h);
         Assert.True(h->_Myfirst == null && h->_Mylast == null && h->_Myend == null);
     }
-    static std.jx* Head(std.jq* l) => *(std.jx**)l;
-    static std.jq* NewList(params int[] vals)
+    static std._List_node_int* Head(std.list_int* l) => *(std._List_node_int**)l;
+    static std.list_int* NewList(params int[] vals)
     {
-        std.jq* l = Module1.LinkedListConstruct((std.jq*)Module1.@new(8));
-        std.jx* h = Head(l);
+        std.list_int* l = Module1.LinkedListConstruct((std.list_int*)Module1.@new(8));
+        std._List_node_int* h = Head(l);
         foreach (int v in vals)
         {
-            std.jx* x = (std.jx*)Module1.@new(12);
-            *x = new std.jx { _Next = h, _Prev = h->_Prev, _Myval = v };
+            std._List_node_int* x = (std._List_node_int*)Module1.@new(12);
+            *x = new std._List_node_int { _Next = h, _Prev = h->_Prev, _Myval = v };
             h->_Prev = h->_Prev->_Next = x;
             ((int*)l)[1]++;
         }
         return l;
     }
-    static string Vals(std.jq* l)
+    static string Vals(std.list_int* l)
     {
-        std.jx* h = Head(l);
+        std._List_node_int* h = Head(l);
         string f = "", b = "";
-        for (std.jx* x = h->_Next; x != h; x = x->_Next) f += x->_Myval;
-        for (std.jx* x = h->_Prev; x != h; x = x->_Prev) b = x->_Myval + b;
+        for (std._List_node_int* x = h->_Next; x != h; x = x->_Next) f += x->_Myval;
+        for (std._List_node_int* x = h->_Prev; x != h; x = x->_Prev) b = x->_Myval + b;
         Assert.Equal(f, b);
         return f + "/" + ((int*)l)[1];
     }
     [Fact]
     public void LinkedListReverseSwapSplice()
     {
-        std.jq* a = NewList(1, 2, 3), b = NewList(8, 9), e = NewList();
+        std.list_int* a = NewList(1, 2, 3), b = NewList(8, 9), e = NewList();
         Module1.LinkedListReverse(a);
         Module1.LinkedListReverse(e);
         Assert.Equal(("321/3", "/0"), (Vals(a), Vals(e)));
         Module1.LinkedListSwap(a, b);
         Assert.Equal(("89/2", "321/3"), (Vals(a), Vals(b)));
-        std.jx* bh = Head(b);
-        Module1.LinkedListSplice(a, new std.jm { _Ptr = Head(a)->_Next->_Next }, b, new std.jm { _Ptr = bh->_Next->_Next }, new std.jm { _Ptr = bh }, 2);
+        std._List_node_int* bh = Head(b);
+        Module1.LinkedListSplice(a, new std._List_const_iterator_int { _Ptr = Head(a)->_Next->_Next }, b, new std._List_const_iterator_int { _Ptr = bh->_Next->_Next }, new std._List_const_iterator_int { _Ptr = bh }, 2);
         Assert.Equal(("8219/4", "3/1"), (Vals(a), Vals(b)));
     }
     [Fact]
     public void TreeEraseKeepsHead()
     {
-        std.fn t;
-        std.fm r;
-        std.fs* fh = Module1.StringSetConstruct(&t, null, null)->_Myhead;
+        std._Tree_CStringW t;
+        std._Pairib_CStringW r;
+        std._Tree_node_CStringW* fh = Module1.StringSetConstruct(&t, null, null)->_Myhead;
         foreach (char v in "dbface") { CStringW s = NewString(v + ""); Module1.TreeInsert(&t, &r, &s); }
         Module1.StringSetErase(&t, fh->_Parent);
         Module1.StringSetErase(&t, fh);
         Assert.True(fh->_Isnil == 1 && fh->_Left != fh && t._Mysize == 6);
-        std.lj l;
-        std.lq* h = Module1.StringIntMapConstruct(&l, null, null)->_Myhead;
-        std.lq* N(std.lq* a, std.lq* b) { std.lq* q = Module1.StringIntMapAllocateNodes(1, null); q->_Left = a != null ? a : h; q->_Right = b != null ? b : h; q->_Myval.first = NewString("v"); return q; }
+        std._Tree_CStringW_int l;
+        std._Tree_node_CStringW_int* h = Module1.StringIntMapConstruct(&l, null, null)->_Myhead;
+        std._Tree_node_CStringW_int* N(std._Tree_node_CStringW_int* a, std._Tree_node_CStringW_int* b) { std._Tree_node_CStringW_int* q = Module1.StringIntMapAllocateNodes(1, null); q->_Left = a != null ? a : h; q->_Right = b != null ? b : h; q->_Myval.first = NewString("v"); return q; }
         h->_Parent = N(N(null, N(null, null)), N(N(null, null), null));
         Module1.StringIntMapEraseSubtree(&l, h->_Parent);
         Module1.StringIntMapEraseSubtree(&l, h);
@@ -278,12 +278,12 @@ public unsafe class DataTests
     [Fact]
     public void StringListWalkAndFree()
     {
-        dv* l = Module1.New<dv>();
+        CList_CStringW* l = Module1.New<CList_CStringW>();
         foreach (char s in "abc") AddTail(l, NewString(s + "").m_pszData);
         string seen = "";
         for (__POSITION* pos = Module1.StringListGetHeadPosition(l); pos != null;) seen += Text(*Module1.StringListGetNext(l, &pos));
         Assert.Equal((3, "abc"), (Module1.StringListGetCount(l), seen));
-        dv.CNode* tail = l->m_pNodeTail;
+        CList_CStringW.CNode* tail = l->m_pNodeTail;
         l->m_pNodeTail = tail->pPrev;
         tail->pPrev->pNext = null;
         Module1.StringListFreeNode(l, tail);
@@ -291,7 +291,7 @@ public unsafe class DataTests
         Module1.StringListRemoveAll(l);
         Empty(l);
         AddTail(l, NewString("z").m_pszData);
-        dv.CNode* one = l->m_pNodeHead;
+        CList_CStringW.CNode* one = l->m_pNodeHead;
         l->m_pNodeHead = l->m_pNodeTail = null;
         Module1.StringListFreeNode(l, one);
         Empty(l);

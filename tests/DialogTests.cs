@@ -38,7 +38,7 @@ public unsafe class DialogTests
             {
                 ATL.CStringW s = default;
                 Module1.SetStr(&s, entry);
-                Module1.IniKeyListAddTail((en*)((byte*)d + 8008 + 28 * i), (CIniFile.CIniSection.CIniKey*)s.m_pszData);
+                Module1.IniKeyListAddTail((CList_CIniKey*)((byte*)d + 8008 + 28 * i), (CIniFile.CIniSection.CIniKey*)s.m_pszData);
             }
         return d;
     }
