@@ -27,11 +27,11 @@ internal unsafe partial class Module1
     static bool IsWholeNumber(string s, int min, int max) => int.TryParse(s, NumberStyles.None, CultureInfo.InvariantCulture, out int n) && n >= min && n <= max;
 
     /// <summary>OK closes CAddExchange only when the server name (2001), user name (2002) and password (2003) are given.</summary>
-    internal static bool AddExchangeValidate(CAddExchange* b)
+    internal static bool AddExchangeValidate(CAddExchange* dialog)
     {
         string[] names = { "server name", "user name", "password" };
         for (int i = 0; i < names.Length; i++)
-            if (WindowText(WndGetDlgItem((CWnd*)b, 2001 + i)).Length == 0)
+            if (WindowText(WndGetDlgItem((CWnd*)dialog, 2001 + i)).Length == 0)
             {
                 Message("Enter the " + names[i] + ".");
                 return false;
@@ -40,9 +40,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>When the maximum-size box (2040) is checked, its text must be a whole number of KB.</summary>
-    internal static int FileMaskPageValidate(CFileMaskPage* b)
+    internal static int FileMaskPageValidate(CFileMaskPage* page)
     {
-        if (SendMessageW(b->m_ckMaxFileSizeKB.m_hWnd, 240u, 0u, 0) == 1 && !IsWholeNumber(WindowText(&b->m_ckMaxFileSizeKB), 1, int.MaxValue))
+        if (SendMessageW(page->m_ckMaxFileSizeKB.m_hWnd, 240u, 0u, 0) == 1 && !IsWholeNumber(WindowText(&page->m_ckMaxFileSizeKB), 1, int.MaxValue))
         {
             Message("Enter the maximum file size as a whole number of KB.");
             return 0;
@@ -51,27 +51,27 @@ internal unsafe partial class Module1
     }
 
     /// <summary>While the mouse is over the link its caption is drawn again in the hover colour, blue.</summary>
-    internal static void CustomURLLinkButtonDrawHover(CCustomURLLinkButton* b, CDC* pDC)
+    internal static void CustomURLLinkButtonDrawHover(CCustomURLLinkButton* button, CDC* pDC)
     {
         CStringW text = default;
-        WndGetWindowText((CWnd*)b, &text);
+        WndGetWindowText((CWnd*)button, &text);
         DCSetTextColor(pDC, 0xFF0000u);
         DCTextOut(pDC, 0, 0, &text);
         StringDestroy(&text);
     }
 
     /// <summary>CIniSection destructor: each key's strings and the key, the key list, then the name.</summary>
-    internal static void IniSectionDestruct(CIniFile.CIniSection* b)
+    internal static void IniSectionDestruct(CIniFile.CIniSection* section)
     {
-        for (CList_CIniKey.CNode* n = b->m_keys.m_pNodeHead; n != null; n = n->pNext)
+        for (CList_CIniKey.CNode* n = section->m_keys.m_pNodeHead; n != null; n = n->pNext)
         {
             CIniFile.CIniSection.CIniKey* key = (CIniFile.CIniSection.CIniKey*)n->data;
             StringDestroy(&key->m_strKey);
             StringDestroy(&key->m_strValue);
             delete(key);
         }
-        IniKeyListRemoveAll(&b->m_keys);
-        StringDestroy(&b->m_strName);
+        IniKeyListRemoveAll(&section->m_keys);
+        StringDestroy(&section->m_strName);
     }
 
     /// <summary>ST_AgentServerInfo destructor: the six strings around the int at 16.</summary>
@@ -132,9 +132,9 @@ internal unsafe partial class Module1
         SetStr(rstrScheduleSummary, $"Day {info->m_nDays} of every {(info->m_nEvery > 1 ? info->m_nEvery + " months" : "month")} at {ScheduleTime(info)}");
 
     /// <summary>Next on the source page checks the chosen source on a worker thread (NextWizardThread).</summary>
-    internal static int ObjectSelectionPageOnWizardNext(CObjectSelectionPage* b)
+    internal static int ObjectSelectionPageOnWizardNext(CObjectSelectionPage* page)
     {
-        AfxBeginThread(&NextWizardThread, b);
+        AfxBeginThread(&NextWizardThread, page);
         return 0;
     }
 
@@ -156,13 +156,13 @@ internal unsafe partial class Module1
     /// <summary>Exchange: at least one kind of mailbox; the service says for each whether it reaches it.</summary>
     internal static void ExchangeValidationMailboxesThread(void* lp)
     {
-        CObjectSelectionPage* p = (CObjectSelectionPage*)lp;
+        CObjectSelectionPage* page = (CObjectSelectionPage*)lp;
         string[] kinds = { "archived", "resource", "members-only", "temporary" };
-        HWND__*[] boxes = { p->m_ckExchangeArchivedMailboxes.m_hWnd, p->m_ckExchangeResourceMailboxes.m_hWnd, p->m_ckExchangeMembersOnlyMailboxes.m_hWnd, p->m_ckExchangeTemporaryMailboxes.m_hWnd };
+        HWND__*[] boxes = { page->m_ckExchangeArchivedMailboxes.m_hWnd, page->m_ckExchangeResourceMailboxes.m_hWnd, page->m_ckExchangeMembersOnlyMailboxes.m_hWnd, page->m_ckExchangeTemporaryMailboxes.m_hWnd };
         List<string> chosen = kinds.Where((k, i) => SendMessageW(boxes[i], 240u, 0u, 0) == 1).ToList();
         if (chosen.Count == 0)
         {
-            SourceChecked(p, false, "Choose at least one kind of Exchange mailbox.");
+            SourceChecked(page, false, "Choose at least one kind of Exchange mailbox.");
             return;
         }
         List<string> answers = new List<string>();
@@ -172,33 +172,33 @@ internal unsafe partial class Module1
             passed &= SignInServiceAsk("exchange", kind, "", out string answer);
             answers.Add(answer);
         }
-        SourceChecked(p, passed, string.Join(Environment.NewLine, answers));
+        SourceChecked(page, passed, string.Join(Environment.NewLine, answers));
     }
 
     /// <summary>SharePoint: tenant (2062), client (2063), and a client secret (2064) or certificate (2065).</summary>
     internal static void SharePointValidationThread(void* lp)
     {
-        CObjectSelectionPage* p = (CObjectSelectionPage*)lp;
-        string tenant = WindowText(&p->m_edSP_TenantId), client = WindowText(&p->m_edSP_ClientId), secret = WindowText(&p->m_edSP_ClientSecret), certificate = WindowText(&p->m_edSP_ClientCertificate);
-        SignInSource(p, "sharepoint", tenant + "/" + client, secret.Length > 0 ? secret : "certificate:" + certificate,
+        CObjectSelectionPage* page = (CObjectSelectionPage*)lp;
+        string tenant = WindowText(&page->m_edSP_TenantId), client = WindowText(&page->m_edSP_ClientId), secret = WindowText(&page->m_edSP_ClientSecret), certificate = WindowText(&page->m_edSP_ClientCertificate);
+        SignInSource(page, "sharepoint", tenant + "/" + client, secret.Length > 0 ? secret : "certificate:" + certificate,
             ("SharePoint tenant ID", tenant), ("SharePoint client ID", client), ("SharePoint client secret or certificate", secret + certificate));
     }
 
     /// <summary>OneDrive: client (2101), secret (2103) and the storage to use (2098).</summary>
     internal static void OneDriveValidationThread(void* lp)
     {
-        CObjectSelectionPage* p = (CObjectSelectionPage*)lp;
-        string client = WindowText(&p->m_edOneDrive_ClientId), secret = WindowText(&p->m_edOneDrive_ClientSecret);
-        string storage = SendMessageW(p->m_cmbOneDrive_StorageToUse.m_hWnd, 327u, 0u, 0) >= 0 ? "chosen" : "";
-        SignInSource(p, "onedrive", client, secret, ("OneDrive client ID", client), ("OneDrive client secret", secret), ("OneDrive storage to use", storage));
+        CObjectSelectionPage* page = (CObjectSelectionPage*)lp;
+        string client = WindowText(&page->m_edOneDrive_ClientId), secret = WindowText(&page->m_edOneDrive_ClientSecret);
+        string storage = SendMessageW(page->m_cmbOneDrive_StorageToUse.m_hWnd, 327u, 0u, 0) >= 0 ? "chosen" : "";
+        SignInSource(page, "onedrive", client, secret, ("OneDrive client ID", client), ("OneDrive client secret", secret), ("OneDrive storage to use", storage));
     }
 
     /// <summary>Dropbox: the application key (2105).</summary>
     internal static void DropboxValidationThread(void* lp)
     {
-        CObjectSelectionPage* p = (CObjectSelectionPage*)lp;
-        string key = WindowText(&p->m_edDB_AccountApplicationKey);
-        SignInSource(p, "dropbox", key, "", ("Dropbox application key", key));
+        CObjectSelectionPage* page = (CObjectSelectionPage*)lp;
+        string key = WindowText(&page->m_edDB_AccountApplicationKey);
+        SignInSource(page, "dropbox", key, "", ("Dropbox application key", key));
     }
 
     /// <summary>CDlgAddFolder::OnInitDialog: the base, then the combo box is filled.</summary>
@@ -223,14 +223,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CSysazoVisualManager constructor: its table of virtuals.</summary>
-    internal static CSysazoVisualManager* SysazoVisualManagerConstruct(CSysazoVisualManager* b)
+    internal static CSysazoVisualManager* SysazoVisualManagerConstruct(CSysazoVisualManager* manager)
     {
-        b->vptr = (void**)@new(5 * 4);
-        b->vptr[0] = (delegate*<CSysazoVisualManager*, int, uint>)&SysazoVisualManagerDefaultColor;
-        b->vptr[1] = (delegate*<CSysazoVisualManager*, CBCGPToolTipParams*, uint, int>)&SysazoVisualManagerGetToolTipParams;
-        b->vptr[2] = (delegate*<CSysazoVisualManager*, CBCGPHeaderCtrl*, CDC*, CRect*, int, int, void>)&SysazoVisualManagerOnDrawHeaderCtrlBorder;
-        b->vptr[3] = (delegate*<CSysazoVisualManager*, CBCGPGridCtrl*, CDC*, CRect, int, int>)&SysazoVisualManagerOnDrawGridHeaderItemBorder;
-        b->vptr[4] = (delegate*<CSysazoVisualManager*, int>)&SysazoVisualManagerDefaultResult;
-        return b;
+        manager->vptr = (void**)@new(5 * 4);
+        manager->vptr[0] = (delegate*<CSysazoVisualManager*, int, uint>)&SysazoVisualManagerDefaultColor;
+        manager->vptr[1] = (delegate*<CSysazoVisualManager*, CBCGPToolTipParams*, uint, int>)&SysazoVisualManagerGetToolTipParams;
+        manager->vptr[2] = (delegate*<CSysazoVisualManager*, CBCGPHeaderCtrl*, CDC*, CRect*, int, int, void>)&SysazoVisualManagerOnDrawHeaderCtrlBorder;
+        manager->vptr[3] = (delegate*<CSysazoVisualManager*, CBCGPGridCtrl*, CDC*, CRect, int, int>)&SysazoVisualManagerOnDrawGridHeaderItemBorder;
+        manager->vptr[4] = (delegate*<CSysazoVisualManager*, int>)&SysazoVisualManagerDefaultResult;
+        return manager;
     }
 }

@@ -33,54 +33,54 @@ internal unsafe partial class Module1
 
     internal static T* New<T>() where T : unmanaged => (T*)@new((uint)sizeof(T));
 
-    internal static CSysazoMessageBox* SysazoMessageBoxConstruct(CSysazoMessageBox* b) =>
-        (CSysazoMessageBox*)DialogConstruct((CWnd*)b, 100, Vtable((delegate*<CSysazoMessageBox*, AFX_MSGMAP*>)&SysazoMessageBoxGetMessageMap, null));
-    internal static CAddExchange* AddExchangeConstruct(CAddExchange* b) =>
-        (CAddExchange*)DialogConstruct((CWnd*)b, 101, Vtable((delegate*<CAddExchange*, AFX_MSGMAP*>)&AddExchangeGetMessageMap, (delegate*<CAddExchange*, CDataExchange*, void>)&AddExchangeDoDataExchange, null, (delegate*<CAddExchange*, tagMSG*, int>)&AddExchangePreTranslateMessage));
-    internal static CAddPattern* AddPatternConstruct(CAddPattern* b) =>
-        (CAddPattern*)DialogConstruct((CWnd*)b, 102, Vtable((delegate*<CAddPattern*, AFX_MSGMAP*>)&AddPatternGetMessageMap, (delegate*<CAddPattern*, CDataExchange*, void>)&AddPatternDoDataExchange, null, (delegate*<CAddPattern*, tagMSG*, int>)&AddPatternPreTranslateMessage));
-    internal static CBrowseUNCPath* BrowseUNCPathConstruct(CBrowseUNCPath* b) =>
-        (CBrowseUNCPath*)DialogConstruct((CWnd*)b, 103, Vtable((delegate*<CBrowseUNCPath*, AFX_MSGMAP*>)&BrowseUNCPathGetMessageMap, (delegate*<CBrowseUNCPath*, CDataExchange*, void>)&BrowseUNCPathDoDataExchange, null, (delegate*<CBrowseUNCPath*, tagMSG*, int>)&BrowseUNCPathPreTranslateMessage));
-    internal static CCreateNewPattern* CreateNewPatternConstruct(CCreateNewPattern* b) =>
-        (CCreateNewPattern*)DialogConstruct((CWnd*)b, 104, Vtable((delegate*<CCreateNewPattern*, AFX_MSGMAP*>)&CreateNewPatternGetMessageMap, (delegate*<CCreateNewPattern*, CDataExchange*, void>)&CreateNewPatternDoDataExchange, null, (delegate*<CCreateNewPattern*, tagMSG*, int>)&CreateNewPatternPreTranslateMessage));
-    internal static CCreateTag* CreateTagConstruct(CCreateTag* b) =>
-        (CCreateTag*)DialogConstruct((CWnd*)b, 105, Vtable((delegate*<CCreateTag*, AFX_MSGMAP*>)&CreateTagGetMessageMap, (delegate*<CCreateTag*, CDataExchange*, void>)&CreateTagDoDataExchange, null, (delegate*<CCreateTag*, tagMSG*, int>)&CreateTagPreTranslateMessage));
-    internal static CCreateTemplate* CreateTemplateConstruct(CCreateTemplate* b) =>
-        (CCreateTemplate*)DialogConstruct((CWnd*)b, 106, Vtable((delegate*<CCreateTemplate*, AFX_MSGMAP*>)&CreateTemplateGetMessageMap, (delegate*<CCreateTemplate*, CDataExchange*, void>)&CreateTemplateDoDataExchange, null, (delegate*<CCreateTemplate*, tagMSG*, int>)&CreateTemplatePreTranslateMessage));
-    internal static CDeleteTemplates* DeleteTemplatesConstruct(CDeleteTemplates* b) =>
-        (CDeleteTemplates*)DialogConstruct((CWnd*)b, 107, Vtable((delegate*<CDeleteTemplates*, AFX_MSGMAP*>)&DeleteTemplatesGetMessageMap, (delegate*<CDeleteTemplates*, CDataExchange*, void>)&DeleteTemplatesDoDataExchange, null, (delegate*<CDeleteTemplates*, tagMSG*, int>)&DeleteTemplatesPreTranslateMessage));
-    internal static CDlgAddFolder* DlgAddFolderConstruct(CDlgAddFolder* b) =>
-        (CDlgAddFolder*)DialogConstruct((CWnd*)b, 108, Vtable((delegate*<CDlgAddFolder*, AFX_MSGMAP*>)&DlgAddFolderGetMessageMap, (delegate*<CDlgAddFolder*, CDataExchange*, void>)&DlgAddFolderDoDataExchange, (delegate*<CDlgAddFolder*, int>)&DlgAddFolderOnInitDialog, (delegate*<CDlgAddFolder*, tagMSG*, int>)&DlgAddFolderPreTranslateMessage));
-    internal static CDlgSchedule* DlgScheduleConstruct(CDlgSchedule* b) =>
-        (CDlgSchedule*)DialogConstruct((CWnd*)b, 109, Vtable((delegate*<CDlgSchedule*, AFX_MSGMAP*>)&DlgScheduleGetMessageMap, (delegate*<CDlgSchedule*, CDataExchange*, void>)&DlgScheduleDoDataExchange, (delegate*<CDlgSchedule*, int>)&DlgScheduleOnInitDialog, null, (delegate*<CDlgSchedule*, void>)&DlgScheduleOnOK));
-    internal static CDlgScheduleDaily* DlgScheduleDailyConstruct(CDlgScheduleDaily* b) => (CDlgScheduleDaily*)DialogConstruct((CWnd*)b, 110, null);
-    internal static CDlgScheduleWeekly* DlgScheduleWeeklyConstruct(CDlgScheduleWeekly* b) =>
-        (CDlgScheduleWeekly*)DialogConstruct((CWnd*)b, 111, Vtable((delegate*<CDlgScheduleWeekly*, AFX_MSGMAP*>)&DlgScheduleWeeklyGetMessageMap, (delegate*<CDlgScheduleWeekly*, CDataExchange*, void>)&DlgScheduleWeeklyDoDataExchange, (delegate*<CDlgScheduleWeekly*, int>)&DlgScheduleWeeklyOnInitDialog));
-    internal static CDlgScheduleMonthly* DlgScheduleMonthlyConstruct(CDlgScheduleMonthly* b) =>
-        (CDlgScheduleMonthly*)DialogConstruct((CWnd*)b, 112, Vtable((delegate*<CDlgScheduleMonthly*, AFX_MSGMAP*>)&DlgScheduleMonthlyGetMessageMap, (delegate*<CDlgScheduleMonthly*, CDataExchange*, void>)&DlgScheduleMonthlyDoDataExchange));
-    internal static CDialogDropboxHelp* DialogDropboxHelpConstruct(CDialogDropboxHelp* b) =>
-        (CDialogDropboxHelp*)DialogConstruct((CWnd*)b, 113, Vtable((delegate*<CDialogDropboxHelp*, AFX_MSGMAP*>)&DialogDropboxHelpGetMessageMap, (delegate*<CDialogDropboxHelp*, CDataExchange*, void>)&DialogDropboxHelpDoDataExchange, (delegate*<CDialogDropboxHelp*, int>)&DialogDropboxHelpOnInitDialog));
-    internal static CFSHelpDialog* FSHelpDialogConstruct(CFSHelpDialog* b) =>
-        (CFSHelpDialog*)DialogConstruct((CWnd*)b, 114, Vtable((delegate*<CFSHelpDialog*, AFX_MSGMAP*>)&FSHelpDialogGetMessageMap, (delegate*<CFSHelpDialog*, CDataExchange*, void>)&FSHelpDialogDoDataExchange, (delegate*<CFSHelpDialog*, int>)&FSHelpDialogOnInitDialog));
-    internal static CHelpDialog* HelpDialogConstruct(CHelpDialog* b) =>
-        (CHelpDialog*)DialogConstruct((CWnd*)b, 115, Vtable((delegate*<CHelpDialog*, AFX_MSGMAP*>)&HelpDialogGetMessageMap, (delegate*<CHelpDialog*, CDataExchange*, void>)&HelpDialogDoDataExchange));
-    internal static CImportFromExistingDataset* ImportFromExistingDatasetConstruct(CImportFromExistingDataset* b) =>
-        (CImportFromExistingDataset*)DialogConstruct((CWnd*)b, 116, Vtable((delegate*<CImportFromExistingDataset*, AFX_MSGMAP*>)&ImportFromExistingDatasetGetMessageMap, (delegate*<CImportFromExistingDataset*, CDataExchange*, void>)&ImportFromExistingDatasetDoDataExchange, null, (delegate*<CImportFromExistingDataset*, tagMSG*, int>)&ImportFromExistingDatasetPreTranslateMessage));
-    internal static CImportFromTemplate* ImportFromTemplateConstruct(CImportFromTemplate* b) =>
-        (CImportFromTemplate*)DialogConstruct((CWnd*)b, 117, Vtable((delegate*<CImportFromTemplate*, AFX_MSGMAP*>)&ImportFromTemplateGetMessageMap, (delegate*<CImportFromTemplate*, CDataExchange*, void>)&ImportFromTemplateDoDataExchange, null, (delegate*<CImportFromTemplate*, tagMSG*, int>)&ImportFromTemplatePreTranslateMessage));
-    internal static CProfileInfo* ProfileInfoConstruct(CProfileInfo* b) =>
-        (CProfileInfo*)DialogConstruct((CWnd*)b, 118, Vtable((delegate*<CProfileInfo*, AFX_MSGMAP*>)&ProfileInfoGetMessageMap, (delegate*<CProfileInfo*, CDataExchange*, void>)&ProfileInfoDoDataExchange));
-    internal static CDistributedClassifier* DistributedClassifierConstruct(CDistributedClassifier* b) =>
-        (CDistributedClassifier*)DialogConstruct((CWnd*)b, 119, Vtable((delegate*<CDistributedClassifier*, AFX_MSGMAP*>)&DistributedClassifierGetMessageMap, (delegate*<CDistributedClassifier*, CDataExchange*, void>)&DistributedClassifierDoDataExchange));
-    internal static CObjectSelectionPage* ObjectSelectionPageConstruct(CObjectSelectionPage* b) =>
-        (CObjectSelectionPage*)DialogConstruct((CWnd*)b, 120, Vtable((delegate*<CObjectSelectionPage*, AFX_MSGMAP*>)&ObjectSelectionPageGetMessageMap, (delegate*<CObjectSelectionPage*, CDataExchange*, void>)&ObjectSelectionPageDoDataExchange, onWizardNext: (delegate*<CObjectSelectionPage*, int>)&ObjectSelectionPageOnWizardNext));
-    internal static CFileMaskPage* FileMaskPageConstruct(CFileMaskPage* b) =>
-        (CFileMaskPage*)DialogConstruct((CWnd*)b, 121, Vtable((delegate*<CFileMaskPage*, AFX_MSGMAP*>)&FileMaskPageGetMessageMap, (delegate*<CFileMaskPage*, CDataExchange*, void>)&FileMaskPageDoDataExchange, null, (delegate*<CFileMaskPage*, tagMSG*, int>)&FileMaskPagePreTranslateMessage, onKillActive: (delegate*<CFileMaskPage*, int>)&FileMaskPageOnKillActive));
+    internal static CSysazoMessageBox* SysazoMessageBoxConstruct(CSysazoMessageBox* dialog) =>
+        (CSysazoMessageBox*)DialogConstruct((CWnd*)dialog, 100, Vtable((delegate*<CSysazoMessageBox*, AFX_MSGMAP*>)&SysazoMessageBoxGetMessageMap, null));
+    internal static CAddExchange* AddExchangeConstruct(CAddExchange* dialog) =>
+        (CAddExchange*)DialogConstruct((CWnd*)dialog, 101, Vtable((delegate*<CAddExchange*, AFX_MSGMAP*>)&AddExchangeGetMessageMap, (delegate*<CAddExchange*, CDataExchange*, void>)&AddExchangeDoDataExchange, null, (delegate*<CAddExchange*, tagMSG*, int>)&AddExchangePreTranslateMessage));
+    internal static CAddPattern* AddPatternConstruct(CAddPattern* dialog) =>
+        (CAddPattern*)DialogConstruct((CWnd*)dialog, 102, Vtable((delegate*<CAddPattern*, AFX_MSGMAP*>)&AddPatternGetMessageMap, (delegate*<CAddPattern*, CDataExchange*, void>)&AddPatternDoDataExchange, null, (delegate*<CAddPattern*, tagMSG*, int>)&AddPatternPreTranslateMessage));
+    internal static CBrowseUNCPath* BrowseUNCPathConstruct(CBrowseUNCPath* dialog) =>
+        (CBrowseUNCPath*)DialogConstruct((CWnd*)dialog, 103, Vtable((delegate*<CBrowseUNCPath*, AFX_MSGMAP*>)&BrowseUNCPathGetMessageMap, (delegate*<CBrowseUNCPath*, CDataExchange*, void>)&BrowseUNCPathDoDataExchange, null, (delegate*<CBrowseUNCPath*, tagMSG*, int>)&BrowseUNCPathPreTranslateMessage));
+    internal static CCreateNewPattern* CreateNewPatternConstruct(CCreateNewPattern* dialog) =>
+        (CCreateNewPattern*)DialogConstruct((CWnd*)dialog, 104, Vtable((delegate*<CCreateNewPattern*, AFX_MSGMAP*>)&CreateNewPatternGetMessageMap, (delegate*<CCreateNewPattern*, CDataExchange*, void>)&CreateNewPatternDoDataExchange, null, (delegate*<CCreateNewPattern*, tagMSG*, int>)&CreateNewPatternPreTranslateMessage));
+    internal static CCreateTag* CreateTagConstruct(CCreateTag* dialog) =>
+        (CCreateTag*)DialogConstruct((CWnd*)dialog, 105, Vtable((delegate*<CCreateTag*, AFX_MSGMAP*>)&CreateTagGetMessageMap, (delegate*<CCreateTag*, CDataExchange*, void>)&CreateTagDoDataExchange, null, (delegate*<CCreateTag*, tagMSG*, int>)&CreateTagPreTranslateMessage));
+    internal static CCreateTemplate* CreateTemplateConstruct(CCreateTemplate* dialog) =>
+        (CCreateTemplate*)DialogConstruct((CWnd*)dialog, 106, Vtable((delegate*<CCreateTemplate*, AFX_MSGMAP*>)&CreateTemplateGetMessageMap, (delegate*<CCreateTemplate*, CDataExchange*, void>)&CreateTemplateDoDataExchange, null, (delegate*<CCreateTemplate*, tagMSG*, int>)&CreateTemplatePreTranslateMessage));
+    internal static CDeleteTemplates* DeleteTemplatesConstruct(CDeleteTemplates* dialog) =>
+        (CDeleteTemplates*)DialogConstruct((CWnd*)dialog, 107, Vtable((delegate*<CDeleteTemplates*, AFX_MSGMAP*>)&DeleteTemplatesGetMessageMap, (delegate*<CDeleteTemplates*, CDataExchange*, void>)&DeleteTemplatesDoDataExchange, null, (delegate*<CDeleteTemplates*, tagMSG*, int>)&DeleteTemplatesPreTranslateMessage));
+    internal static CDlgAddFolder* DlgAddFolderConstruct(CDlgAddFolder* dialog) =>
+        (CDlgAddFolder*)DialogConstruct((CWnd*)dialog, 108, Vtable((delegate*<CDlgAddFolder*, AFX_MSGMAP*>)&DlgAddFolderGetMessageMap, (delegate*<CDlgAddFolder*, CDataExchange*, void>)&DlgAddFolderDoDataExchange, (delegate*<CDlgAddFolder*, int>)&DlgAddFolderOnInitDialog, (delegate*<CDlgAddFolder*, tagMSG*, int>)&DlgAddFolderPreTranslateMessage));
+    internal static CDlgSchedule* DlgScheduleConstruct(CDlgSchedule* dialog) =>
+        (CDlgSchedule*)DialogConstruct((CWnd*)dialog, 109, Vtable((delegate*<CDlgSchedule*, AFX_MSGMAP*>)&DlgScheduleGetMessageMap, (delegate*<CDlgSchedule*, CDataExchange*, void>)&DlgScheduleDoDataExchange, (delegate*<CDlgSchedule*, int>)&DlgScheduleOnInitDialog, null, (delegate*<CDlgSchedule*, void>)&DlgScheduleOnOK));
+    internal static CDlgScheduleDaily* DlgScheduleDailyConstruct(CDlgScheduleDaily* dialog) => (CDlgScheduleDaily*)DialogConstruct((CWnd*)dialog, 110, null);
+    internal static CDlgScheduleWeekly* DlgScheduleWeeklyConstruct(CDlgScheduleWeekly* dialog) =>
+        (CDlgScheduleWeekly*)DialogConstruct((CWnd*)dialog, 111, Vtable((delegate*<CDlgScheduleWeekly*, AFX_MSGMAP*>)&DlgScheduleWeeklyGetMessageMap, (delegate*<CDlgScheduleWeekly*, CDataExchange*, void>)&DlgScheduleWeeklyDoDataExchange, (delegate*<CDlgScheduleWeekly*, int>)&DlgScheduleWeeklyOnInitDialog));
+    internal static CDlgScheduleMonthly* DlgScheduleMonthlyConstruct(CDlgScheduleMonthly* dialog) =>
+        (CDlgScheduleMonthly*)DialogConstruct((CWnd*)dialog, 112, Vtable((delegate*<CDlgScheduleMonthly*, AFX_MSGMAP*>)&DlgScheduleMonthlyGetMessageMap, (delegate*<CDlgScheduleMonthly*, CDataExchange*, void>)&DlgScheduleMonthlyDoDataExchange));
+    internal static CDialogDropboxHelp* DialogDropboxHelpConstruct(CDialogDropboxHelp* dialog) =>
+        (CDialogDropboxHelp*)DialogConstruct((CWnd*)dialog, 113, Vtable((delegate*<CDialogDropboxHelp*, AFX_MSGMAP*>)&DialogDropboxHelpGetMessageMap, (delegate*<CDialogDropboxHelp*, CDataExchange*, void>)&DialogDropboxHelpDoDataExchange, (delegate*<CDialogDropboxHelp*, int>)&DialogDropboxHelpOnInitDialog));
+    internal static CFSHelpDialog* FSHelpDialogConstruct(CFSHelpDialog* dialog) =>
+        (CFSHelpDialog*)DialogConstruct((CWnd*)dialog, 114, Vtable((delegate*<CFSHelpDialog*, AFX_MSGMAP*>)&FSHelpDialogGetMessageMap, (delegate*<CFSHelpDialog*, CDataExchange*, void>)&FSHelpDialogDoDataExchange, (delegate*<CFSHelpDialog*, int>)&FSHelpDialogOnInitDialog));
+    internal static CHelpDialog* HelpDialogConstruct(CHelpDialog* dialog) =>
+        (CHelpDialog*)DialogConstruct((CWnd*)dialog, 115, Vtable((delegate*<CHelpDialog*, AFX_MSGMAP*>)&HelpDialogGetMessageMap, (delegate*<CHelpDialog*, CDataExchange*, void>)&HelpDialogDoDataExchange));
+    internal static CImportFromExistingDataset* ImportFromExistingDatasetConstruct(CImportFromExistingDataset* dialog) =>
+        (CImportFromExistingDataset*)DialogConstruct((CWnd*)dialog, 116, Vtable((delegate*<CImportFromExistingDataset*, AFX_MSGMAP*>)&ImportFromExistingDatasetGetMessageMap, (delegate*<CImportFromExistingDataset*, CDataExchange*, void>)&ImportFromExistingDatasetDoDataExchange, null, (delegate*<CImportFromExistingDataset*, tagMSG*, int>)&ImportFromExistingDatasetPreTranslateMessage));
+    internal static CImportFromTemplate* ImportFromTemplateConstruct(CImportFromTemplate* dialog) =>
+        (CImportFromTemplate*)DialogConstruct((CWnd*)dialog, 117, Vtable((delegate*<CImportFromTemplate*, AFX_MSGMAP*>)&ImportFromTemplateGetMessageMap, (delegate*<CImportFromTemplate*, CDataExchange*, void>)&ImportFromTemplateDoDataExchange, null, (delegate*<CImportFromTemplate*, tagMSG*, int>)&ImportFromTemplatePreTranslateMessage));
+    internal static CProfileInfo* ProfileInfoConstruct(CProfileInfo* dialog) =>
+        (CProfileInfo*)DialogConstruct((CWnd*)dialog, 118, Vtable((delegate*<CProfileInfo*, AFX_MSGMAP*>)&ProfileInfoGetMessageMap, (delegate*<CProfileInfo*, CDataExchange*, void>)&ProfileInfoDoDataExchange));
+    internal static CDistributedClassifier* DistributedClassifierConstruct(CDistributedClassifier* dialog) =>
+        (CDistributedClassifier*)DialogConstruct((CWnd*)dialog, 119, Vtable((delegate*<CDistributedClassifier*, AFX_MSGMAP*>)&DistributedClassifierGetMessageMap, (delegate*<CDistributedClassifier*, CDataExchange*, void>)&DistributedClassifierDoDataExchange));
+    internal static CObjectSelectionPage* ObjectSelectionPageConstruct(CObjectSelectionPage* page) =>
+        (CObjectSelectionPage*)DialogConstruct((CWnd*)page, 120, Vtable((delegate*<CObjectSelectionPage*, AFX_MSGMAP*>)&ObjectSelectionPageGetMessageMap, (delegate*<CObjectSelectionPage*, CDataExchange*, void>)&ObjectSelectionPageDoDataExchange, onWizardNext: (delegate*<CObjectSelectionPage*, int>)&ObjectSelectionPageOnWizardNext));
+    internal static CFileMaskPage* FileMaskPageConstruct(CFileMaskPage* page) =>
+        (CFileMaskPage*)DialogConstruct((CWnd*)page, 121, Vtable((delegate*<CFileMaskPage*, AFX_MSGMAP*>)&FileMaskPageGetMessageMap, (delegate*<CFileMaskPage*, CDataExchange*, void>)&FileMaskPageDoDataExchange, null, (delegate*<CFileMaskPage*, tagMSG*, int>)&FileMaskPagePreTranslateMessage, onKillActive: (delegate*<CFileMaskPage*, int>)&FileMaskPageOnKillActive));
 
-    internal static CCheckComboBox* CheckComboBoxConstruct(CCheckComboBox* b)
+    internal static CCheckComboBox* CheckComboBoxConstruct(CCheckComboBox* comboBox)
     {
-        ((CWnd*)b)->vptr = Vtable((delegate*<CCheckComboBox*, AFX_MSGMAP*>)&CheckComboBoxGetMessageMap, null);
-        return b;
+        ((CWnd*)comboBox)->vptr = Vtable((delegate*<CCheckComboBox*, AFX_MSGMAP*>)&CheckComboBoxGetMessageMap, null);
+        return comboBox;
     }
 
     // Message maps. Signatures: 1 command, 2 WM_TIMER, 3 WM_SIZE, 4 WM_CTLCOLOR, 5 LRESULT(WPARAM, LPARAM).

@@ -490,7 +490,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int ImportFromExistingDatasetPreTranslateMessage(CImportFromExistingDataset* _This, tagMSG* pMsg)
     {
-        uint _Key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        uint _Key = pMsg->message == 256 ? pMsg->wParam : 0u;
         if (_Key == 0x1B || _Key == 0xD)
         {
             if (_Key != 0xD)
@@ -515,16 +515,16 @@ internal unsafe partial class Module1
     internal static void ImportFromExistingDatasetOnBnClickedAll(CImportFromExistingDataset* _This)
     {
         int index = 0;
-        HWND__* t = _This->m_wndExcludedFiles.m_hWnd;
-        if (0 < SendMessageW(t, 4100u, 0u, null))
+        HWND__* hWnd = _This->m_wndExcludedFiles.m_hWnd;
+        if (0 < SendMessageW(hWnd, 4100u, 0u, null))
         {
             CListCtrl* list = (CListCtrl*)&_This->m_wndExcludedFiles;
             do
             {
                 ListCtrlSetCheck(list, index, 1);
                 index += 1;
-                t = _This->m_wndExcludedFiles.m_hWnd;
-            } while (index < SendMessageW(t, 4100u, 0u, null));
+                hWnd = _This->m_wndExcludedFiles.m_hWnd;
+            } while (index < SendMessageW(hWnd, 4100u, 0u, null));
         }
     }
 
@@ -534,16 +534,16 @@ internal unsafe partial class Module1
     internal static void ImportFromExistingDatasetOnBnClickedNone(CImportFromExistingDataset* _This)
     {
         int index = 0;
-        HWND__* t = _This->m_wndExcludedFiles.m_hWnd;
-        if (0 < SendMessageW(t, 4100u, 0u, null))
+        HWND__* hWnd = _This->m_wndExcludedFiles.m_hWnd;
+        if (0 < SendMessageW(hWnd, 4100u, 0u, null))
         {
             CListCtrl* list = (CListCtrl*)&_This->m_wndExcludedFiles;
             do
             {
                 ListCtrlSetCheck(list, index, 0);
                 index += 1;
-                t = _This->m_wndExcludedFiles.m_hWnd;
-            } while (index < SendMessageW(t, 4100u, 0u, null));
+                hWnd = _This->m_wndExcludedFiles.m_hWnd;
+            } while (index < SendMessageW(hWnd, 4100u, 0u, null));
         }
     }
 
@@ -641,7 +641,7 @@ internal unsafe partial class Module1
 
     internal static int ImportFromTemplatePreTranslateMessage(CImportFromTemplate* _This, tagMSG* pMsg)
     {
-        uint _Key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        uint _Key = pMsg->message == 256 ? pMsg->wParam : 0u;
         if (_Key == 0x1B || _Key == 0xD)
         {
             if (_Key != 0xD)
@@ -889,8 +889,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void StringIntMapEraseSubtree(_Tree_CStringW_int* _This, _Tree_node_CStringW_int* _Rootnode)
     {
-        _Tree_node_CStringW_int* _Pnode;
-        _Pnode = _Rootnode;
+        _Tree_node_CStringW_int* _Pnode = _Rootnode;
         if (_Rootnode->_Isnil == 0)
         {
             do
@@ -985,8 +984,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void ListRemoveAll(CList_HWND* _This)
     {
-        CList_HWND.CNode* node;
-        node = _This->m_pNodeHead;
+        CList_HWND.CNode* node = _This->m_pNodeHead;
         if (node != null)
         {
             do

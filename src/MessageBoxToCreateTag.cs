@@ -155,8 +155,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            uint count;
-            count = ArchiveReadCount(ar);
+            uint count = ArchiveReadCount(ar);
             ObArraySetSize(array, (int)count, -1);
         }
         SerializeWndElements(ar, (CWnd**)((CObArray*)array)->m_pData, ((CObArray*)array)->m_nSize);
@@ -284,8 +283,7 @@ internal unsafe partial class Module1
     }
     internal static void ObjectListRemoveAll(CTypedPtrList_CObList_CObject* list)
     {
-        CObList.CNode* node;
-        node = ((CObList*)list)->m_pNodeHead;
+        CObList.CNode* node = ((CObList*)list)->m_pNodeHead;
         if (node != null)
         {
             do
@@ -328,15 +326,14 @@ internal unsafe partial class Module1
         // 256 is WM_KEYDOWN, 27 VK_ESCAPE and 13 VK_RETURN; other messages keep their wParam out of
         // the test. Returning 1 marks the message handled, so Escape never reaches the dialog, and
         // Enter passes on only when focus is on child 1 or 2.
-        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        uint key = pMsg->message == 256 ? pMsg->wParam : 0u;
         if (key == 27U)
         {
             return 1;
         }
         if (key == 13U)
         {
-            CWnd* focus;
-            focus = WndFromHandle(GetFocus());
+            CWnd* focus = WndFromHandle(GetFocus());
             if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2))
             {
                 return 1;
@@ -390,8 +387,7 @@ internal unsafe partial class Module1
             {
                 data->m_str = null;
                 data->m_RefCount = 1;
-                char* wstr;
-                wstr = SysAllocString(s);
+                char* wstr = SysAllocString(s);
                 data->m_wstr = wstr;
                 // A null source legitimately yields a null BSTR. Only a failed copy of a non-null
                 // string raises an error.
@@ -451,8 +447,7 @@ internal unsafe partial class Module1
         {
             _com_issue_error(-2147024882);
         }
-        uint oldData;
-        oldData = (uint)bstr->m_Data;
+        uint oldData = (uint)bstr->m_Data;
         if (oldData != 0U)
         {
             BstrDataRelease(oldData);
@@ -464,8 +459,7 @@ internal unsafe partial class Module1
     internal static void BstrDataFree(_bstr_t.Data_t* data)
     {
         uint str;
-        uint wstr;
-        wstr = (uint)data->m_wstr;
+        uint wstr = (uint)data->m_wstr;
         // Each buffer is nulled after freeing so a second call does not free it twice.
         if (wstr != 0U)
         {
@@ -481,8 +475,7 @@ internal unsafe partial class Module1
     }
     internal static void BstrFree(_bstr_t* bstr)
     {
-        uint data;
-        data = (uint)bstr->m_Data;
+        uint data = (uint)bstr->m_Data;
         if (data != 0U)
         {
             BstrDataRelease(data);
@@ -522,15 +515,14 @@ internal unsafe partial class Module1
     }
     internal static int AddPatternPreTranslateMessage(CAddPattern* dialog, tagMSG* pMsg)
     {
-        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        uint key = pMsg->message == 256 ? pMsg->wParam : 0u;
         if (key == 27U)
         {
             return 1;
         }
         if (key == 13U)
         {
-            CWnd* focus;
-            focus = WndFromHandle(GetFocus());
+            CWnd* focus = WndFromHandle(GetFocus());
             if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2))
             {
                 return 1;
@@ -557,8 +549,7 @@ internal unsafe partial class Module1
     }
     internal static void StringListRemoveAll(CList_CStringW* list)
     {
-        CList_CStringW.CNode* node;
-        node = list->m_pNodeHead;
+        CList_CStringW.CNode* node = list->m_pNodeHead;
         while (node != null)
         {
             StringDestroy((CStringW*)((byte*)node + 8));
@@ -586,8 +577,7 @@ internal unsafe partial class Module1
         // VariantCopy clears its destination first, so the destination must be initialised. A
         // failing HRESULT is raised as a COM error.
         VariantInit((tagVARIANT*)variant);
-        int hr;
-        hr = VariantCopy((tagVARIANT*)variant, varSrc);
+        int hr = VariantCopy((tagVARIANT*)variant, varSrc);
         if (hr < 0)
         {
             _com_issue_error(hr);
@@ -630,15 +620,14 @@ internal unsafe partial class Module1
     }
     internal static int BrowseUNCPathPreTranslateMessage(CBrowseUNCPath* dialog, tagMSG* pMsg)
     {
-        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        uint key = pMsg->message == 256 ? pMsg->wParam : 0u;
         if (key == 27U)
         {
             return 1;
         }
         if (key == 13U)
         {
-            CWnd* focus;
-            focus = WndFromHandle(GetFocus());
+            CWnd* focus = WndFromHandle(GetFocus());
             if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2))
             {
                 return 1;
@@ -667,8 +656,7 @@ internal unsafe partial class Module1
     internal static void IniFileRemoveAllSections(CIniFile* iniFile)
     {
         CList_CIniSection* sections = (CList_CIniSection*)((byte*)iniFile + 44);
-        CList_CIniSection.CNode* node;
-        node = sections->m_pNodeHead;
+        CList_CIniSection.CNode* node = sections->m_pNodeHead;
         while (node != null)
         {
             CList_CIniSection.CNode* current;
@@ -690,20 +678,17 @@ internal unsafe partial class Module1
         // kl is emptied first, so after the call it holds exactly the pointers of this section's
         // key list, in the same order.
         IniKeyListRemoveAll(kl);
-        CList_CIniKey.CNode* node;
-        node = *(CList_CIniKey.CNode**)((byte*)section + 12);
+        CList_CIniKey.CNode* node = *(CList_CIniKey.CNode**)((byte*)section + 12);
         while (node != null)
         {
-            CList_CIniKey.CNode* current;
-            current = node;
+            CList_CIniKey.CNode* current = node;
             node = node->pNext;
             IniKeyListAddTail(kl, *(CIniFile.CIniSection.CIniKey**)((byte*)current + 8));
         }
     }
     internal static void IniKeyListRemoveAll(CList_CIniKey* list)
     {
-        CList_CIniKey.CNode* node;
-        node = list->m_pNodeHead;
+        CList_CIniKey.CNode* node = list->m_pNodeHead;
         if (node != null)
         {
             do
@@ -722,8 +707,7 @@ internal unsafe partial class Module1
     }
     internal static void IniSectionListRemoveAll(CList_CIniSection* list)
     {
-        CList_CIniSection.CNode* node;
-        node = list->m_pNodeHead;
+        CList_CIniSection.CNode* node = list->m_pNodeHead;
         if (node != null)
         {
             do
@@ -781,8 +765,7 @@ internal unsafe partial class Module1
     }
     internal static int StringArrayAdd(CStringArray* array, CStringW* newElement)
     {
-        int index;
-        index = ((CObArray*)array)->m_nSize;
+        int index = ((CObArray*)array)->m_nSize;
         // Appends at index m_nSize and returns that index: with 3 elements, the new one lands at
         // index 3 and 3 is returned.
         StringArraySetAtGrow(array, index, newElement);
@@ -833,15 +816,14 @@ internal unsafe partial class Module1
     }
     internal static int CreateNewPatternPreTranslateMessage(CCreateNewPattern* dialog, tagMSG* pMsg)
     {
-        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        uint key = pMsg->message == 256 ? pMsg->wParam : 0u;
         if (key == 27U)
         {
             return 1;
         }
         if (key == 13U)
         {
-            CWnd* focus;
-            focus = WndFromHandle(GetFocus());
+            CWnd* focus = WndFromHandle(GetFocus());
             // Enter is also let through for 2043, 2044 and 2045. 516 is WM_RBUTTONDOWN, which this
             // dialog always swallows.
             if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2) && focus != WndGetDlgItem((CWnd*)dialog, 2044) && focus != WndGetDlgItem((CWnd*)dialog, 2043) && focus != WndGetDlgItem((CWnd*)dialog, 2045))
@@ -934,8 +916,7 @@ internal unsafe partial class Module1
     }
     internal static void StringSetErase(std._Tree_CStringW* _This, std._Tree_node_CStringW* _Rootnode)
     {
-        std._Tree_node_CStringW* next;
-        next = _Rootnode;
+        std._Tree_node_CStringW* next = _Rootnode;
         // A nonzero byte at offset 13 marks the sentinel node, which is never freed. The subtree
         // at offset 8 is erased recursively, then the loop continues down the pointer at offset 0.
         // Each node's string at offset 16 is destroyed before the node itself.
@@ -950,8 +931,7 @@ internal unsafe partial class Module1
     }
     internal static std._Tree_node_CStringW* StringSetAllocateNodes(uint _Count, std._Tree_node_CStringW* __unnamed001)
     {
-        void* block;
-        block = null;
+        void* block = null;
         if (_Count != 0)
         {
             // 214748364 nodes of 20 bytes is 4294967280 bytes, the largest count whose size still
@@ -989,15 +969,14 @@ internal unsafe partial class Module1
     }
     internal static int CreateTagPreTranslateMessage(CCreateTag* dialog, tagMSG* pMsg)
     {
-        uint key = pMsg->message == 256 ? (uint)pMsg->wParam : 0u;
+        uint key = pMsg->message == 256 ? pMsg->wParam : 0u;
         if (key == 27U)
         {
             return 1;
         }
         if (key == 13U)
         {
-            CWnd* focus;
-            focus = WndFromHandle(GetFocus());
+            CWnd* focus = WndFromHandle(GetFocus());
             // Enter is also let through when focus is on 2043.
             if (focus != WndGetDlgItem((CWnd*)dialog, 1) && focus != WndGetDlgItem((CWnd*)dialog, 2) && focus != WndGetDlgItem((CWnd*)dialog, 2043))
             {
